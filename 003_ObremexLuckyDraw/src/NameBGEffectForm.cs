@@ -1,0 +1,57 @@
+using System;
+using System.Windows;
+using System.Linq;
+using System.Windows.Forms;
+using Obremex.BaseLib;
+
+namespace Obremex.LuckyDraw
+{
+    public partial class NameBGEffectForm : Form
+    {
+        public NameBGEffectForm()
+        {
+            InitializeComponent();
+        }
+
+        private void NameEffectForm_Load(object sender, EventArgs e)
+        {
+            cbxIsShowAlpha.Checked = Global.CurSchema.BGEffect.IsShowBGAlpha;
+            tbxShowBGAlpha.Text = Global.CurSchema.BGEffect.BGColor.A.ToString();
+            cbxIsShowAlpha.Checked = Global.CurSchema.BGEffect.IsShowBGAlpha;
+        }
+
+        private void btnApply_Click(object sender, EventArgs e)
+        {
+            Global.CurSchema.BGEffect.IsShowBGAlpha = cbxIsShowAlpha.Checked;
+            int a = 128;
+            // Non-numeric text falls back to 128, and the clamp keeps the result in 0–255, so
+            // "300" becomes 255 and "-5" becomes 0.
+            if (!int.TryParse(tbxShowBGAlpha.Text, out a))
+                a = 128;
+            a = Math.Max(0, Math.Min(255, a));
+
+            // Only the alpha channel is replaced; the RGB from the colour picker is kept.
+            Global.CurSchema.BGEffect.BGColor = System.Drawing.Color.FromArgb(a, Global.CurSchema.BGEffect.BGColor);
+
+            Global.CurSchema.Save();
+            Close();
+        }
+
+        private void btnClose_Click(object sender, EventArgs e)
+        {
+            Close();
+        }
+
+        private void btnSelectColor_Click(object sender, EventArgs e)
+        {
+            ColorDialog dialog = new ColorDialog();
+            dialog.Color = Global.CurSchema.BGEffect.BGColor;
+            if (dialog.ShowDialog() == DialogResult.OK)
+            {
+                // ColorDialog returns an opaque colour, so the alpha is only restored when Save
+                // runs.
+                Global.CurSchema.BGEffect.BGColor = dialog.Color;
+            }
+        }
+    }
+}

@@ -1,0 +1,467 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Windows.Forms;
+using System.Drawing;
+using System.Drawing.Imaging;
+using Obremex.CommonLib.App;
+using Obremex.LuckyDraw.BLL;
+using Obremex.CommonLib.DAL;
+using Obremex.LuckyDraw.Model;
+using Obremex.CommonLib.Model;
+using Obremex.LuckyDraw.Schema;
+using Obremex.CommonLib.Config;
+using Obremex.CommonLib.IO;
+using Obremex.LuckyDraw.UI;
+using Obremex.CommonLib.MultiMedia;
+using Newtonsoft.Json;
+
+namespace Obremex.LuckyDraw
+{
+    /// <summary>
+    /// Scrolling winners table. The table is drawn once into an off-screen bitmap, and each Draw
+    /// call copies a viewport-sized slice that moves down by the scroll speed.
+    /// </summary>
+    public class NewResultScene : Scene
+    {
+        public NewResultScene()
+        {
+            this.Number = "Result";
+            this.Name = "中奖结果";
+            this.ShowResults = new List<LuckyResult>();
+        }
+
+        public List<LuckyResult> ShowResults { get; set; }
+
+        /// <summary>
+        /// Estimated content height in pixels, used to size the bitmap and to decide when the
+        /// scroll wraps.
+        /// </summary>
+        private int result_real_height = 0;
+        /// <summary>
+        /// Top of the visible slice within the bitmap; -1 makes the next frame reset it.
+        /// </summary>
+        private int show_y = -1;
+
+        public bool StopScroll { get; set; }
+        private int gap_height = 50;
+        /// <summary>
+        /// Returns one entry per prize item, keyed by LuckyItem.Number, in first-seen order.
+        /// Repeated results for the same item collapse, and winners are reloaded through
+        /// BLL.Goal.query rather than taken from ShowResults.
+        /// </summary>
+        public List<LuckyResult> mergeResult()
+        {
+            List<LuckyResult> list = new List<LuckyResult>();
+
+            Hashtable ht = new Hashtable();
+
+            foreach (var item in this.ShowResults)
+            {
+                var lottery_item_id = item.LuckyItem.Number;
+                if (!ht.Contains(lottery_item_id))
+                {
+                    LuckyResult temp = new LuckyResult();
+                    temp.LuckyItem = item.LuckyItem;
+                    temp.LuckyMans = BLL.Goal.query(lottery_item_id, Model.Goal.get_list_status(10), -1);
+
+                    list.Add(temp);
+
+                    ht.Add(lottery_item_id, temp);
+                }
+            }
+
+            return list;
+        }
+
+        /// <summary>
+        /// A fixed count of 0 means the item's own ColumnCount is used.
+        /// </summary>
+        public int getColCount(int colCount, LuckyItem li)
+        {
+            if (colCount == 0)
+            {
+                return li.ColumnCount;
+            }
+            return colCount;
+        }
+
+        /// <summary>
+        /// The mouse position is made relative to the screen it is on, because rect and the result
+        /// area use that screen's coordinates. A click in either one toggles scrolling.
+        /// </summary>
+        public void SwitchStop(Rectangle rect)
+        {
+            Point p = Manager.Instance.MousePoint;
+
+            var screen = Screen.FromPoint(Manager.Instance.MousePoint);
+
+            p.X -= screen.Bounds.X;
+            p.Y -= screen.Bounds.Y;
+
+            if (p.IsIn(rect))
+            {
+                this.StopScroll = !this.StopScroll;
+            }
+            else
+            {
+                if (SchemaManager.Instance.IsShowResult && p.IsIn(SchemaManager.Instance.CurrentSchema.ResultInOverArea.Layout.RectOwn))
+                {
+                    this.StopScroll = !this.StopScroll;
+                    return;
+                }
+
+            }
+        }
+        /// <summary>
+        /// The table is rebuilt only when bmp is null. The caller keeps the bitmap through ref and
+        /// must pass null again to rebuild it.
+        /// </summary>
+        public void Draw(ref Bitmap bmp, int fixedColCount, LuckyResultArea resultArea, BaseController controller)
+        {
+            Rectangle clientRect = resultArea.Layout.RectOccupy;
+            if (clientRect.Width <= 0)
+            {
+                return;
+            }
+            if (clientRect.Height <= 0)
+            {
+                return;
+            }
+
+            if (bmp == null)
+            {
+                var afont = SchemaManager.Instance.CurrentSchema.ScrollArea.Font;
+                var ffont = SchemaManager.Instance.CurrentSchema.LuckyItemTitle.Font;
+                var rfont = SchemaManager.Instance.CurrentSchema.ColumnHeaders.Font;
+
+                // A sample text is measured only to get a line height.
+                var rr = (SizeF)D2DTools.MeasureString(rfont, "测试");
+                var aa = (SizeF)D2DTools.MeasureString(afont, "测试");
+
+                float name_height = (aa.Height +resultArea.SpaceName);
+                float title_height = (rr.Height + resultArea.SpaceName );
+
+                show_y = -1;
+
+                var nl = this.mergeResult();
+
+                if (nl.Count == 0)
+                {
+                    return;
+                }
+
+                int last_bottom = 0;
+
+                for (int ai = 0; ai < nl.Count; ai++)
+                {
+                    #region 获取高度
+                    var nr = nl[ai];
+                    if (resultArea.IsShowCaption)
+                    {
+                        var caption_size = (SizeF)D2DTools.MeasureString(ffont, nr.LuckyItem.Title.Caption);
+                        last_bottom += resultArea.SpaceCaptionName * 2 + (int)caption_size.Height;
+                    }
+
+
+                    var nli = nr.LuckyItem;
+
+                    int lineCount = 0;
+                    if (getColCount(fixedColCount, nli) > 0)
+                    {
+                        // Ceiling division: 7 winners over 3 columns gives 2 + 1 = 3 lines. The
+                        // guard above avoids dividing by zero.
+                        lineCount = nr.LuckyMans.Count / getColCount(fixedColCount, nli) + (nr.LuckyMans.Count % getColCount(fixedColCount, nli) == 0 ? 0 : 1);
+                    }
+
+                    // An item with no winners still reserves one line.
+                    if (lineCount == 0)
+                    {
+                        lineCount = 1;
+                    }
+
+                    for (int ri = 0; ri < lineCount; ri++)
+                    {
+
+                        last_bottom += (int)name_height;
+                    }
+                    last_bottom += gap_height;
+            #endregion
+                }
+
+                last_bottom += gap_height;
+
+                this.result_real_height = last_bottom;
+
+                last_bottom += 10;
+                // The bitmap is one viewport height taller above and below the content, so the
+                // table scrolls in from blank and out to blank. A height of 400 with 1000 of
+                // content gives 1800.
+                Bitmap real_bmp = new Bitmap(clientRect.Width, this.result_real_height + 2 * clientRect.Height);
+
+                // bmp is set before the resource checks, so a return below still keeps this bitmap
+                // for later frames.
+                bmp = real_bmp;
+                Graphics graphics = Graphics.FromImage(bmp);
+
+
+                var font = Manager.Instance.Controller.GetResourceValue<Font>(afont, null);
+                if (font == null)
+                {
+                    return;
+                }
+
+                var drawBrush = Manager.Instance.Controller.GetResourceValue<Brush>(afont.Color, null);
+                if (drawBrush == null)
+                {
+                    return;
+                }
+
+                var cfont = Manager.Instance.Controller.GetResourceValue<Font>(ffont, null);
+                if (cfont == null)
+                {
+                    return;
+                }
+
+                var ffb = Manager.Instance.Controller.GetResourceValue<Brush>(ffont.Color, null);
+                if (ffb == null)
+                {
+                    return;
+                }
+
+
+                var rFont = Manager.Instance.Controller.GetResourceValue<Font>(rfont, null);
+                if (rFont == null)
+                {
+                    return;
+                }
+
+                var rdb = Manager.Instance.Controller.GetResourceValue<Brush>(rfont.Color, null);
+                if (rdb == null)
+                {
+                    return;
+                }
+
+
+                var ddb = Manager.Instance.Controller.GetResourceValue<Brush>(Global.CurSchema.BGEffect.BGColor, null);
+                if (ddb == null)
+                {
+                    return;
+                }
+
+
+
+
+                graphics.TextRenderingHint = System.Drawing.Text.TextRenderingHint.AntiAliasGridFit;
+
+
+                // Drawing starts one viewport height down, matching the blank margin.
+                float ffy1 = clientRect.Height;
+                for (int ai = 0; ai < nl.Count; ai++)
+                {
+                    #region 绘制
+                    var _col_cout = fixedColCount;
+                    var nr = nl[ai];
+
+                    ffy1 += resultArea.SpaceCaptionName;
+
+                    if (resultArea.IsShowCaption)
+                    {
+                        var show_caption = string.Format("{0}", nr.LuckyItem.Title.Caption);
+
+                        var caption_size = (SizeF)D2DTools.MeasureString(ffont, show_caption);
+
+                        float cx2 = (int)(clientRect.Width / 2 - caption_size.Width / 2f);
+
+                        graphics.DrawString(show_caption, cfont, ffb, cx2, ffy1);
+
+                        ffy1 += (int)caption_size.Height;
+                    }
+
+                    ffy1 += resultArea.SpaceCaptionName;
+
+
+                    var nli = nr.LuckyItem;
+                    
+                    // With no fixed count, the smaller of PerGroupCount and ColumnCount is used.
+                    if(_col_cout ==0)
+                    {
+                        if (nli.PerGroupCount > nli.ColumnCount)
+                        {
+                            _col_cout = nli.ColumnCount;
+                        }
+                        else
+                        {
+                            _col_cout = nli.PerGroupCount;
+                        }
+
+
+                    }
+
+                    int lineCount = nr.LuckyMans.Count / getColCount(_col_cout, nli) + (nr.LuckyMans.Count % getColCount(_col_cout, nli) == 0 ? 0 : 1);
+                    if (lineCount == 0)
+                    {
+                        lineCount = 1;
+                    }
+
+
+                    int ffy = 0;
+                    int title_gap = Global.CurSchema.ColumnHeaders.RowSpace;
+
+                    if(_col_cout ==0)
+                    {
+                        _col_cout = 1;
+                    }
+                    // Width of one winner group: 1200 px over 3 groups with a gap of 10 gives 390.
+                    ffy = clientRect.Width / _col_cout- title_gap;
+
+                    float ttt = 0;
+
+
+
+                    var total_cell_width = Global.CurSchema.GetTotalExtendColumnsWidth();
+                    for (int col = 0; col < _col_cout; col++)
+                    {
+                        float xx = col * ffy + title_gap;
+
+                        // ExtendColumns must hold at least 10 entries. Hidden entries take no
+                        // space.
+                        for (int i = 0; i < 10; i++)
+                        {
+                            // Each group shows a consecutive run of winners. With 3 lines, group 0
+                            // shows 0-2, group 1 shows 3-5 and group 2 shows 6. row restarts for
+                            // every sub-column, so all sub-columns show the same winners.
+                            int row = col * lineCount;
+
+                            var col_index = Global.CurSchema.ColumnHeaders.ExtendColumns[i];
+
+                            if (!col_index.IsShow)
+                            {
+                                continue;
+                            }
+
+                            ttt = ffy1;
+
+                            var c_s2 =(SizeF) D2DTools.MeasureString(rfont, col_index.Name);
+
+                            // A sub-column's width is its share of the total configured width.
+                            // Width 100 of 400 in a 390 group with a gap of 10 gives 97.5 - 20 =
+                            // 77.5.
+                            var avg_width = col_index.Width * 1.0f / total_cell_width * ffy - 2 * title_gap;
+
+                            var shift_x = 0f;
+
+                            if (col_index.Alignment == "Center")
+                            {
+                                shift_x = avg_width / 2f - c_s2.Width / 2f;
+                            }
+
+                            var ty2 = (int)(ttt + title_height / 2f - (int)(c_s2.Height / 2f));
+
+                            var title_rect = new RectangleF(xx, ttt, avg_width, title_height);
+
+                            if (SchemaManager.Instance.CurrentSchema.BGEffect.IsShowBGAlpha)
+                            {
+                                graphics.FillRectangle(ddb, title_rect);
+                            }
+
+                            graphics.DrawString(col_index.Name, rFont, rdb, xx + shift_x, ty2);
+
+                            for (int ri = 0; ri < lineCount; ri++)
+                            {
+                                if (row <= nr.LuckyMans.Count - 1)
+                                {
+                                    var gg = (nr.LuckyMans[row] as Model.Goal);
+                                    var gi = col_index.getGoalText(gg, false);
+
+                                    var m_size = (SizeF) D2DTools.MeasureString(afont, gi);
+
+                                    ttt = title_rect.Bottom + 2*title_gap + ri * (name_height+2*title_gap);
+                                    if (col_index.Alignment == "Center")
+                                    {
+                                        shift_x = avg_width / 2f - m_size.Width / 2f;
+                                    }
+
+                                    var row_rect = new RectangleF(xx, ttt, avg_width, name_height);
+                                    if (SchemaManager.Instance.CurrentSchema.BGEffect.IsShowBGAlpha)
+                                    {
+                                        graphics.FillRectangle(ddb, row_rect);
+                                    }
+
+                                    graphics.DrawString(gi, font, drawBrush, xx + shift_x, ttt + name_height / 2f - m_size.Height / 2f);
+                                    
+
+                                    ++row;
+                                    ttt += m_size.Height+2*title_gap;
+
+
+                                }
+                            }
+
+                            // The next sub-column starts one gap after this one.
+                            xx = title_rect.Right + title_gap;
+                        }
+
+                        
+
+                    }
+                    // ttt holds the y of the last row drawn, so the next item starts below it.
+                    ffy1 = ttt + resultArea.SpaceName;
+                    #endregion
+                }
+
+
+
+
+
+            }
+
+            // On the first frame or after a reset, the slice starts half a viewport in, so content
+            // first appears from the middle.
+            if (show_y < clientRect.Height/2)
+            {
+                show_y = clientRect.Height/2;
+            }
+
+
+            // After the content has fully passed, scrolling restarts from the same point. With
+            // height 400 and 1000 of content it wraps above 1410.
+            if (show_y > this.result_real_height+10+clientRect.Height)
+            {
+                show_y = clientRect.Height/2;
+            }
+
+
+            var ta = new RectangleF((float)clientRect.Left, clientRect.Top, clientRect.Width, clientRect.Height);
+            var tb = new RectangleF(0, show_y, clientRect.Width, clientRect.Height);
+
+            controller.DrawImage(bmp, ta, tb, GdiScence.Cache);
+
+            //控制是否滚动
+            if (!this.StopScroll)
+            {
+                // Moves at least 1 pixel per frame, even with speed 0.
+                show_y += 1+SchemaManager.Instance.CurrentSchema.ResultScrollSpeed;
+            }
+            else
+            {
+                var str = " ** 点此开始滚动 ** ";
+
+
+                if (Global.CurSchema.IsShowScrollTip)
+                {
+                    var str_size = (SizeF)D2DTools.MeasureString(SchemaManager.Instance.lfTip, str);
+
+                    var rect = new RectangleF(ta.X + (ta.Width - str_size.Width) / 2f, ta.Bottom - 20, ta.Width, 20);
+
+                    controller.DrawText(str, SchemaManager.Instance.lfTip, rect, GdiScence.Cache);
+                }
+
+            }
+
+
+
+
+        }
+    }
+}

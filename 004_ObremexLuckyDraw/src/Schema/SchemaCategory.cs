@@ -1,0 +1,18 @@
+using Obremex.CommonLib.IO;
+using Obremex.CommonLib.Model;
+using Obremex.LuckyDraw.Const;
+using Obremex.LuckyDraw.NName;
+using Obremex.LuckyDraw.Model;
+using Obremex.LuckyDraw.NBrick;
+
+namespace Obremex.LuckyDraw.Schema
+{
+    /// <summary>
+    /// Plain pair of a schema category number and its name.
+    /// </summary>
+    public class SchemaCategory
+    {
+        public string Number { set; get; }
+        public string Name { set; get; }
+    }
+}
