@@ -95,13 +95,17 @@ namespace Obremex.LuckyDraw
         public static bool update_schema() {
             int dbVersion = getDbVersion();
             if (dbVersion < _curDbVersion) {
-                if (Obremex.LuckyDraw.BLL.Setting.get_setting("DBVersion") == null) {
+                var version = Obremex.LuckyDraw.BLL.Setting.get_setting("DBVersion");
+                if (version == null) {
                     Obremex.LuckyDraw.BLL.Setting.update_setting(new Obremex.LuckyDraw.Model.Setting() {
                         GroupCode = "系统",
                         Key = "DBVersion",
                         Value = _curDbVersion.ToString(),
                         Remark = "数据库版本"
                     });
+                } else {
+                    version.Value = _curDbVersion.ToString();
+                    Obremex.LuckyDraw.BLL.Setting.update_setting(version);
                 }
 
                 List<String> stmts = new List<String>();

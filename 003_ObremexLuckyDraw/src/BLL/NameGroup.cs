@@ -53,8 +53,8 @@ namespace Obremex.LuckyDraw.BLL
         {
             string sql = string.Format("select * from {0} Where Id={1}", Model.NameGroup.TableName, id);
             var hash = SqlLiteHelper.Instance.query_first(sql);
-            // Throws if no row has this Id, since the first row's fields are read without a null
-            // check.
+            if (hash == null)
+                return null;
             return new Model.NameGroup { Id=int.Parse(hash["Id"].ToString()),GroupName= hash["GroupName"].ToString() };
         }
 
