@@ -9,8 +9,10 @@ namespace Obremex.LuckyDraw
     /// <summary>
     /// Process-wide state for the main form, the current schema and the licence checks.
     /// </summary>
-    public class Global
+    public class Global : Obremex.CommonLib.App.Global
     {
+        public static SchemaManager schemaManager => SchemaManager.Instance;
+
         private static Global _Instance = null;
         public  bool? IsOffLine = null;
         public static Global Instance
