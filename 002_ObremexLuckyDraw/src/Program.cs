@@ -104,7 +104,6 @@ namespace Obremex.LuckyDraw
                             if (string.IsNullOrEmpty(s))
                             {
                                 Obremex.LuckyDraw.BLL.Setting.clear_group("reg");
-                                return;
                             }
                             else
                             {

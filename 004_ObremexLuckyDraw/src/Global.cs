@@ -92,6 +92,22 @@ namespace Obremex.LuckyDraw
 
 
 
+        /// <summary>
+        /// A licence check of one module: it holds only for a registered copy.
+        /// </summary>
+        public bool verify_lic(string module)
+        {
+            return IsReg(module);
+        }
+
+        /// <summary>
+        /// Build date of the program file, shown in the console title.
+        /// </summary>
+        public string BuildVersion
+        {
+            get { return System.IO.File.GetLastWriteTime(Application.ExecutablePath).ToString("yyyyMMdd"); }
+        }
+
         public string OfficalSiteUrl
         {
             get { return string.Format("http://{0}", Obremex.CommonLib.App.Global.OfficalDomain); }

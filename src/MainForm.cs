@@ -1,0 +1,608 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.Drawing;
+using System.Windows.Forms;
+using Obremex.LuckyDraw.Model;
+using Obremex.LuckyDraw.UI;
+using Obremex.LuckyDraw.UI.Frame.评选;
+
+namespace Obremex.LuckyDraw
+{
+    /// <summary>
+    /// 主窗体: the full-screen draw screen. The draw loop (SchemaManager.LaunchTask) sends message
+    /// 1025 to this window on every tick, and the window paints the frame that GdiController drew
+    /// into the canvas. It owns the console (ControllerForm), the toolbar (DesignForm) and the
+    /// setting forms, and carries out their commands and the ShortKey table's shortcuts.
+    /// </summary>
+    public class MainForm : Form
+    {
+        public bool isLaunchUpdate = false;
+
+        ControllerForm controllerForm;
+        DesignForm designForm;
+        SceneSettingForm2 settingForm;
+        Bitmap canvas;
+        Timer timerMusic = new Timer();
+        DateTime lastStop = DateTime.MinValue;
+        ContextMenuStrip cmsResultArea = new ContextMenuStrip() { Name = "ResultArea" };
+
+        public MainForm()
+        {
+            Global.Instance.mainForm = this;
+            Text = Application.ProductName;
+            FormBorderStyle = FormBorderStyle.None;
+            StartPosition = FormStartPosition.Manual;
+            Bounds = Screen.PrimaryScreen.Bounds;
+            BackColor = Color.Black;
+            KeyPreview = true;
+            SetStyle(ControlStyles.AllPaintingInWmPaint | ControlStyles.UserPaint | ControlStyles.OptimizedDoubleBuffer, true);
+        }
+
+        protected override void OnLoad(EventArgs e)
+        {
+            base.OnLoad(e);
+            ResetCanvas();
+            string schemaName = Global.config.getValue("LastSchema");
+            if (string.IsNullOrEmpty(schemaName))
+            {
+                SchemaManager.Instance.ReLoad();
+            }
+            else
+            {
+                SchemaManager.Instance.ReLoad(schemaName);
+            }
+            if (Global.CurSchema == null)
+            {
+                Close();
+                return;
+            }
+            Global.CurSchema.PlayMusic();
+            SchemaManager.Instance.LaunchTask(this);
+            TaskManager.Instance.LaunchTask(this);
+            PrintManager.Instance.LaunchTask(this);
+
+            timerMusic.Interval = 200;
+            timerMusic.Tick += (s, a) => Mp3Manager.Instance.CheckAsynPlay();
+            timerMusic.Start();
+
+            if (!Global.config.getBoolValue("IsHideTaskBar"))
+            {
+                GetDesignForm().Show(this);
+            }
+            ShowController();
+        }
+
+        void ResetCanvas()
+        {
+            canvas = new Bitmap(Math.Max(1, ClientSize.Width), Math.Max(1, ClientSize.Height));
+            Manager.Instance.Init(this, canvas);
+        }
+
+        protected override void OnResize(EventArgs e)
+        {
+            base.OnResize(e);
+            if (canvas != null && ClientSize.Width > 0 && (canvas.Width != ClientSize.Width || canvas.Height != ClientSize.Height))
+            {
+                ResetCanvas();
+            }
+        }
+
+        protected override void WndProc(ref Message m)
+        {
+            if (m.Msg == 1025 || m.Msg == (int)UIProc.MessageType.ShowResult)
+            {
+                DrawFrame();
+                return;
+            }
+            base.WndProc(ref m);
+        }
+
+        /// <summary>Draws one frame of the schema into the canvas and shows it.</summary>
+        void DrawFrame()
+        {
+            if (Global.CurSchema == null || canvas == null)
+            {
+                return;
+            }
+            BaseController controller = Manager.Instance.Controller;
+            controller.BeginDraw();
+            Global.CurSchema.Draw(canvas.Width, canvas.Height);
+            controller.EndDraw();
+            using (Graphics g = CreateGraphics())
+            {
+                g.DrawImageUnscaled(canvas, 0, 0);
+            }
+        }
+
+        protected override void OnPaint(PaintEventArgs e)
+        {
+            if (canvas != null)
+            {
+                e.Graphics.DrawImageUnscaled(canvas, 0, 0);
+            }
+        }
+
+        protected override void OnFormClosing(FormClosingEventArgs e)
+        {
+            SchemaManager.Instance.stop();
+            TaskManager.Instance.stop();
+            PrintManager.Instance.stop();
+            timerMusic.Stop();
+            Mp3Manager.Instance.Stop();
+            base.OnFormClosing(e);
+        }
+
+        protected override void OnKeyDown(KeyEventArgs e)
+        {
+            base.OnKeyDown(e);
+            KeyEvent(e);
+        }
+
+        protected override void OnMouseMove(MouseEventArgs e)
+        {
+            base.OnMouseMove(e);
+            Manager.Instance.MousePoint = e.Location;
+            if (Manager.Instance.IsDesignMode && Global.CurSchema != null)
+            {
+                Cursor = Global.CurSchema.CheckCursor(e.Location);
+            }
+        }
+
+        protected override void OnMouseClick(MouseEventArgs e)
+        {
+            base.OnMouseClick(e);
+            if (e.Button == MouseButtons.Left && !Manager.Instance.IsDesignMode && Global.CurSchema != null
+                && Global.CurSchema.IsInButton(e.Location, ClientRectangle))
+            {
+                SwitchScroll();
+            }
+        }
+
+        ControllerForm GetControllerForm()
+        {
+            if (controllerForm == null || controllerForm.IsDisposed)
+            {
+                controllerForm = new ControllerForm() { ParentForm = this };
+            }
+            return controllerForm;
+        }
+
+        DesignForm GetDesignForm()
+        {
+            if (designForm == null || designForm.IsDisposed)
+            {
+                designForm = new DesignForm() { ParentForm = this };
+            }
+            return designForm;
+        }
+
+        void ShowController()
+        {
+            ControllerForm f = GetControllerForm();
+            if (!f.Visible)
+            {
+                f.Show(this);
+            }
+            f.Activate();
+        }
+
+        public void ShowSettingForm()
+        {
+            if (settingForm == null || settingForm.IsDisposed)
+            {
+                settingForm = new SceneSettingForm2() { ParentForm = this };
+            }
+            settingForm.Show(this);
+            settingForm.Activate();
+        }
+
+        public ContextMenuStrip getMenu(string name)
+        {
+            return cmsResultArea;
+        }
+
+        public void DoCmd(string cmd, object param)
+        {
+            switch (cmd)
+            {
+                case "SwitchScreen":
+                    Bounds = ((Screen)param).Bounds;
+                    break;
+                case "Buy":
+                    OpenUrl(string.Format("{0}/buy.htm", Global.Instance.OfficalSiteUrl));
+                    break;
+                case "SystemSetting":
+                    new SystemSettingForm().ShowDialog(this);
+                    break;
+                case "NameManage":
+                    if (new NameManageForm().ShowDialog(this) == DialogResult.OK)
+                    {
+                        NameManager.Reload();
+                    }
+                    break;
+                case "Setting":
+                    ShowSettingForm();
+                    break;
+                case "DesignMode":
+                    Manager.Instance.IsDesignMode = !Manager.Instance.IsDesignMode;
+                    if (!Manager.Instance.IsDesignMode)
+                    {
+                        Cursor = Cursors.Default;
+                        Global.CurSchema.Save();
+                    }
+                    break;
+                case "Print":
+                    PrintManager.Instance.isManual = true;
+                    foreach (LuckyResult result in SchemaManager.Instance.Results)
+                    {
+                        PrintEntity entity = new PrintEntity() { li = result.LuckyItem };
+                        entity.goals.AddRange(result.LuckyMans);
+                        PrintManager.Instance.caches.Enqueue(DateTime.Now.Ticks.ToString() + result.LuckyItem.Number, entity);
+                    }
+                    break;
+                case "BanJiang":
+                    Mp3Manager.Instance.AsynPlay(string.Format("{0}\\Schema\\Music\\BanJiang\\{1}", Application.StartupPath, Global.CurSchema.BanJiangMusic.Name), false);
+                    break;
+                case "TableDesign":
+                    new NameTableDesignForm().ShowDialog(this);
+                    break;
+                case "AutoLayout":
+                    Global.CurSchema.AutoLayout(ClientSize.Width, ClientSize.Height);
+                    Global.CurSchema.Save();
+                    break;
+                case "Controll":
+                    ShowController();
+                    break;
+                case "Exit":
+                    Close();
+                    break;
+                case "Restart":
+                    Restart();
+                    break;
+                case "Login":
+                    UserLogin();
+                    break;
+                case "OrderManager":
+                    new OrderManagerForm().ShowDialog(this);
+                    break;
+            }
+        }
+
+        void OpenUrl(string url)
+        {
+            try
+            {
+                Process.Start(url);
+            }
+            catch (Exception)
+            {
+                MessageBox.Show(url, "无法打开网址");
+            }
+        }
+
+        /// <summary>
+        /// 开始/停止滚动: a running round stops; otherwise, once NextDelay seconds have passed
+        /// since the last stop, the draw starts (or goes on to the next round).
+        /// </summary>
+        public void SwitchScroll()
+        {
+            LuckyItem li = Global.CurSchema.CurrentLuckyItem;
+            if (li != null && li.Status == LuckyRunStatus.Running)
+            {
+                StopScroll();
+                return;
+            }
+            if (li != null && li.IsGenerateResult)
+            {
+                return;
+            }
+            int delay = BLL.Setting.get_int_value("NextDelay", 3);
+            if ((DateTime.Now - lastStop).TotalSeconds < delay)
+            {
+                return;
+            }
+            SchemaManager.Instance.IsShowResult = false;
+            if (li == null && !SchemaManager.Instance.BeginLucky())
+            {
+                return;
+            }
+            if (li != null && li.Status == LuckyRunStatus.Plan)
+            {
+                li.Status = LuckyRunStatus.Running;
+                li.pre_generate_show_names();
+            }
+            else
+            {
+                if (li != null && li.IsAppendMode)
+                {
+                    li.IsAppendMode = false;
+                }
+                if (!SchemaManager.Instance.HasNextLuckyItem() || !SchemaManager.Instance.Next())
+                {
+                    ShowResults(null);
+                    return;
+                }
+            }
+            Global.CurSchema.PlayMusic();
+        }
+
+        /// <summary>仅停止滚动: the running round slows down and settles on its winners.</summary>
+        public void StopScroll()
+        {
+            LuckyItem li = Global.CurSchema.CurrentLuckyItem;
+            if (li == null || li.Status != LuckyRunStatus.Running)
+            {
+                return;
+            }
+            li.StopStepCount = 5;
+            li.IsGenerateResult = true;
+            li.Status = LuckyRunStatus.Stop;
+            lastStop = DateTime.Now;
+        }
+
+        /// <summary>Shows the results of one round, or of all rounds when li is null.</summary>
+        void ShowResults(LuckyItem li)
+        {
+            Global.CurSchema.ResetResult(true);
+            if (li != null)
+            {
+                SchemaManager.Instance.NewResultScene.ShowResults.RemoveAll(r => r.LuckyItem.Number != li.Number);
+            }
+            SchemaManager.Instance.IsShowResult = true;
+            Global.CurSchema.PlayMusic();
+        }
+
+        void SwitchResults(LuckyItem li)
+        {
+            if (SchemaManager.Instance.IsShowResult)
+            {
+                SchemaManager.Instance.IsShowResult = false;
+                Global.CurSchema.PlayMusic();
+            }
+            else
+            {
+                ShowResults(li);
+            }
+        }
+
+        public void KeyEvent(KeyEventArgs e)
+        {
+            foreach (ShortKey key in BLL.ShortKey.get_all())
+            {
+                if (key.KeyCode != e.KeyCode || key.Control != e.Control || key.Alt != e.Alt || key.Shift != e.Shift)
+                {
+                    continue;
+                }
+                switch (key.BizCode)
+                {
+                    case "SwitchScroll":
+                    case "SwitchScroll2":
+                        SwitchScroll();
+                        break;
+                    case "EndScroll":
+                        StopScroll();
+                        break;
+                    case "SwitchAllResult":
+                        SwitchResults(null);
+                        break;
+                    case "SwitchFixResult":
+                        LuckyItem li = Global.CurSchema.CurrentLuckyItem;
+                        if (li != null)
+                        {
+                            SwitchResults(li);
+                        }
+                        break;
+                    case "SwitchController":
+                        if (GetControllerForm().Visible)
+                        {
+                            controllerForm.Hide();
+                        }
+                        else
+                        {
+                            ShowController();
+                        }
+                        break;
+                    case "Restart":
+                        Restart();
+                        break;
+                    case "SwitchMusicPlay":
+                        bool isPause = Global.config.getValue("MusicPause") != "1";
+                        if (isPause)
+                        {
+                            Mp3Manager.Instance.Pause();
+                        }
+                        else
+                        {
+                            Mp3Manager.Instance.Resume();
+                        }
+                        Global.config.setValue("MusicPause", isPause ? "1" : "0", true);
+                        break;
+                    case "SwitchSetting":
+                        if (settingForm != null && !settingForm.IsDisposed && settingForm.Visible)
+                        {
+                            settingForm.Hide();
+                        }
+                        else
+                        {
+                            ShowSettingForm();
+                        }
+                        break;
+                    case "SwitchName":
+                        DoCmd("NameManage", null);
+                        break;
+                    case "PlayBanJiang":
+                        DoCmd("BanJiang", null);
+                        break;
+                }
+                e.Handled = true;
+                return;
+            }
+        }
+
+        public void Restart()
+        {
+            Restart(true);
+        }
+
+        /// <summary>重置摇号: clears every stored result and starts the schema from its first round.</summary>
+        public void Restart(bool isAsk)
+        {
+            if (isAsk && MessageBox.Show("重置后所有摇号结果将被清空，确定要重置吗？", "", MessageBoxButtons.YesNo) != DialogResult.Yes)
+            {
+                return;
+            }
+            BLL.Goal.clear();
+            foreach (LuckyItem li in Global.CurSchema.LuckyItems)
+            {
+                li.Reset();
+            }
+            Global.CurSchema.CurrentLuckyItem = null;
+            SchemaManager.Instance.BeginLucky();
+            Global.CurSchema.ResetResult(true);
+            Global.CurSchema.PlayMusic();
+        }
+
+        LuckyItem SelectLuckyItem(string tip)
+        {
+            SelectLuckyItemForm f = new SelectLuckyItemForm() { tip = tip };
+            return f.ShowDialog(this) == DialogResult.OK ? f.item : null;
+        }
+
+        /// <summary>追加: one more place in the chosen round, drawn by the next start.</summary>
+        public void add_lucky()
+        {
+            LuckyItem li = SelectLuckyItem("选择要追加名额的轮次");
+            if (li == null)
+            {
+                return;
+            }
+            li.LuckyCount++;
+            li.CountCurLuckyCount();
+            Global.CurSchema.Save();
+        }
+
+        /// <summary>放弃: one place fewer in the chosen round, never below the winners drawn.</summary>
+        public void RemoveLucky()
+        {
+            LuckyItem li = SelectLuckyItem("选择要放弃名额的轮次");
+            if (li == null)
+            {
+                return;
+            }
+            if (li.LuckyCount <= BLL.Goal.get_last_index(li.Number))
+            {
+                MessageBox.Show("该轮次的名额已全部抽出");
+                return;
+            }
+            li.LuckyCount--;
+            li.CountCurLuckyCount();
+            Global.CurSchema.Save();
+        }
+
+        /// <summary>作废: a chosen winner of a chosen round is cancelled and leaves the results.</summary>
+        public void CancelMan()
+        {
+            LuckyItem li = SelectLuckyItem("选择要作废中签者的轮次");
+            if (li == null)
+            {
+                return;
+            }
+            List<Goal> goals = BLL.Goal.query(li.Number, Goal.get_list_status(0), -1);
+            if (goals.Count == 0)
+            {
+                MessageBox.Show("该轮次尚无中签者");
+                return;
+            }
+            SelectLuckyItemForm f = new SelectLuckyItemForm() { tip = "选择要作废的中签者" };
+            foreach (Goal goal in goals)
+            {
+                f.listLuckItems.Add(new CommonLib.Model.Dictionary() { Name = goal.ShowNumber, Value = goal.Id.ToString() });
+            }
+            if (f.ShowDialog(this) != DialogResult.OK)
+            {
+                return;
+            }
+            Goal man = goals[f.select_index];
+            BLL.Goal.cancel(man);
+            li.Luckys.RemoveAll(g => g.Id == man.Id);
+            foreach (LuckyResult result in SchemaManager.Instance.Results)
+            {
+                result.LuckyMans.RemoveAll(g => g.Id == man.Id);
+            }
+            BLL.Log.add(LogType.Result, string.Format("{0} 作废: {1}", li.Title.Caption, man.ShowNumber));
+            SchemaManager.Instance.CancelResult(li, new List<Goal>() { man });
+        }
+
+        /// <summary>补缺: the chosen round redraws its cancelled winners on the next start.</summary>
+        public bool AppendMan()
+        {
+            LuckyItem li = SelectLuckyItem("选择要补缺的轮次");
+            if (li == null)
+            {
+                return false;
+            }
+            if (li.CancelCount == 0)
+            {
+                MessageBox.Show("该轮次没有作废的中签者");
+                return false;
+            }
+            if (Global.CurSchema.CurrentLuckyItem != null && Global.CurSchema.CurrentLuckyItem.Status == LuckyRunStatus.Running)
+            {
+                MessageBox.Show("请先停止滚动");
+                return false;
+            }
+            li.IsAppendMode = true;
+            li.pre_generate_append_goal_names();
+            Global.CurSchema.CurrentLuckyItem = li;
+            li.Status = LuckyRunStatus.Plan;
+            SchemaManager.Instance.IsShowResult = false;
+            return true;
+        }
+
+        public void UserLogin()
+        {
+            MessageBox.Show("无法连接授权服务器，登录失败");
+        }
+
+        /// <summary>Writes the stored winners into the result folder as a txt or Excel file.</summary>
+        public void ExportResult(string type, bool isOpen)
+        {
+            List<Number> names = new List<Number>();
+            string content = "";
+            foreach (LuckyResult result in SchemaManager.Instance.Results)
+            {
+                foreach (Goal goal in result.LuckyMans)
+                {
+                    names.Add(new Number() { Id = goal.NumberId, Col1 = goal.Col1, Col2 = goal.Col2, Col3 = goal.Col3, Col4 = goal.Col4, Col5 = goal.Col5, Col6 = goal.Col6, Col7 = goal.Col7, Col8 = goal.Col8, Col9 = goal.Col9, Col10 = goal.Col10 });
+                    content += string.Format("{0}\t{1}\r\n", result.LuckyItem.Title.Caption, goal.ShowNumber);
+                }
+            }
+            if (names.Count == 0)
+            {
+                MessageBox.Show("尚未生成结果");
+                return;
+            }
+            string filename = string.Format("{0}摇号结果_{1}", Global.Instance.ResultFolder, DateTime.Now.ToString("yyyyMMddHHmmss"));
+            bool isOk;
+            if (type == "txt")
+            {
+                filename += ".txt";
+                isOk = CommonLib.IO.File.WriteFileContent(filename, content);
+            }
+            else
+            {
+                filename += ".xls";
+                isOk = SchemaManager.Instance.SaveNamesForFile(filename, names);
+            }
+            if (!isOk)
+            {
+                MessageBox.Show("文件无法写入，请尝试以管理员身份运行");
+            }
+            else if (isOpen)
+            {
+                OpenUrl(filename);
+            }
+        }
+    }
+}
