@@ -5,7 +5,6 @@ using BaseLib;
 using Newtonsoft.Json;
 using Obremex.CommonLib.App;
 using Obremex.Framework.Cloud;
-using Obremex.Framework.WebServiceCaller;
 using Un4seen.Bass;
 using Obremex.LuckyDraw.BLL;
 using Obremex.CommonLib.IO;

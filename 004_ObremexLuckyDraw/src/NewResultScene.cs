@@ -6,7 +6,6 @@ using System.Drawing;
 using System.Drawing.Imaging;
 using Obremex.CommonLib.App;
 using Obremex.LuckyDraw.BLL;
-using Obremex.CommonLib.DAL;
 using Obremex.LuckyDraw.Model;
 using Obremex.CommonLib.Model;
 using Obremex.LuckyDraw.Schema;

@@ -3,12 +3,10 @@ using System.Drawing;
 using System.Drawing.Imaging;
 using Obremex.LuckyDraw.ResourceCache;
 using System.Drawing.Drawing2D;
-using Obremex.N3.Components;
 using System.Windows.Forms;
 using System.Drawing.Text;
 using System.IO;
 using System.Xml.Serialization;
-using N3.Components;
 using System.Runtime.InteropServices;
 
 namespace Obremex.LuckyDraw.UI
