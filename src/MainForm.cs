@@ -66,7 +66,7 @@ namespace Obremex.LuckyDraw
             timerMusic.Tick += (s, a) => Mp3Manager.Instance.CheckAsynPlay();
             timerMusic.Start();
 
-            if (!Global.config.getBoolValue("IsHideTaskBar"))
+            if (Global.config.getValue("IsHideTaskBar") != "1")
             {
                 GetDesignForm().Show(this);
             }

@@ -33,17 +33,17 @@ namespace Obremex.CommonLib.Config
             lock (values) return values.TryGetValue(key, out var v) ? v : "";
         }
 
-        /// <summary>With save false the value is kept in memory and written with the next save.</summary>
-        public void setValue(string key, string value, bool save)
+        /// <summary>Every value is written to the file at once; callers pass the flag either way.</summary>
+        public void setValue(string key, string value, bool flag)
         {
             lock (values)
             {
                 values[key] = value ?? "";
-                if (save) saveConfig();
+                saveConfig();
             }
         }
 
-        public void setBoolValue(string key, bool value, bool save) => setValue(key, value ? "1" : "0", save);
+        public void setBoolValue(string key, bool value, bool flag) => setValue(key, value ? "1" : "0", flag);
 
         public void saveConfig()
         {
