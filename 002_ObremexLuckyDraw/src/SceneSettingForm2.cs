@@ -4,8 +4,6 @@ using System.Drawing;
 using System.Drawing.Imaging;
 using System.IO;
 using System.Windows.Forms;
-using BaseLib;
-using BaseLib.ResourceCache;
 using Obremex.CommonLib;
 using Obremex.CommonLib.App;
 using Obremex.CommonLib.Image;
@@ -542,7 +540,7 @@ namespace Obremex.LuckyDraw
         /// </summary>
         private void ResetResource(string usage)
         {
-            BaseLib.ResourceCache.Manager.Remove(usage);
+            ResourceCache.Manager.Remove(usage);
         }
 
         private void btnSubTitleFont_Click(object sender, EventArgs e)
@@ -557,7 +555,7 @@ namespace Obremex.LuckyDraw
                 Global.CurSchema.SubTitle.Font = fontForm.luckyFont;
                 // Removed again after the new font is assigned, so the next lookup builds the
                 // resource from the new font.
-                BaseLib.ResourceCache.Manager.Remove("SubTitle");
+                ResourceCache.Manager.Remove("SubTitle");
             }
         }
 
@@ -569,7 +567,7 @@ namespace Obremex.LuckyDraw
                 Global.CurSchema.SubTitle.Font.Color = colorDialog1.Color;
                 // The cache entry is dropped after the color is stored; removing it earlier could
                 // rebuild it with the old color.
-                BaseLib.ResourceCache.Manager.Remove("SubTitle");
+                ResourceCache.Manager.Remove("SubTitle");
             }
         }
 
@@ -629,7 +627,7 @@ namespace Obremex.LuckyDraw
             // Cell indices follow the column order: 0 Column1 (title), 1 cName, 2 cCount, 3
             // cImageName, 4 Column2 (the edit button).
             dgvr.Cells[0].Value = item.Title.Caption;
-            dgvr.Cells[1].Value = item.RuleDescription;
+            dgvr.Cells[1].Value = item.PrizeName;
             dgvr.Cells[2].Value = item.LuckyCount;
             dgvr.Cells[3].Value = item.Image.Name;
             dgvr.Cells[4].Value = "编辑";
@@ -763,7 +761,7 @@ namespace Obremex.LuckyDraw
                 Global.CurSchema.ScrollArea.Font.Style = fontDialog2.Font.Style;
                 // "ScrollName" is the cache key for the scrolling name text; dropping it makes the
                 // next use pick up the new font.
-                BaseLib.ResourceCache.Manager.Remove("ScrollName");
+                ResourceCache.Manager.Remove("ScrollName");
             }
 
             fontDialog2.Font.Dispose();
@@ -999,7 +997,7 @@ namespace Obremex.LuckyDraw
                 Global.CurSchema.ResultScrollFont.Size = fontDialog2.Font.Size;
                 Global.CurSchema.ResultScrollFont.Style = fontDialog2.Font.Style;
 
-                BaseLib.ResourceCache.Manager.Remove("ResultScrollInMain");
+                ResourceCache.Manager.Remove("ResultScrollInMain");
             }
 
             fontDialog2.Font.Dispose();
@@ -1032,19 +1030,18 @@ namespace Obremex.LuckyDraw
 
             var rootFolder = string.Format("{0}\\Schema\\", Application.StartupPath);
             var fn = string.Format("{0}{1}", rootFolder, SchemaName);
-            // The loaded schema gets a reference back to the manager before anything else reads
-            // it.
-            Global.schemaManager.CurrentSchema = (BaseLib.BaseSchema)Schema.Schema.LoadFromXml(fn);
-            Global.schemaManager.CurrentSchema.sm = Global.schemaManager;
+            // The schema reaches its manager through SchemaManager.Instance, the same object as
+            // Global.schemaManager, so it needs no reference back.
+            Global.schemaManager.CurrentSchema = Schema.Schema.LoadFromXml(fn);
             // LastSchema must be stored before Reset runs, because Reset calls ReloadSchemaList,
             // which selects the entry named by LastSchema. Save2CurrentSchema also takes its
             // target file name from that value.
             CommonLib.App.Global.config.setValue("LastSchema", SchemaName, true);
             //Cache清空，重载。这样下次Find的时候会重新生成外资源了。
-            BaseLib.ResourceCache.Manager.Clear();
+            ResourceCache.Manager.Clear();
 
             //按钮重新加载
-            Global.CurSchema.ResetButton();
+            ResourceCache.Manager.Remove("Buton.Bitmp");
             //方案中数据重新加载进来
             Reset();
             //线路信息重载

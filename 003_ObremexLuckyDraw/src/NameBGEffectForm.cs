@@ -2,7 +2,6 @@ using System;
 using System.Windows;
 using System.Linq;
 using System.Windows.Forms;
-using Obremex.BaseLib;
 
 namespace Obremex.LuckyDraw
 {

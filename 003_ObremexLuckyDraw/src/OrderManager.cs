@@ -3,12 +3,12 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Text;
 using System.Windows.Forms;
-using BaseLib;
 using Obremex.CommonLib.App;
 using Obremex.CommonLib.IO;
 using Obremex.CommonLib.Util;
 using Obremex.LuckyDraw.Model;
 using AppGlobal = Obremex.CommonLib.App.Global;
+using Log = Obremex.CommonLib.App.Log;
 
 namespace Obremex.LuckyDraw {
 
@@ -28,7 +28,7 @@ namespace Obremex.LuckyDraw {
                 if (MessageBox.Show("数据库无名单，是否导入测试数据？", "", MessageBoxButtons.YesNo) == DialogResult.No) {
                     return false;
                 }
-                string excelfile = string.Format("{0}\\Sample\\Default.xls", BaseGlobal.RootPath);
+                string excelfile = string.Format("{0}\\Sample\\Default.xls", Global.Instance.RootPath);
                 if (System.IO.File.Exists(excelfile)) {
                     names = LoadNamesFromExcel(excelfile);
                     if (AppGlobal.IsDebugMode) {

@@ -1,7 +1,6 @@
 using System;
 using System.Windows;
 using System.Windows.Forms;
-using Obremex.BaseLib;
 
 namespace Obremex.LuckyDraw
 {

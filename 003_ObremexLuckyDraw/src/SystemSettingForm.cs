@@ -8,6 +8,7 @@ using System.Text;
 
 using Obremex.LuckyDraw.BLL;
 using Obremex.LuckyDraw.Model;
+using Setting = Obremex.LuckyDraw.BLL.Setting;
 
 
 namespace Obremex.LuckyDraw

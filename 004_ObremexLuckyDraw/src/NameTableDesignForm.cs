@@ -5,6 +5,7 @@ namespace Obremex.LuckyDraw
     using Obremex.LuckyDraw;
     using Obremex.LuckyDraw.BLL;
     using Obremex.LuckyDraw.Model;
+    using Setting = Obremex.LuckyDraw.BLL.Setting;
     using Obremex.LuckyDraw.UI;
     using System;
     using System.Collections;
@@ -127,17 +128,16 @@ namespace Obremex.LuckyDraw
             }
             else
             {
-                // TryParse sets the out value to 0 on failure, so non-numeric text saves 0, not
-                // this 100.
-                int num5 = 100;
-                int.TryParse(this.tbxRowHeight.Text, out num5);
+                // Non-numeric text keeps the previous value.
+                int num5;
+                if (!int.TryParse(this.tbxRowHeight.Text, out num5)) num5 = Global.CurSchema.ColumnHeaders.RowHeight;
                 Global.CurSchema.ColumnHeaders.RowHeight = num5;
                 Global.CurSchema.ColumnHeaders.IsShowHeader = this.cbxIsShowHeader.Checked;
-                // Same as above: an unparsable spacing saves 0, not 1.
-                int num6 = 1;
-                int.TryParse(this.tbxRowSpace.Text, out num6);
-                int num7 = 1;
-                int.TryParse(this.tbxColSpace.Text, out num7);
+                // Same as above for the spacings.
+                int num6;
+                if (!int.TryParse(this.tbxRowSpace.Text, out num6)) num6 = Global.CurSchema.ColumnHeaders.RowSpace;
+                int num7;
+                if (!int.TryParse(this.tbxColSpace.Text, out num7)) num7 = Global.CurSchema.ColumnHeaders.ColSpace;
                 Global.CurSchema.ColumnHeaders.RowSpace = num6;
                 Global.CurSchema.ColumnHeaders.ColSpace = num7;
                 Global.CurSchema.Save();

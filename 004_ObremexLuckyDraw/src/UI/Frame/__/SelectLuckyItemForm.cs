@@ -6,7 +6,6 @@ using Obremex.CommonLib.Model;
 using Obremex.CommonLib.IO;
 using Obremex.LuckyDraw.Model;
 using Obremex.LuckyDraw.Schema;
-using Obremex.LuckyDraw.Components;
 using Obremex.CommonLib.Image;
 using Obremex.LuckyDraw.Draw;
 using LotteryLib;
@@ -14,7 +13,6 @@ using Obremex.CommonLib.Util;
 using Obremex.LuckyDraw.BLL;
 using Obremex.LuckyDraw.ResourceCache;
 using Obremex.CommonLib.App;
-using Obremex.LuckyDraw.NBrick;
 using Obremex.LuckyDraw.UI;
 
 namespace Obremex.LuckyDraw.UI.Frame.评选
