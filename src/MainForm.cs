@@ -216,7 +216,7 @@ namespace Obremex.LuckyDraw
                     new SystemSettingForm().ShowDialog(this);
                     break;
                 case "NameManage":
-                    if (new NameManageForm().ShowDialog(this) == DialogResult.OK)
+                    if (new NameManage().ShowDialog(this) == DialogResult.OK)
                     {
                         NameManager.Reload();
                     }
@@ -264,7 +264,7 @@ namespace Obremex.LuckyDraw
                     UserLogin();
                     break;
                 case "OrderManager":
-                    new OrderManagerForm().ShowDialog(this);
+                    new OrderManage().ShowDialog(this);
                     break;
             }
         }

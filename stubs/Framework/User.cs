@@ -21,5 +21,8 @@ namespace Obremex.Framework.Cloud
 
         /// <summary>The service's reply; "" (no reply).</summary>
         public string WSCall(bool isPost, string module, string query, string data) => "";
+
+        /// <summary>False: the member centre refuses.</summary>
+        public bool ModifyPassword(string oldPassword, string newPassword) => false;
     }
 }
