@@ -206,15 +206,16 @@ namespace Obremex.LuckyDraw
                     htLines.Add(t.KeyValue, c);
                 }
 
-                // failCounter rises on every row, not only on failing ones. Once more than 10 rows
-                // have been passed, the first missing or repeated key that follows ends the scan.
+                // failCounter counts the rows with a missing or repeated key; the eleventh such row
+                // ends the scan.
                 if (isFound && failCounter > 10)
                 {
                     msg += "...";
                     break;
                 }
 
-                failCounter += 1;
+                if (isFound)
+                    failCounter += 1;
                 c += 1;
             }
 
@@ -450,6 +451,7 @@ namespace Obremex.LuckyDraw
                         if (htNames.Contains(t.KeyValue))
                         {
                             t.Col1 = t.Col1 + "-重复" + idx.ToString();
+                            idx++;
                             repeatNames.Add(t);
                         }
                         else

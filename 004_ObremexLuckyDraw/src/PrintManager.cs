@@ -5,6 +5,8 @@ using System.Drawing;
 using System.Drawing.Printing;
 using Obremex.LuckyDraw.BLL;
 using System.Printing;
+using Goal = Obremex.LuckyDraw.Model.Goal;
+using Setting = Obremex.LuckyDraw.BLL.Setting;
 
 namespace Obremex.LuckyDraw
 {

@@ -1,0 +1,111 @@
+using System;
+using System.Drawing;
+using System.Threading;
+using System.Windows.Forms;
+
+namespace Obremex.LuckyDraw
+{
+    /// <summary>
+    /// What a WaitForm's work reports while it runs: a message and, once Max is above zero, how
+    /// far it has got (Cur of Max). The work sets IsOver when it is done.
+    /// </summary>
+    public class ProgressInfo
+    {
+        public string Message = "";
+        public int Max;
+        public int Cur;
+        public bool IsOver;
+    }
+
+    /// <summary>
+    /// A small modal window for work that takes a while: Begin names the work, ShowDialog runs it
+    /// on a worker thread while the window shows its progress, and the window closes when the
+    /// work returns. The work's return value is left in OutputParam.
+    /// </summary>
+    public class WaitForm : Form
+    {
+        public delegate object CallbackFunction(WaitForm form);
+
+        public object InputParam1;
+        public object InputParam2;
+        public object OutputParam;
+        public ProgressInfo progress = new ProgressInfo();
+
+        CallbackFunction callback;
+        volatile bool isDone;
+        Label lblMessage = new Label();
+        ProgressBar bar = new ProgressBar();
+        System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer();
+
+        public WaitForm()
+        {
+            Text = "请稍候";
+            FormBorderStyle = FormBorderStyle.FixedDialog;
+            ControlBox = false;
+            ShowInTaskbar = false;
+            TopMost = true;
+            StartPosition = FormStartPosition.CenterScreen;
+            ClientSize = new Size(360, 76);
+            lblMessage.SetBounds(12, 12, 336, 20);
+            bar.SetBounds(12, 40, 336, 20);
+            bar.Style = ProgressBarStyle.Marquee;
+            Controls.Add(lblMessage);
+            Controls.Add(bar);
+            timer.Interval = 100;
+            timer.Tick += (s, e) => ShowProgress();
+        }
+
+        public void Begin(CallbackFunction callback)
+        {
+            this.callback = callback;
+        }
+
+        protected override void OnShown(EventArgs e)
+        {
+            base.OnShown(e);
+            timer.Start();
+            new Thread(Run) { IsBackground = true }.Start();
+        }
+
+        void Run()
+        {
+            try
+            {
+                OutputParam = callback(this);
+            }
+            catch (Exception ex)
+            {
+                Obremex.CommonLib.App.Log.OutputException(ex);
+            }
+            isDone = true;
+            BeginInvoke(new MethodInvoker(Close));
+        }
+
+        void ShowProgress()
+        {
+            lblMessage.Text = progress.Message;
+            if (progress.Max > 0)
+            {
+                bar.Style = ProgressBarStyle.Blocks;
+                bar.Maximum = progress.Max;
+                bar.Value = Math.Max(0, Math.Min(progress.Cur, progress.Max));
+            }
+        }
+
+        protected override void OnFormClosing(FormClosingEventArgs e)
+        {
+            // The work cannot be stopped, so the user cannot close the window before it returns.
+            if (!isDone && e.CloseReason == CloseReason.UserClosing)
+            {
+                e.Cancel = true;
+            }
+            base.OnFormClosing(e);
+        }
+
+        protected override void OnFormClosed(FormClosedEventArgs e)
+        {
+            timer.Dispose();
+            base.OnFormClosed(e);
+        }
+    }
+}
