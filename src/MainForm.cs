@@ -368,7 +368,7 @@ namespace Obremex.LuckyDraw
 
         public void KeyEvent(KeyEventArgs e)
         {
-            foreach (ShortKey key in BLL.ShortKey.get_all())
+            foreach (ShortKey key in BLL.ShortKey.query())
             {
                 if (key.KeyCode != e.KeyCode || key.Control != e.Control || key.Alt != e.Alt || key.Shift != e.Shift)
                 {
@@ -452,7 +452,7 @@ namespace Obremex.LuckyDraw
             {
                 return;
             }
-            BLL.Goal.clear();
+            BLL.Goal.clear_all();
             foreach (LuckyItem li in Global.CurSchema.LuckyItems)
             {
                 li.Reset();
@@ -524,7 +524,8 @@ namespace Obremex.LuckyDraw
                 return;
             }
             Goal man = goals[f.select_index];
-            BLL.Goal.cancel(man);
+            man.Status = GoalStatus.Cancel;
+            BLL.Goal.batch_add(new List<Goal>() { man });
             li.Luckys.RemoveAll(g => g.Id == man.Id);
             foreach (LuckyResult result in SchemaManager.Instance.Results)
             {
