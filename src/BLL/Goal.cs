@@ -210,7 +210,6 @@ namespace Obremex.LuckyDraw.BLL
         {
             return SqlLiteHelper.Instance.executeNonQuery(string.Format("delete from {0} where Status = @p0", Model.Goal.TableName), (int)GoalStatus.Prepare);
         }
-   }
 
         /// <summary>
         /// Deletes every goal of every round, so the draw starts over.
