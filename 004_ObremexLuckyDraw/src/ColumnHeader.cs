@@ -8,6 +8,8 @@ using Obremex.LuckyDraw.Model;
 using Obremex.LuckyDraw;
 using Obremex.CommonLib.Util;
 using Obremex.LuckyDraw.BLL;
+using Goal = Obremex.LuckyDraw.Model.Goal;
+using Setting = Obremex.LuckyDraw.BLL.Setting;
 
 namespace Obremex.LuckyDraw
 {

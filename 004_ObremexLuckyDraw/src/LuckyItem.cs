@@ -10,6 +10,7 @@ using System.Threading;
 using Obremex.LuckyDraw.UI;
 using LotteryLib;
 using System.Windows.Forms;
+using Log = Obremex.CommonLib.App.Log;
 
 namespace Obremex.LuckyDraw
 {
@@ -667,7 +668,7 @@ namespace Obremex.LuckyDraw
                     int batchId = BatchId;
                     //取最新的n条数据，n为ShowCount，在ShowScroll中使用
                     List<Goal> showGoals = BLL.Goal.query(Title.Caption, 
-                        Goal.get_list_status((int)GoalStatus.Prepare), ShowCount);
+                        Goal.get_list_status(Const.GoalStatus.Name), ShowCount);
 
                     lock (lockShowGoals)
                     {
@@ -687,7 +688,7 @@ namespace Obremex.LuckyDraw
                     //非增补，count是整体的个数，
                     //增补，count是指定抽放弃的那个人
                     List<Goal> goals = BLL.Goal.query(Title.Caption,
-                        Goal.get_list_status((int)GoalStatus.Prepare), curCount);
+                        Goal.get_list_status(Const.GoalStatus.Name), curCount);
 
                     if (!string.IsNullOrEmpty(Global.CurSchema.GoalMusic.Name))//音乐播放
                     {
@@ -980,7 +981,7 @@ namespace Obremex.LuckyDraw
 
             string except_ids = "";
             foreach (Goal goal in BLL.Goal.query(Number,
-                Goal.get_list_status((int)GoalStatus.None), -1))
+                Goal.get_list_status(Const.GoalStatus.Drawn), -1))
             {
                 except_ids += string.Format("{0},", goal.NumberId);
             }
@@ -1164,9 +1165,10 @@ namespace Obremex.LuckyDraw
         {
             get
             {
-                // Counts goals in Over status by querying the database on every read.
+                // Counts every goal drawn for this item, cancelled ones included, by querying the
+                // database on every read.
                 return BLL.Goal.get_goal_count(Number,
-                    Goal.get_list_status((int)GoalStatus.Over));
+                    Goal.get_list_status(Const.GoalStatus.Drawn));
             }
         }
 
@@ -1178,7 +1180,7 @@ namespace Obremex.LuckyDraw
             get
             {
                 return BLL.Goal.get_goal_count(Title.Caption,
-                    Goal.get_list_status((int)GoalStatus.Prepare));
+                    Goal.get_list_status(Const.GoalStatus.Name));
             }
         }
 
@@ -1212,7 +1214,7 @@ namespace Obremex.LuckyDraw
             get
             {
                 return BLL.Goal.get_goal_count(Number,
-                   Goal.get_list_status((int)GoalStatus.Over));
+                   Goal.get_list_status(Const.GoalStatus.Drawn));
             }
         }
 
@@ -1240,6 +1242,7 @@ namespace Obremex.LuckyDraw
                 IsAllowRepeatGoal = this.IsAllowRepeatGoal,
                 IsTemp = this.IsTemp,
                 PrizeName = this.PrizeName ,
+                LIShowType = this.LIShowType,
                 IsGoalByOrderInWhiteNames = this.IsGoalByOrderInWhiteNames,
                 IsScrollOnlyInWhiteNames = this.IsScrollOnlyInWhiteNames
             };
@@ -1287,6 +1290,7 @@ namespace Obremex.LuckyDraw
 
             luckyItem.IsGoalByOrderInWhiteNames = Xml.ReadBoolAttributeValue(node, "IsGoalByOrderInWhiteNames", false);
             luckyItem.IsScrollOnlyInWhiteNames = Xml.ReadBoolAttributeValue(node, "IsScrollOnlyInWhiteNames", false);
+            luckyItem.LIShowType = (LIShowType)Xml.ReadIntAttributeValue(node, "LIShowType", (int)LIShowType.No);
 
             luckyItem.Quotas = LuckyQuota.LoadFromXml(node, "Quotas");
             return luckyItem;
@@ -1330,6 +1334,7 @@ namespace Obremex.LuckyDraw
 
             Xml.WriteBoolAttributeValue(document, itemNode, "IsGoalByOrderInWhiteNames", IsGoalByOrderInWhiteNames);
             Xml.WriteBoolAttributeValue(document, itemNode, "IsScrollOnlyInWhiteNames", IsScrollOnlyInWhiteNames);
+            Xml.WriteIntAttributeValue(document, itemNode, "LIShowType", (int)LIShowType);
             if (Quotas != null)
             {
                 XmlNode quotasNode = LuckyQuota.SaveToXml(document, Quotas, "Quotas");

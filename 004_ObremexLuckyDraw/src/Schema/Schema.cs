@@ -1,5 +1,6 @@
 using Obremex.CommonLib.Image;
 using Obremex.LuckyDraw.Const;
+using Default = Obremex.LuckyDraw.Const.Default;
 using Obremex.LuckyDraw.Model;
 using Obremex.LuckyDraw.UI;
 using System;
@@ -1340,7 +1341,7 @@ namespace Obremex.LuckyDraw.Schema
                 //绘制文字
                 System.Drawing.Font font = new System.Drawing.Font(ResultScrollFont.Family, ResultScrollFont.Size, ResultScrollFont.Style);
 
-                Size size = D2DTools.MeasureString(font, strText);
+                Size size = D2DTools.MeasureString(font, strText).ToSize();
 
                 // The font is needed only for measuring; the marquee draws with ResultScrollFont
                 // itself.
@@ -1648,6 +1649,9 @@ namespace Obremex.LuckyDraw.Schema
 
         public static Schema LoadFromXml(string filepath)
         {
+            // A missing file gives null, which SchemaManager.ReLoad reports.
+            if (!System.IO.File.Exists(filepath)) { return null; }
+
             Schema schema = new Schema();
 
             //从XML中读取方案

@@ -101,12 +101,13 @@ namespace Obremex.LuckyDraw.UI
             // Returns null for a missing file.
             if (!File.Exists(filepath)) { return null; }
 
-            // The file is copied into a new Bitmap and the loaded Image disposed, because an Image
-            // from FromFile keeps the file locked until disposed.
-            Image img = Bitmap.FromFile(filepath);
-            Bitmap bmp = new Bitmap(img);
-            img.Dispose();
-            return bmp;
+            // Read through a stream, since System.IO maps the backslash paths under Mono and
+            // Image.FromFile does not; copied into a new Bitmap, so the file is not kept open.
+            using (FileStream fs = File.OpenRead(filepath))
+            using (Image img = Image.FromStream(fs))
+            {
+                return new Bitmap(img);
+            }
         }
 
         public override IDisposable CreateBrush(System.Drawing.Color color)
