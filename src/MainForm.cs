@@ -42,6 +42,8 @@ namespace Obremex.LuckyDraw
         protected override void OnLoad(EventArgs e)
         {
             base.OnLoad(e);
+            Manager.Instance.Controller.Handler = Handle;
+            Global.UIController = Manager.Instance.Controller;
             ResetCanvas();
             string schemaName = Global.config.getValue("LastSchema");
             if (string.IsNullOrEmpty(schemaName))
@@ -68,7 +70,9 @@ namespace Obremex.LuckyDraw
 
             if (Global.config.getValue("IsHideTaskBar") != "1")
             {
-                GetDesignForm().Show(this);
+                DesignForm bar = GetDesignForm();
+                bar.Show(this);
+                bar.SetBounds(Left, Bottom - bar.Height, Width, bar.Height);
             }
             ShowController();
         }
@@ -76,7 +80,8 @@ namespace Obremex.LuckyDraw
         void ResetCanvas()
         {
             canvas = new Bitmap(Math.Max(1, ClientSize.Width), Math.Max(1, ClientSize.Height));
-            Manager.Instance.Init(this, canvas);
+            Manager.Instance.SetCanvas(new Rectangle(0, 0, canvas.Width, canvas.Height));
+            Manager.Instance.Controller.Reset(this, canvas);
         }
 
         protected override void OnResize(EventArgs e)
@@ -109,10 +114,6 @@ namespace Obremex.LuckyDraw
             controller.BeginDraw();
             Global.CurSchema.Draw(canvas.Width, canvas.Height);
             controller.EndDraw();
-            using (Graphics g = CreateGraphics())
-            {
-                g.DrawImageUnscaled(canvas, 0, 0);
-            }
         }
 
         protected override void OnPaint(PaintEventArgs e)
@@ -142,7 +143,6 @@ namespace Obremex.LuckyDraw
         protected override void OnMouseMove(MouseEventArgs e)
         {
             base.OnMouseMove(e);
-            Manager.Instance.MousePoint = e.Location;
             if (Manager.Instance.IsDesignMode && Global.CurSchema != null)
             {
                 Cursor = Global.CurSchema.CheckCursor(e.Location);

@@ -10,7 +10,6 @@ using Obremex.CommonLib.UI.WinForm;
 using Obremex.CommonLib.App;
 using Obremex.LuckyDraw.UI;
 using Obremex.Framework.Cloud;
-using Obremex.LuckyDraw.Controllers;
 using Obremex.CommonLib.Net;
 using Obremex.CommonLib.Util;
 using Obremex.CommonLib.IO;
@@ -177,7 +176,7 @@ namespace Obremex.LuckyDraw
         private void btnViewResult_Click(object sender, EventArgs e)
         {
 
-            List<Obremex.LuckyDraw.Model.Log> logs = Obremex.LuckyDraw.BLL.Log.query(LogType.运行日志);
+            List<Obremex.LuckyDraw.Model.Log> logs = Obremex.LuckyDraw.BLL.Log.query(LogType.Result);
             if (logs.Count == 0)
             {
                 MessageBox.Show("尚未生成结果");
@@ -186,7 +185,7 @@ namespace Obremex.LuckyDraw
 
             // Ticks make the file name unique for each click, so repeated views never overwrite an
             // earlier export.
-            string resultFilename = String.Format("{0}\\log_{1}.txt", Global.Instance.ResultFolder, DateTime.Now.Ticks.ToString());
+            string resultFilename = String.Format("{0}log_{1}.txt", Global.Instance.ResultFolder, DateTime.Now.Ticks.ToString());
             string content = "";
             foreach (Obremex.LuckyDraw.Model.Log log in logs)
             {

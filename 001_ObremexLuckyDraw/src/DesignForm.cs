@@ -3,7 +3,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using Obremex.CommonLib;
 using Obremex.CommonLib.App;
-using Obremex.LuckyDraw.MenuForms;
 using Obremex.Framework.Cloud;
 
 namespace Obremex.LuckyDraw

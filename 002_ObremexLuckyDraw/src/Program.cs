@@ -1,7 +1,6 @@
 using System;
 using System.Collections;
 using System.Windows.Forms;
-using BaseLib;
 using Newtonsoft.Json;
 using Obremex.CommonLib.App;
 using Obremex.Framework.Cloud;

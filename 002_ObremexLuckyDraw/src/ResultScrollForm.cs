@@ -6,6 +6,7 @@ using System.Drawing;
 using System.Windows.Forms;
 
 using Obremex.LuckyDraw.Draw;
+using Obremex.LuckyDraw.UI;
 
 namespace Obremex.LuckyDraw
 {
@@ -15,7 +16,7 @@ namespace Obremex.LuckyDraw
 	public partial class ResultScrollForm : Form
 	{
 		MainForm mainForm;
-		UIController Controller = null;
+		GdiController Controller = null;
 		bool isMouseDown = false;
 
 		Point FormLocation;     //form的location
@@ -53,8 +54,8 @@ namespace Obremex.LuckyDraw
 			{
 				if (Controller == null)
 				{
-					Controller = new UIController();
-					Controller.Init(panelResult, Global.uiManager, Global.schemaManager);
+					Controller = new GdiController();
+					Controller.Reset(panelResult, null);
 				}
 
 				Controller.BeginDraw();

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using Obremex.LuckyDraw.Model;
 using Obremex.LuckyDraw.BLL;
-using BaseLib;
 using System.Xml.Serialization;
 using System.Windows.Forms;
 

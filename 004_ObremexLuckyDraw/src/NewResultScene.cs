@@ -43,6 +43,33 @@ namespace Obremex.LuckyDraw
         private int show_y = -1;
 
         public bool StopScroll { get; set; }
+
+        /// <summary>
+        /// The table of a result window (ResultScrollForm), drawn with fixedColCount columns.
+        /// </summary>
+        public Bitmap bmpResult;
+        public int fixedColCount;
+
+        /// <summary>
+        /// Drops the table, so the next frame rebuilds it and scrolls from the start.
+        /// </summary>
+        public void reset()
+        {
+            if (bmpResult != null) { bmpResult.Dispose(); bmpResult = null; }
+            show_y = -1;
+        }
+
+        /// <summary>
+        /// A click inside the panel (panel in form coordinates, form on the desktop) pauses or
+        /// resumes the scroll.
+        /// </summary>
+        public void switch_stop(Point mouse, Rectangle form, Rectangle panel)
+        {
+            if (new Rectangle(form.X + panel.X, form.Y + panel.Y, panel.Width, panel.Height).Contains(mouse))
+            {
+                this.StopScroll = !this.StopScroll;
+            }
+        }
         private int gap_height = 50;
         /// <summary>
         /// Returns one entry per prize item, keyed by LuckyItem.Number, in first-seen order.

@@ -11,12 +11,10 @@ using Obremex.LuckyDraw.BLL;
 using Obremex.CommonLib.Model;
 using Obremex.CommonLib.App;
 using Obremex.LuckyDraw.Model;
-using Obremex.LuckyDraw.NBrick;
 using Obremex.LuckyDraw.Draw;
 using Obremex.LuckyDraw.UI;
 using Obremex.CommonLib.IO;
 using Obremex.CommonLib.Util;
-using Obremex.LuckyDraw.Geometry;
 using Log = Obremex.CommonLib.App.Log;
 using Goal = Obremex.LuckyDraw.BLL.Goal;
 

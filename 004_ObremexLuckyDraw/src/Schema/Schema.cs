@@ -175,7 +175,7 @@ namespace Obremex.LuckyDraw.Schema
 
         //当前配置的扩展列是否显示滚动提示
         public bool IsShowScrollTip { get; set; }
-        public delegate object Handler(string cmd);
+        public delegate object Handler(string cmd, bool is_reload_data = true);
         public event Handler eventUI;
         //扩展列数量
         public int ColumnHeaderCount
@@ -1269,6 +1269,14 @@ namespace Obremex.LuckyDraw.Schema
                 // Listeners match this exact command string.
                 eventUI("settting.changed");
             }
+        }
+
+        /// <summary>
+        /// Draws the scene's results into the area through the given controller (a result window).
+        /// </summary>
+        public void DrawResultInRect(BaseController controller, NewResultScene scene, LuckyResultArea area)
+        {
+            scene.Draw(ref scene.bmpResult, scene.fixedColCount, area, controller);
         }
 
         /// <summary>

@@ -1,9 +1,7 @@
 using Obremex.CommonLib.IO;
 using Obremex.CommonLib.Model;
 using Obremex.LuckyDraw.Const;
-using Obremex.LuckyDraw.NName;
 using Obremex.LuckyDraw.Model;
-using Obremex.LuckyDraw.NBrick;
 
 namespace Obremex.LuckyDraw.Schema
 {

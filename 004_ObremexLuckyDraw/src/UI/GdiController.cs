@@ -88,8 +88,19 @@ namespace Obremex.LuckyDraw.UI
             gCache.Clear(Color.Black);
         }
 
+        /// <summary>
+        /// Shows the finished frame: the background bitmap is copied onto the control.
+        /// </summary>
         public override void EndDraw()
         {
+            if (gScreen != null && _bmpBackground != null) { gScreen.DrawImageUnscaled(_bmpBackground, 0, 0); }
+        }
+
+        public bool IsReady { get { return gCache != null; } }
+
+        public bool Reset(Control control, int width, int height)
+        {
+            return Reset(control, new Bitmap(Math.Max(1, width), Math.Max(1, height)));
         }
 
      
