@@ -71,8 +71,8 @@ namespace Obremex.LuckyDraw
             if (Global.config.getValue("IsHideTaskBar") != "1")
             {
                 DesignForm bar = GetDesignForm();
-                bar.Show(this);
                 bar.SetBounds(Left, Bottom - bar.Height, Width, bar.Height);
+                bar.Show(this);
             }
             ShowController();
         }
@@ -163,7 +163,7 @@ namespace Obremex.LuckyDraw
         {
             if (controllerForm == null || controllerForm.IsDisposed)
             {
-                controllerForm = new ControllerForm() { ParentForm = this };
+                controllerForm = new ControllerForm() { ParentForm = this, ShowInTaskbar = false };
             }
             return controllerForm;
         }
@@ -172,7 +172,7 @@ namespace Obremex.LuckyDraw
         {
             if (designForm == null || designForm.IsDisposed)
             {
-                designForm = new DesignForm() { ParentForm = this };
+                designForm = new DesignForm() { ParentForm = this, ShowInTaskbar = false, StartPosition = FormStartPosition.Manual };
             }
             return designForm;
         }
