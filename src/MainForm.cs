@@ -106,7 +106,8 @@ namespace Obremex.LuckyDraw
         /// <summary>Draws one frame of the schema into the canvas and shows it.</summary>
         void DrawFrame()
         {
-            if (Global.CurSchema == null || canvas == null)
+            // After stop (the window is closing) a tick that was on its way draws nothing.
+            if (Global.CurSchema == null || canvas == null || !SchemaManager.Instance.EnableRunTask)
             {
                 return;
             }

@@ -5,25 +5,14 @@ using Obremex.CommonLib.Util;
 using Obremex.LuckyDraw.Model;
 using Xunit;
 
-[assembly: CollectionBehavior(DisableTestParallelization = true)]
-
 namespace Obremex.LuckyDraw.Tests
 {
     public class DataLayerTests
     {
-        /// <summary>Starts on an empty program folder: a new database\current.db.</summary>
-        internal static void FreshDatabase()
-        {
-            Directory.CreateDirectory(Path.Combine(Application.StartupPath, "database"));
-            File.Delete(Path.Combine(Application.StartupPath, "database", "current.db"));
-            Assert.True(DBController.connect_db("app"));
-            DBController.update_schema();
-        }
-
         [Fact]
         public void FirstStartCreatesDatabaseAndLaterStartsUpdateOnce()
         {
-            FreshDatabase();
+            TestHome.FreshDatabase();
             Assert.True(File.Exists(Path.Combine(Application.StartupPath, "database", "current.db")));
             var keys = SqlLiteHelper.Instance.query("select BizCode from ShortKey").Select(h => h["BizCode"].ToString()).ToList();
             Assert.Contains("SwitchScroll", keys);
@@ -47,7 +36,7 @@ namespace Obremex.LuckyDraw.Tests
         [Fact]
         public void SettingsLogAndGroupsRoundTrip()
         {
-            FreshDatabase();
+            TestHome.FreshDatabase();
             Assert.True(BLL.Setting.set_setting("reg.Name", "O'Neil", "reg"));
             Assert.Equal("O'Neil", BLL.Setting.get_setting_value("reg.Name"));
             Assert.True(BLL.Setting.set_setting("reg.Name", "Lee"));

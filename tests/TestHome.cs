@@ -1,0 +1,126 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using Obremex.LuckyDraw.Model;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace Obremex.LuckyDraw.Tests
+{
+    /// <summary>
+    /// The program folder of the tests (the runner sits next to Tests.dll, so it is
+    /// Application.StartupPath) and the ways into the running program.
+    /// </summary>
+    internal static class TestHome
+    {
+        public static string Root => Application.StartupPath;
+
+        /// <summary>An empty program folder's database: database\current.db made anew.</summary>
+        public static void FreshDatabase()
+        {
+            Directory.CreateDirectory(Path.Combine(Root, "database"));
+            File.Delete(Path.Combine(Root, "database", "current.db"));
+            File.Delete(Path.Combine(Root, "result.cache"));
+            Assert.True(DBController.connect_db("app"));
+            DBController.update_schema();
+        }
+
+        /// <summary>
+        /// A program folder as shipped (no settings, the default schema copied anew from
+        /// Sample.xml, no results) whose fresh database holds count names (Col1 name, Col2
+        /// department).
+        /// </summary>
+        public static void FreshNames(int count)
+        {
+            File.Delete(Path.Combine(Root, "config.ini"));
+            File.Delete(Path.Combine(Root, "Schema", "系统默认.xml"));
+            SchemaManager.Instance.Results.Clear();
+            FreshDatabase();
+            Assert.True(BLL.LuckyName.batch_add(Enumerable.Range(1, count)
+                .Select(i => new Number() { Col1 = "名单" + i, Col2 = "部门" + (i % 3) }).ToList()));
+        }
+
+        /// <summary>
+        /// Starts Program.Main on its own UI thread, waits for the main window, runs the check on
+        /// the test thread (UI work goes through OnUI()), then closes the program.
+        /// </summary>
+        public static void RunMain(Action<MainForm> check)
+        {
+            Global.Instance.mainForm = null;
+            Exception error = null;
+            var thread = new Thread(() =>
+            {
+                try
+                {
+                    typeof(DBController).Assembly.GetType("Obremex.LuckyDraw.Program")
+                        .GetMethod("Main", BindingFlags.Static | BindingFlags.NonPublic).Invoke(null, null);
+                }
+                catch (Exception ex)
+                {
+                    error = ex;
+                }
+            });
+            thread.SetApartmentState(ApartmentState.STA);
+            thread.Start();
+            MainForm form = null;
+            WaitFor(() => (form = Global.Instance.mainForm) != null && form.IsHandleCreated && form.Visible || !thread.IsAlive, 30);
+            Assert.True(thread.IsAlive, "Main ended before its window showed: " + error);
+            // the start is over once the window has shown its console
+            WaitFor(() => OnUI(() => form.OwnedForms.OfType<ControllerForm>().Any(f => f.Visible)), 30);
+            try
+            {
+                check(form);
+            }
+            finally
+            {
+                OnUI(form.Close);
+                Assert.True(thread.Join(30000), "the program did not end");
+            }
+            Assert.Null(error);
+        }
+
+        /// <summary>Runs the action on the main window's UI thread.</summary>
+        public static void OnUI(Action action)
+        {
+            Global.Instance.mainForm.Invoke(action);
+        }
+
+        public static T OnUI<T>(Func<T> func)
+        {
+            return (T)Global.Instance.mainForm.Invoke(func);
+        }
+
+        /// <summary>Waits until the condition holds; fails after the given seconds.</summary>
+        public static void WaitFor(Func<bool> condition, int seconds = 20)
+        {
+            var watch = Stopwatch.StartNew();
+            while (!condition())
+            {
+                Assert.True(watch.Elapsed.TotalSeconds < seconds, "timed out waiting");
+                Thread.Sleep(50);
+            }
+        }
+
+        /// <summary>
+        /// Waits for an open dialog of type T (shown modally by the program) and answers it on its
+        /// UI thread.
+        /// </summary>
+        public static void Answer<T>(Action<T> answer) where T : Form
+        {
+            T dialog = null;
+            WaitFor(() => (dialog = OnUI(() => Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible))) != null);
+            dialog.Invoke(new Action(() => answer(dialog)));
+        }
+
+        /// <summary>Clicks the named button of a form.</summary>
+        public static void Click(Form form, string name)
+        {
+            ((Button)form.Controls.Find(name, true)[0]).PerformClick();
+        }
+    }
+}
