@@ -59,6 +59,8 @@ namespace Obremex.LuckyDraw
                 Close();
                 return;
             }
+            // Schema.Save writes to the file that LastSchema names.
+            Global.config.setValue("LastSchema", Global.CurSchema.Name, true);
             Global.CurSchema.PlayMusic();
             SchemaManager.Instance.LaunchTask(this);
             TaskManager.Instance.LaunchTask(this);
@@ -154,7 +156,7 @@ namespace Obremex.LuckyDraw
         {
             base.OnMouseClick(e);
             if (e.Button == MouseButtons.Left && !Manager.Instance.IsDesignMode && Global.CurSchema != null
-                && Global.CurSchema.IsInButton(e.Location, ClientRectangle))
+                && Global.CurSchema.IsInButton(PointToScreen(e.Location), ClientRectangle))
             {
                 SwitchScroll();
             }

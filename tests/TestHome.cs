@@ -41,6 +41,8 @@ namespace Obremex.LuckyDraw.Tests
             File.Delete(Path.Combine(Root, "Schema", "系统默认.xml"));
             SchemaManager.Instance.Results.Clear();
             FreshDatabase();
+            // no pause between a stop and the next start
+            BLL.Setting.set_setting("NextDelay", "0");
             Assert.True(BLL.LuckyName.batch_add(Enumerable.Range(1, count)
                 .Select(i => new Number() { Col1 = "名单" + i, Col2 = "部门" + (i % 3) }).ToList()));
         }
@@ -110,11 +112,22 @@ namespace Obremex.LuckyDraw.Tests
         /// Waits for an open dialog of type T (shown modally by the program) and answers it on its
         /// UI thread.
         /// </summary>
-        public static void Answer<T>(Action<T> answer) where T : Form
+        public static void Answer<T>(Action<T> answer, Func<T, bool> which = null) where T : Form
         {
             T dialog = null;
-            WaitFor(() => (dialog = OnUI(() => Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible))) != null);
+            WaitFor(() =>
+            {
+                MainForm main = Global.Instance.mainForm;
+                return main != null && main.IsHandleCreated && (dialog = (T)main.Invoke(new Func<T>(() =>
+                    Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible && (which == null || which(f)))))) != null;
+            }, 30);
             dialog.Invoke(new Action(() => answer(dialog)));
+        }
+
+        /// <summary>Answers the message box that the program shows with the given button.</summary>
+        public static void AnswerMessageBox(DialogResult result)
+        {
+            Answer<Form>(box => box.DialogResult = result, box => box.GetType().Name == "MessageBoxForm");
         }
 
         /// <summary>Clicks the named button of a form.</summary>
