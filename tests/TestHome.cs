@@ -82,6 +82,8 @@ namespace Obremex.LuckyDraw.Tests
             {
                 OnUI(form.Close);
                 Assert.True(thread.Join(30000), "the program did not end");
+                // the program's worker loops end their last pass (a process would end them)
+                Thread.Sleep(500);
             }
             Assert.Null(error);
         }
