@@ -143,12 +143,50 @@ namespace Obremex.LuckyDraw
             KeyEvent(e);
         }
 
+        // 可视化编辑: the part being dragged, where the drag began and the part's offsets then.
+        LuckyLayout dragLayout;
+        Point dragStart;
+        Point dragOffset;
+
+        protected override void OnMouseDown(MouseEventArgs e)
+        {
+            base.OnMouseDown(e);
+            // 可视化编辑: the part under the mouse is taken up and moves with it.
+            if (e.Button == MouseButtons.Left && Manager.Instance.IsDesignMode && Global.CurSchema != null)
+            {
+                dragLayout = Global.CurSchema.GetDragLayout(PointToScreen(e.Location));
+                if (dragLayout != null)
+                {
+                    dragLayout.IsDraging = true;
+                    dragStart = e.Location;
+                    dragOffset = new Point(dragLayout.XOffset, dragLayout.YOffset);
+                }
+            }
+        }
+
         protected override void OnMouseMove(MouseEventArgs e)
         {
             base.OnMouseMove(e);
-            if (Manager.Instance.IsDesignMode && Global.CurSchema != null)
+            if (dragLayout != null)
             {
-                Cursor = Global.CurSchema.CheckCursor(e.Location);
+                dragLayout.XOffset = dragOffset.X + e.X - dragStart.X;
+                dragLayout.YOffset = dragOffset.Y + e.Y - dragStart.Y;
+            }
+            else if (Manager.Instance.IsDesignMode && Global.CurSchema != null)
+            {
+                Cursor = Global.CurSchema.CheckCursor(PointToScreen(e.Location));
+            }
+        }
+
+        protected override void OnMouseUp(MouseEventArgs e)
+        {
+            base.OnMouseUp(e);
+            // The part stays where it was put down, and the schema keeps the place.
+            if (dragLayout != null)
+            {
+                dragLayout.IsDraging = false;
+                dragLayout = null;
+                Global.CurSchema.Save();
             }
         }
 
@@ -252,6 +290,8 @@ namespace Obremex.LuckyDraw
                     break;
                 case "AutoLayout":
                     Global.CurSchema.AutoLayout(ClientSize.Width, ClientSize.Height);
+                    // The scrolling subtitle's strip is made anew for its new area.
+                    ResourceCache.Manager.Remove("SubTitle");
                     Global.CurSchema.Save();
                     break;
                 case "Controll":

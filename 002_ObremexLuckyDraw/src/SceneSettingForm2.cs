@@ -130,13 +130,14 @@ namespace Obremex.LuckyDraw
             Global.CurSchema.Title.Caption = tbxTitle.Text;
             Global.CurSchema.SubTitle.Caption = tbxSubTitle.Text;
             //轮次与背景image处理
-            Global.CurSchema.LuckyItems.Clear();
+            // Built apart, so a refused save leaves the schema's rounds as they were.
+            var luckyItems = new List<LuckyItem>();
 
             foreach (DataGridViewRow dgvr in dgvLuckyItem.Rows)
             {
                 //藏了一个实例变量
                 var luckyItem4dgvr = dgvr.Tag as LuckyItem;
-                foreach (var item in Global.CurSchema.LuckyItems)
+                foreach (var item in luckyItems)
                 {
                     // Titles are compared with ordinal, case-sensitive ==, and only against rows
                     // earlier in the grid. The first repeat stops the save and returns false
@@ -148,8 +149,10 @@ namespace Obremex.LuckyDraw
                     }
                 }
 
-                Global.CurSchema.LuckyItems.Add(luckyItem4dgvr);
+                luckyItems.Add(luckyItem4dgvr);
             }
+
+            Global.CurSchema.LuckyItems = luckyItems;
 
             // The bar's range is 0–4 (Maximum 4).
             Global.CurSchema.ResultScrollSpeed = tbResultScrollSpeed.Value;
@@ -195,10 +198,9 @@ namespace Obremex.LuckyDraw
             //背景图片
             var list = new List<Dictionary>();
 
-            // DirectoryInfo.GetFiles throws when the Background folder is missing. The import
-            // handler creates that folder; this method does not.
+            // A missing Background folder (the import handler creates it) gives an empty list.
             var di = new DirectoryInfo(string.Format("{0}\\Schema\\Images\\Background\\", Application.StartupPath));
-            var fis = di.GetFiles();
+            var fis = di.Exists ? di.GetFiles() : new FileInfo[0];
             foreach (FileInfo fi in fis)
             {
                 var name = global::Obremex.CommonLib.IO.Path.getFullFileName(fi.Name);
@@ -236,7 +238,7 @@ namespace Obremex.LuckyDraw
                 Value = ""
             });
             var di = new DirectoryInfo(string.Format("{0}\\Schema\\Music\\", Application.StartupPath));
-            var fis = di.GetFiles();
+            var fis = di.Exists ? di.GetFiles() : new FileInfo[0];
             foreach (FileInfo fi in fis)
             {
                 var name = global::Obremex.CommonLib.IO.Path.getFullFileName(fi.Name);
@@ -350,6 +352,8 @@ namespace Obremex.LuckyDraw
                 name = global::Obremex.CommonLib.IO.Path.getFullFileName(list[0]);
                 UIHelper.BindFolder4ComboBox(cbxBackgroundMusic, folder4select, "",
                     cbxBackgroundMusic_SelectedIndexChanged, name);
+                // The combo shows the imported file chosen, so the schema takes it too.
+                Global.CurSchema.BackgroundMusic.Name = name;
                 Mp3Manager.Instance.AsynPlay(list[0], false);
             }
         }
@@ -370,6 +374,7 @@ namespace Obremex.LuckyDraw
                 name = global::Obremex.CommonLib.IO.Path.getFullFileName(list[0]);
                 UIHelper.BindFolder4ComboBox(cbxScrollStartMusic, folder4select, "",
                     cbxScrollStartMusic_SelectedIndexChanged, name);
+                Global.CurSchema.ScrollStartMusic.Name = name;
                 Mp3Manager.Instance.AsynPlay(list[0], false);
             }
         }
@@ -384,6 +389,7 @@ namespace Obremex.LuckyDraw
                 name = global::Obremex.CommonLib.IO.Path.getFullFileName(list[0]);
                 UIHelper.BindFolder4ComboBox(cbxGoalMusic, folder4select, "",
                     cbxGoalMusic_SelectedIndexChanged, name);
+                Global.CurSchema.GoalMusic.Name = name;
                 Mp3Manager.Instance.AsynPlay(list[0], false);
             }
         }
@@ -398,6 +404,7 @@ namespace Obremex.LuckyDraw
                 name = global::Obremex.CommonLib.IO.Path.getFullFileName(list[0]);
                 UIHelper.BindFolder4ComboBox(cbxResultMusic, folder4select, "",
                     cbxResultMusic_SelectedIndexChanged, name);
+                Global.CurSchema.ResultMusic.Name = name;
                 Mp3Manager.Instance.AsynPlay(list[0], false);
             }
         }
@@ -611,8 +618,12 @@ namespace Obremex.LuckyDraw
         /// <param name="dgvr"></param>
         private void UpdateDGVR(LuckyItem item, DataGridViewRow dgvr = null)
         {
-            global::Obremex.CommonLib.IO.File.readEntireFileContent4Stream(string.Format("{0}\\Schema\\Images\\Items\\{1}",
-                Application.StartupPath, item.Image.Name)).ToArray();
+            var imageFile = string.Format("{0}\\Schema\\Images\\Items\\{1}", Application.StartupPath, item.Image.Name);
+            // A round without a picture (or with one that is gone) has no file to read.
+            if (File.Exists(imageFile))
+            {
+                global::Obremex.CommonLib.IO.File.readEntireFileContent4Stream(imageFile).ToArray();
+            }
             // With no row given, a new row is built with CreateCells so it gets one cell per grid
             // column; it is appended only after its cells are filled. A given row is updated in
             // place and keeps its position.
@@ -1025,6 +1036,8 @@ namespace Obremex.LuckyDraw
                                          && Global.schemaManager.Results.Count > 0)
             {
                 MessageBox.Show("摇号结果已生成，不能导入。请执行完所有摇号或重新开始摇号。");
+                // The list goes back to the schema still in use.
+                ReloadSchemaList();
                 return;
             }
 
@@ -1191,8 +1204,9 @@ namespace Obremex.LuckyDraw
 
             // The row object is removed and reinserted one place higher, then reselected. Rows A,
             // B, C with C selected (idx 2) become A, C, B with row 1 selected. Only the grid
-            // changes; LuckyItems follows on Save.
-            var item = dgvLuckyItem.SelectedRows[0];
+            // changes; LuckyItems follows on Save. With several rows selected, the first of them
+            // (the row at idx) moves.
+            var item = dgvLuckyItem.Rows[idx];
             if (item != null)
             {
                 item.Selected = false;
@@ -1223,7 +1237,7 @@ namespace Obremex.LuckyDraw
                 return;
             }
 
-            var item = dgvLuckyItem.SelectedRows[0];
+            var item = dgvLuckyItem.Rows[idx];
             if (item != null)
             {
                 item.Selected = false;
@@ -1519,6 +1533,7 @@ namespace Obremex.LuckyDraw
                 name = global::Obremex.CommonLib.IO.Path.getFullFileName(list[0]);
                 UIHelper.BindFolder4ComboBox(cbxBanJiangMusic, folder4select, "",
                     cbxBanJiangMusic_SelectedIndexChanged, name);
+                Global.CurSchema.BanJiangMusic.Name = name;
                 Mp3Manager.Instance.AsynPlay(list[0], false);
             }
         }

@@ -102,6 +102,35 @@ namespace Obremex.LuckyDraw.Schema
             return false;
         }
 
+        /// <summary>
+        /// 可视化编辑: the layout of the part under the mouse (screen coordinates) that a drag
+        /// moves, or null. Parts drawn over others are tested first.
+        /// </summary>
+        public LuckyLayout GetDragLayout(Point ptMouse)
+        {
+            Rectangle rect = Rectangle.Empty;
+            if (IsInTimeArea(ptMouse, rect)) { return TimeArea.Layout; }
+            if (SchemaManager.Instance.IsShowResult)
+            {
+                if (IsInResultInOverArea(ptMouse, rect)) { return ResultInOverArea.Layout; }
+            }
+            else
+            {
+                if (IsInButton(ptMouse, rect)) { return Button.Layout; }
+                if (IsInLuckyItemTitle(ptMouse, rect)) { return LuckyItemTitle.Layout; }
+                // The description shows only while a round waits to start.
+                if (CurrentLuckyItem != null && Description.Image != null && IsInLuckyItemImage(ptMouse, rect)) { return Description.Image.Layout; }
+                if (CurrentLuckyItem != null && Description.Title != null && IsInLuckyItemDescriptionTitle(ptMouse, rect)) { return Description.Title.Layout; }
+            }
+            if (IsInTitle(ptMouse, rect)) { return Title.Layout; }
+            if (IsInSubTitle(ptMouse, rect)) { return SubTitle.Layout; }
+            // The logo and the custom picture are parts only when they have a picture.
+            if (Logo != null && Logo.Image != null && !string.IsNullOrEmpty(Logo.Image.Name) && IsInLogo(ptMouse, rect)) { return Logo.Layout; }
+            if (!SchemaManager.Instance.IsShowResult && IsInScrollArea(ptMouse, rect)) { return ScrollArea.Layout; }
+            if (CustomImage != null && CustomImage.Image != null && !string.IsNullOrEmpty(CustomImage.Image.Name) && IsInCustomImage(ptMouse, rect)) { return CustomImage.Layout; }
+            return null;
+        }
+
         //方案编号
         public string Number { get; set; }
 
