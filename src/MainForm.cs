@@ -328,6 +328,9 @@ namespace Obremex.LuckyDraw
                 }
             }
             Global.CurSchema.PlayMusic();
+            // The keys of the draw go to this window again after the wait dialog of the start
+            // (Mono gives the keyboard to no window when a dialog closes).
+            BeginInvoke(new Action(() => { Activate(); Focus(); }));
         }
 
         /// <summary>仅停止滚动: the running round slows down and settles on its winners.</summary>
