@@ -190,6 +190,21 @@ namespace Obremex.LuckyDraw
 
         public void ShowSettingForm()
         {
+            // 设置密码: once the console has stored a password, it is asked before the settings open.
+            string password = Global.config.getValue("SettingPassword");
+            if (password != "" && (settingForm == null || settingForm.IsDisposed || !settingForm.Visible))
+            {
+                InputPasswordForm f = new InputPasswordForm();
+                if (f.ShowDialog(this) != DialogResult.OK)
+                {
+                    return;
+                }
+                if (f.Password != password)
+                {
+                    MessageBox.Show("密码错误");
+                    return;
+                }
+            }
             if (settingForm == null || settingForm.IsDisposed)
             {
                 settingForm = new SceneSettingForm2() { ParentForm = this };
@@ -270,7 +285,8 @@ namespace Obremex.LuckyDraw
             }
         }
 
-        void OpenUrl(string url)
+        /// <summary>Hands an address, file or folder to the system's opener; says so when there is none.</summary>
+        public void OpenUrl(string url)
         {
             try
             {
@@ -278,7 +294,7 @@ namespace Obremex.LuckyDraw
             }
             catch (Exception)
             {
-                MessageBox.Show(url, "无法打开网址");
+                MessageBox.Show("没有可以打开它的程序：\r\n" + url);
             }
         }
 
@@ -562,9 +578,22 @@ namespace Obremex.LuckyDraw
             return true;
         }
 
+        /// <summary>登录/注册: signs in to the member centre with the stored account.</summary>
         public void UserLogin()
         {
-            MessageBox.Show("无法连接授权服务器，登录失败");
+            if (!Global.Instance.OfficalSiteIsOK)
+            {
+                MessageBox.Show("无法连接授权服务器，登录失败");
+                return;
+            }
+            // As at the start, a sign-in gives a 36-character token; it licenses nothing by itself.
+            string token = Obremex.Framework.Cloud.User.Instance.Login(Global.LoginName, Global.Password, Global.ProductCode);
+            if (token.Length != 36)
+            {
+                MessageBox.Show("登录失败");
+                return;
+            }
+            Global.Token = token;
         }
 
         /// <summary>Writes the stored winners into the result folder as a txt or Excel file.</summary>

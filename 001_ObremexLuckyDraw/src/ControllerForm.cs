@@ -264,13 +264,13 @@ namespace Obremex.LuckyDraw
         private void tsmiWebsite_Click(object sender, EventArgs e)
         {
             
-            Process.Start(Global.Instance.OfficalSiteUrl);
+            ParentForm.OpenUrl(Global.Instance.OfficalSiteUrl);
         }
 
 
         private void tsmiOpenAppFolder_Click(object sender, EventArgs e)
         {
-            Process.Start(Application.StartupPath);
+            ParentForm.OpenUrl(Application.StartupPath);
         }
 
         private void tsmiModifyPassword_Click(object sender, EventArgs e)
@@ -506,7 +506,7 @@ namespace Obremex.LuckyDraw
         private void tsmiOnlineHelp_Click(object sender, EventArgs e)
         {
             
-            Process.Start(string.Format("http://{0}/LuckyDraw-help.htm", Global.OfficalDomain));
+            ParentForm.OpenUrl(string.Format("http://{0}/LuckyDraw-help.htm", Global.OfficalDomain));
         }
 
         private void btnShowCurrentLuckyResult_Click(object sender, EventArgs e)
@@ -522,7 +522,7 @@ namespace Obremex.LuckyDraw
 
         private void tsmiTaobaoBuy_Click(object sender, EventArgs e)
         {
-            Process.Start("https://store.example/");
+            ParentForm.OpenUrl("https://store.example/");
         }
 
         private void tsmiWebBuy_Click(object sender, EventArgs e)
@@ -540,7 +540,7 @@ namespace Obremex.LuckyDraw
 
         private void tsmiMemberCenter_Click(object sender, EventArgs e)
         {
-            Process.Start(string.Format("http://{0}/member/", Global.OfficalDomain));
+            ParentForm.OpenUrl(string.Format("http://{0}/member/", Global.OfficalDomain));
         }
 
         private void ControllerForm_Activated(object sender, EventArgs e)
@@ -604,7 +604,7 @@ namespace Obremex.LuckyDraw
             string filename = string.Format("{0}\\log\\{1}.log", Application.StartupPath, DateTime.Now.ToString("yyyyMMdd"));
             if (System.IO.File.Exists(filename))
             {
-                Process.Start(filename);
+                ParentForm.OpenUrl(filename);
             }
 
         }

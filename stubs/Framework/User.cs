@@ -1,6 +1,9 @@
-// Stand-in for the maker's member-centre client Obremex.Framework.Cloud.User. It contacts no
-// host and always refuses: no host is reachable, sign-in, licence update and service calls fail.
+// Stand-in for the maker's member-centre client Obremex.Framework.Cloud.User. It always refuses:
+// sign-in, licence update and service calls fail. Its host check asks only the address of the
+// OfficalDomain setting (this machine), never the hosts in listHost.
+using System;
 using System.Collections.Generic;
+using System.Net;
 
 namespace Obremex.Framework.Cloud
 {
@@ -11,8 +14,26 @@ namespace Obremex.Framework.Cloud
         /// <summary>Hosts of the member centre; never contacted.</summary>
         public List<string> listHost = new List<string>();
 
-        /// <summary>False: no host of listHost is reachable.</summary>
-        public bool Init() => false;
+        /// <summary>True when the site of the OfficalDomain setting answers (any HTTP reply).</summary>
+        public bool Init()
+        {
+            try
+            {
+                var req = WebRequest.Create("http://" + CommonLib.App.Global.OfficalDomain + "/");
+                req.Timeout = 2000;
+                req.GetResponse().Close();
+                return true;
+            }
+            catch (WebException ex)
+            {
+                ex.Response?.Close();
+                return ex.Response != null;
+            }
+            catch (Exception)
+            {
+                return false;
+            }
+        }
 
         /// <summary>The sign-in token; "" (refused).</summary>
         public string Login(string loginName, string password, string productCode) => "";

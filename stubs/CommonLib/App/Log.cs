@@ -1,4 +1,4 @@
-// Replacement for the maker's Obremex.CommonLib.App.Log: appends lines to Log\yyyy-MM-dd.log in
+// Replacement for the maker's Obremex.CommonLib.App.Log: appends lines to log\yyyyMMdd.log in
 // the program folder.
 using System;
 using System.IO;
@@ -16,9 +16,9 @@ namespace Obremex.CommonLib.App
             {
                 lock (sync)
                 {
-                    string folder = System.IO.Path.Combine(Application.StartupPath, "Log");
+                    string folder = System.IO.Path.Combine(Application.StartupPath, "log");
                     Directory.CreateDirectory(folder);
-                    System.IO.File.AppendAllText(System.IO.Path.Combine(folder, DateTime.Now.ToString("yyyy-MM-dd") + ".log"),
+                    System.IO.File.AppendAllText(System.IO.Path.Combine(folder, DateTime.Now.ToString("yyyyMMdd") + ".log"),
                         string.Format("{0:yyyy-MM-dd HH:mm:ss.fff} [{1}] {2}{3}", DateTime.Now, level, message, Environment.NewLine));
                 }
             }
