@@ -198,9 +198,38 @@ namespace Obremex.LuckyDraw
             settingForm.Activate();
         }
 
+        /// <summary>
+        /// The result area's menu (caption and name fonts, display effect). A result window moves
+        /// these items into its own menu, so the menu is filled again whenever it is empty.
+        /// </summary>
         public ContextMenuStrip getMenu(string name)
         {
+            if (cmsResultArea.Items.Count == 0)
+            {
+                cmsResultArea.Items.Add(new ToolStripMenuItem("标题字体", null, (s, a) => EditResultAreaFont(true)) { Name = "tsmiResultAreaCaptionFont" });
+                cmsResultArea.Items.Add(new ToolStripMenuItem("名单字体", null, (s, a) => EditResultAreaFont(false)) { Name = "tsmiResultAreaNameFont" });
+                cmsResultArea.Items.Add(new ToolStripMenuItem("显示效果", null, (s, a) => new ResultEffectForm(Global.CurSchema.ResultArea).ShowDialog()) { Name = "tsmiResultEffect" });
+            }
             return cmsResultArea;
+        }
+
+        void EditResultAreaFont(bool isCaption)
+        {
+            LuckyResultArea area = Global.CurSchema.ResultArea;
+            FontForm ff = new FontForm(isCaption ? area.CaptionFont : area.NameFont);
+            if (ff.ShowDialog() == DialogResult.OK)
+            {
+                if (isCaption)
+                {
+                    area.CaptionFont = ff.luckyFont;
+                }
+                else
+                {
+                    area.NameFont = ff.luckyFont;
+                }
+                Global.CurSchema.Save();
+                Global.CurSchema.ResetResult(true);
+            }
         }
 
         public void DoCmd(string cmd, object param)
@@ -209,6 +238,11 @@ namespace Obremex.LuckyDraw
             {
                 case "SwitchScreen":
                     Bounds = ((Screen)param).Bounds;
+                    // the toolbar keeps its place at the window's bottom
+                    if (designForm != null && !designForm.IsDisposed)
+                    {
+                        designForm.SetBounds(Left, Bottom - designForm.Height, Width, designForm.Height);
+                    }
                     break;
                 case "Buy":
                     OpenUrl(string.Format("{0}/buy.htm", Global.Instance.OfficalSiteUrl));
@@ -270,7 +304,8 @@ namespace Obremex.LuckyDraw
             }
         }
 
-        void OpenUrl(string url)
+        /// <summary>Opens a web address, or a file in the program that shows its type.</summary>
+        public void OpenUrl(string url)
         {
             try
             {
@@ -278,7 +313,15 @@ namespace Obremex.LuckyDraw
             }
             catch (Exception)
             {
-                MessageBox.Show(url, "无法打开网址");
+                try
+                {
+                    // Mono starts no program by a file's type or an address; the desktop's opener does.
+                    Process.Start("xdg-open", "\"" + url.Replace('\\', '/') + "\"");
+                }
+                catch (Exception)
+                {
+                    MessageBox.Show(url, "无法打开网址");
+                }
             }
         }
 
@@ -567,17 +610,18 @@ namespace Obremex.LuckyDraw
             MessageBox.Show("无法连接授权服务器，登录失败");
         }
 
-        /// <summary>Writes the stored winners into the result folder as a txt or Excel file.</summary>
+        /// <summary>
+        /// Writes the stored winners into the result folder as a txt or Excel file: the schema's
+        /// name columns under their headers, one row per winner.
+        /// </summary>
         public void ExportResult(string type, bool isOpen)
         {
             List<Number> names = new List<Number>();
-            string content = "";
             foreach (LuckyResult result in SchemaManager.Instance.Results)
             {
                 foreach (Goal goal in result.LuckyMans)
                 {
                     names.Add(new Number() { Id = goal.NumberId, Col1 = goal.Col1, Col2 = goal.Col2, Col3 = goal.Col3, Col4 = goal.Col4, Col5 = goal.Col5, Col6 = goal.Col6, Col7 = goal.Col7, Col8 = goal.Col8, Col9 = goal.Col9, Col10 = goal.Col10 });
-                    content += string.Format("{0}\t{1}\r\n", result.LuckyItem.Title.Caption, goal.ShowNumber);
                 }
             }
             if (names.Count == 0)
@@ -585,18 +629,8 @@ namespace Obremex.LuckyDraw
                 MessageBox.Show("尚未生成结果");
                 return;
             }
-            string filename = string.Format("{0}摇号结果_{1}", Global.Instance.ResultFolder, DateTime.Now.ToString("yyyyMMddHHmmss"));
-            bool isOk;
-            if (type == "txt")
-            {
-                filename += ".txt";
-                isOk = CommonLib.IO.File.WriteFileContent(filename, content);
-            }
-            else
-            {
-                filename += ".xls";
-                isOk = SchemaManager.Instance.SaveNamesForFile(filename, names);
-            }
+            string filename = string.Format("{0}摇号结果_{1}{2}", Global.Instance.ResultFolder, DateTime.Now.ToString("yyyyMMddHHmmss"), type == "txt" ? ".txt" : ".xls");
+            bool isOk = SchemaManager.Instance.SaveNamesForFile(filename, names);
             if (!isOk)
             {
                 MessageBox.Show("文件无法写入，请尝试以管理员身份运行");

@@ -192,15 +192,14 @@ namespace Obremex.LuckyDraw
                 content += string.Format("{0} {1}\r\n", log.Time.ToString("yyyy-MM-dd HH:mm:ss"), log.Message);
 
             }
-            // A failed write still falls through to the existence check. That check then either
-            // opens an older file with the same name or shows "not generated yet".
             if (!CommonLib.IO.File.WriteFileContent(resultFilename, content))
             {
                 MessageBox.Show("文件无法写入，请尝试以管理员身份运行");
+                return;
             }
             if (System.IO.File.Exists(resultFilename))
             {
-                Process.Start(resultFilename);
+                ParentForm.OpenUrl(resultFilename);
             }
             else
             {

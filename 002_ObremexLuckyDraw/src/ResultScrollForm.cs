@@ -77,7 +77,10 @@ namespace Obremex.LuckyDraw
 
 		public void LoadData()
 		{
+			// The show-all toggle belongs to this window and survives the reload.
+			bool isShowAll = lra.IsShowAllResults;
 			lra = Global.CurSchema.ResultArea.Clone();
+			lra.IsShowAllResults = isShowAll;
 			lra.Layout.RectAuto = panelResult.ClientRectangle;
 			lra.Layout.YOffset = 0;
 			lra.Layout.XOffset = 0;
@@ -92,6 +95,15 @@ namespace Obremex.LuckyDraw
 		/// </summary>
 		private object CurSchema_eventUI(string cmd, bool is_reload_data = true)
 		{
+			// New results arrive on the task thread; the window takes them on its own thread.
+			if (InvokeRequired)
+			{
+				if (IsHandleCreated)
+				{
+					BeginInvoke(new Schema.Schema.Handler(CurSchema_eventUI), cmd, is_reload_data);
+				}
+				return null;
+			}
 			switch (cmd)
 			{
 				case "settting.changed":
@@ -104,9 +116,10 @@ namespace Obremex.LuckyDraw
                     }
 
 					this.resultScence.ShowResults.Clear();
-					// With a current item, only the first result whose item Number matches is
-					// shown, and none if nothing matches; otherwise all results are shown.
-					if (Global.CurSchema.CurrentLuckyItem != null)
+					// Unless all results are asked for, a current item shows only the first result
+					// whose item Number matches, and none if nothing matches; otherwise all results
+					// are shown.
+					if (!lra.IsShowAllResults && Global.CurSchema.CurrentLuckyItem != null)
 					{
 						foreach (LuckyResult rs in Global.schemaManager.NewResultScene.ShowResults)
 						{
@@ -198,11 +211,14 @@ namespace Obremex.LuckyDraw
                 if (!this.cmsMenu.Items.ContainsKey("close"))
                 {
                     int cnt = 1;
-                    // Adding an item to cmsMenu takes it out of orgStrip, so the count drops on
-                    // every pass; the counter also stops the loop after 21 items.
+                    // Each item is taken out of orgStrip (Mono's Add leaves it there too) and added
+                    // to cmsMenu, so the count drops on every pass; the counter also stops the loop
+                    // after 21 items.
                     while(orgStrip.Items.Count > 0)
                     {
-                        cmsMenu.Items.Add(orgStrip.Items[0]);
+                        ToolStripItem item = orgStrip.Items[0];
+                        orgStrip.Items.Remove(item);
+                        cmsMenu.Items.Add(item);
                         if (cnt++ > 20)
                         {
                             break;

@@ -134,6 +134,8 @@ namespace Obremex.LuckyDraw
 
             load_short_key("MiniBox", txtShortKeyMiniBox);
 
+            load_short_key("SwitchName", txtShortKeyCallName);
+
 
             
             // A missing print mode falls back to "None", which matches the "不打印" entry's Value.
@@ -368,15 +370,16 @@ namespace Obremex.LuckyDraw
         }
 
 		/// <summary>
-		/// Closing by the user only hides the form and hands focus back to the main window, so the
-		/// same instance is shown again later. Load, and with it Reset, therefore runs only on the
-		/// first show. Closes for other reasons, such as shutdown, are let through.
+		/// Closing by the user only hides a modeless form and hands focus back to the main window,
+		/// so the same instance is shown again later. Load, and with it Reset, therefore runs only
+		/// on the first show. Closes for other reasons, such as shutdown, are let through, and so is
+		/// the close of a dialog (ShowDialog), which ends it and enables its owner again.
 		/// </summary>
 		private void SceneSettingForm_FormClosing(object sender, FormClosingEventArgs e)
         {
             // Only UserClosing is intercepted. Cancelling other reasons would block application
             // exit.
-            if (e.CloseReason == CloseReason.UserClosing)
+            if (e.CloseReason == CloseReason.UserClosing && !this.Modal)
             {
                 Global.Instance.mainForm.Activate();
                 this.Hide();
@@ -432,7 +435,8 @@ namespace Obremex.LuckyDraw
             modelShortKey.KeyCode = e.KeyCode;
 
             // Keys values 33–40 are PageUp through Down, 65–90 are A–Z and 112–123 are F1–F12.
-            // Their enum names are already readable, so they are appended as they are.
+            // Their enum names are already readable, so they are appended as they are. A modifier
+            // key alone adds no name, so the text ends in "+" and save_short_key stores nothing.
             if ((e.KeyValue >= 33 && e.KeyValue <= 40) ||
                 (e.KeyValue >= 65 && e.KeyValue <= 90) ||
                 (e.KeyValue >= 112 && e.KeyValue <= 123))
@@ -443,7 +447,7 @@ namespace Obremex.LuckyDraw
             {
                 sb.Append(e.KeyCode.ToString().Substring(1));
             }
-            else
+            else if (e.KeyCode != Keys.ControlKey && e.KeyCode != Keys.Menu && e.KeyCode != Keys.ShiftKey)
             {
                 sb.Append(e.KeyCode.ToString());
             }
@@ -461,13 +465,14 @@ namespace Obremex.LuckyDraw
 
         /// <summary>
         /// Called on KeyUp. While only modifiers are held, the text ends in "+", for example "Ctrl
-        /// + " trims to "Ctrl +". That half-made combination is cleared and nothing is saved, so a
-        /// stored shortcut always has a main key.
+        /// + " trims to "Ctrl +", or is empty when the modifier key came without its flag. That
+        /// half-made combination is cleared and nothing is saved, so a stored shortcut always has a
+        /// main key.
         /// </summary>
         private void save_short_key()
         {
             string str = this.ActiveControl.Text.TrimEnd();
-            if (str.Length >= 1 && str.Substring(str.Length - 1) == "+")
+            if (str.Length == 0 || str.Substring(str.Length - 1) == "+")
             {
                 this.ActiveControl.Text = "";
                 return;

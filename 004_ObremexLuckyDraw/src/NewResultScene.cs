@@ -157,8 +157,10 @@ namespace Obremex.LuckyDraw
 
             if (bmp == null)
             {
-                var afont = SchemaManager.Instance.CurrentSchema.ScrollArea.Font;
-                var ffont = SchemaManager.Instance.CurrentSchema.LuckyItemTitle.Font;
+                // Names and captions in the area's own fonts, which the schema and the result
+                // window's menu set.
+                var afont = resultArea.NameFont;
+                var ffont = resultArea.CaptionFont;
                 var rfont = SchemaManager.Instance.CurrentSchema.ColumnHeaders.Font;
 
                 // A sample text is measured only to get a line height.

@@ -179,8 +179,9 @@ namespace Obremex.LuckyDraw
 
         private Font fontGoal = new Font("Arial", 9, FontStyle.Bold);
 
-        Brush brush = SystemBrushes.ActiveCaptionText;
-        Pen pen = SystemPens.ActiveCaptionText;
+        // Black on the paper: the caption text colour of the desktop can be white.
+        Brush brush = Brushes.Black;
+        Pen pen = Pens.Black;
 
         public void DoPrint(PrintEntity pe)
         {
@@ -233,6 +234,9 @@ namespace Obremex.LuckyDraw
             int currentX = marginX;
             int currentY = marginY;
 
+            // Mono leaves the printable area empty; the page then stands for it.
+            RectangleF printableArea = e.PageSettings.PrintableArea.IsEmpty ? e.PageBounds : e.PageSettings.PrintableArea;
+
 
             e.Graphics.DrawString(Global.CurSchema.Title.Caption + " - 中签名单", fontTitle, brush, currentX, currentY);
             currentY += 60;
@@ -253,7 +257,8 @@ namespace Obremex.LuckyDraw
                 fontGoal = new Font("Arial", _printFontSize, FontStyle.Bold);
             }
 
-            SizeF sizeText = D2DTools.MeasureString(fontGoal, "测");
+            // A line of text as the page draws it, in the page's units.
+            SizeF sizeText = e.Graphics.MeasureString("测", fontGoal);
 
             int totalCols = Global.CurSchema.GetTotalExtendColumnsWidth();
             int totalWidth = 450;
@@ -287,7 +292,7 @@ namespace Obremex.LuckyDraw
             }
 
             e.Graphics.DrawString("备注", fontGoal, brush, currentX, currentY);
-            currentY += 20;
+            currentY += (int)sizeText.Height;
             currentX = marginX;
 
             e.Graphics.DrawLine(pen, currentX, currentY, e.PageBounds.Right, currentY);
@@ -339,9 +344,9 @@ namespace Obremex.LuckyDraw
 
 
                 pageIndex++;
-                // Breaks once past 60 units above the printable bottom; the row that crossed is
-                // already drawn.
-                if (currentY > (int)e.PageSettings.PrintableArea.Bottom - 60)
+                // Breaks while rows are left and the next one would reach into the last 60 units
+                // above the printable bottom, where the page number sits.
+                if (pageIndex < _pe.goals.Count && currentY + (int)sizeText.Height > (int)printableArea.Bottom - 60)
                 {
                     _curRow = pageIndex;
                     e.HasMorePages = true;
@@ -354,8 +359,8 @@ namespace Obremex.LuckyDraw
 
             // The footer sits 50 units above the printable bottom, about ten glyph widths in from
             // the right edge.
-            currentY = (int)e.PageSettings.PrintableArea.Bottom - 50;
-            currentX = (int)e.PageSettings.PrintableArea.Right - (int)sizeText.Width * 10;
+            currentY = (int)printableArea.Bottom - 50;
+            currentX = (int)printableArea.Right - (int)sizeText.Width * 10;
             //统计页数
             String Page = String.Format(" - 第 {0} 页 -", _curPage);
             e.Graphics.DrawString(Page, fontGoal, brush, currentX, currentY);

@@ -553,37 +553,48 @@ namespace Obremex.LuckyDraw
         }
 
         /// <summary>
-        /// Takes only the first ColumnHeaderCount columns whose DataFrom starts with "{Name:",
-        /// filled in order from Col1, at most 10.
+        /// One column per shown column whose DataFrom starts with "{Name:", filled from the name's
+        /// column that DataFrom names, e.g. a column "{Name:Col3:Random}" takes Col3. A .txt file
+        /// holds the same table as lines of tab-separated cells, the header line first.
         /// </summary>
         public bool SaveNamesForFile(string filepath, List<Model.Number> names)
         {
             System.Data.DataTable table = new System.Data.DataTable();
-            for (int i = 0; i < CurrentSchema.ColumnHeaderCount; i++)
+            List<string> headers = new List<string>();
+            List<int> nameCols = new List<int>();
+            for (int i = 0; i < CurrentSchema.ColumnHeaders.ExtendColumns.Count; i++)
             {
                 ExtendColumn col = CurrentSchema.ColumnHeaders.ExtendColumns[i];
-                if (col.DataFrom.StartsWith("{Name:"))
-                { table.Columns.Add(col.Name); }
+                if (col.IsShow && col.DataFrom.StartsWith("{Name:"))
+                {
+                    table.Columns.Add(col.Name);
+                    headers.Add(col.Name);
+                    nameCols.Add(col.getFromNameCol(i));
+                }
             }
 
-            int count = table.Columns.Count;
             foreach (Number name in names)
             {
                 System.Data.DataRow dr = table.NewRow();
-                if (count > 0) { dr[0] = name.Col1; }
-                if (count > 1) { dr[1] = name.Col2; }
-                if (count > 2) { dr[2] = name.Col3; }
-                if (count > 3) { dr[3] = name.Col4; }
-                if (count > 4) { dr[4] = name.Col5; }
-                if (count > 5) { dr[5] = name.Col6; }
-                if (count > 6) { dr[6] = name.Col7; }
-                if (count > 7) { dr[7] = name.Col8; }
-                if (count > 8) { dr[8] = name.Col9; }
-                if (count > 9) { dr[9] = name.Col10; }
+                string[] values = { "", name.Col1, name.Col2, name.Col3, name.Col4, name.Col5, name.Col6, name.Col7, name.Col8, name.Col9, name.Col10 };
+                for (int k = 0; k < nameCols.Count; k++)
+                {
+                    dr[k] = nameCols[k] <= 10 ? values[nameCols[k]] : "";
+                }
 
                 table.Rows.Add(dr);
             }
 
+            if (Path.getExtName(filepath) == ".txt")
+            {
+                List<string> lines = new List<string>();
+                foreach (System.Data.DataRow dr in table.Rows)
+                {
+                    lines.Add(string.Join("\t", dr.ItemArray));
+                }
+                lines.Insert(0, string.Join("\t", headers));
+                return File.WriteFileContent(filepath, string.Join("\r\n", lines) + "\r\n");
+            }
             if (Path.getExtName(filepath) == ".xlsx")
             {
                 return ExcelIOHelper.Instance.Save07File(filepath, table, 0);
