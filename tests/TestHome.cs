@@ -74,6 +74,8 @@ namespace Obremex.LuckyDraw.Tests
             Assert.True(thread.IsAlive, "Main ended before its window showed: " + error);
             // the start is over once the window has shown its console
             WaitFor(() => OnUI(() => form.OwnedForms.OfType<ControllerForm>().Any(f => f.Visible)), 30);
+            // and the window system has mapped the windows it showed
+            Thread.Sleep(500);
             try
             {
                 check(form);
