@@ -137,6 +137,17 @@ namespace Obremex.LuckyDraw
             base.OnFormClosing(e);
         }
 
+        protected override void OnEnabledChanged(EventArgs e)
+        {
+            base.OnEnabledChanged(e);
+            // A dialog has closed: Mono gives the keyboard to no window, so the keys of the draw
+            // come to this window again.
+            if (Enabled && IsHandleCreated)
+            {
+                BeginInvoke(new Action(() => Focus()));
+            }
+        }
+
         protected override void OnKeyDown(KeyEventArgs e)
         {
             base.OnKeyDown(e);
@@ -386,9 +397,6 @@ namespace Obremex.LuckyDraw
                 }
             }
             Global.CurSchema.PlayMusic();
-            // The keys of the draw go to this window again after the wait dialog of the start
-            // (Mono gives the keyboard to no window when a dialog closes).
-            BeginInvoke(new Action(() => { Activate(); Focus(); }));
         }
 
         /// <summary>仅停止滚动: the running round slows down and settles on its winners.</summary>
