@@ -137,6 +137,17 @@ namespace Obremex.LuckyDraw
             base.OnFormClosing(e);
         }
 
+        protected override void OnEnabledChanged(EventArgs e)
+        {
+            base.OnEnabledChanged(e);
+            // A dialog has closed: Mono gives the keyboard to no window, so the keys of the draw
+            // come to this window again.
+            if (Enabled && IsHandleCreated)
+            {
+                BeginInvoke(new Action(() => Focus()));
+            }
+        }
+
         protected override void OnKeyDown(KeyEventArgs e)
         {
             base.OnKeyDown(e);
@@ -230,6 +241,21 @@ namespace Obremex.LuckyDraw
 
         public void ShowSettingForm()
         {
+            // 设置密码: once the console has stored a password, it is asked before the settings open.
+            string password = Global.config.getValue("SettingPassword");
+            if (password != "" && (settingForm == null || settingForm.IsDisposed || !settingForm.Visible))
+            {
+                InputPasswordForm f = new InputPasswordForm();
+                if (f.ShowDialog(this) != DialogResult.OK)
+                {
+                    return;
+                }
+                if (f.Password != password)
+                {
+                    MessageBox.Show("密码错误");
+                    return;
+                }
+            }
             if (settingForm == null || settingForm.IsDisposed)
             {
                 settingForm = new SceneSettingForm2() { ParentForm = this };
@@ -238,9 +264,38 @@ namespace Obremex.LuckyDraw
             settingForm.Activate();
         }
 
+        /// <summary>
+        /// The result area's menu (caption and name fonts, display effect). A result window moves
+        /// these items into its own menu, so the menu is filled again whenever it is empty.
+        /// </summary>
         public ContextMenuStrip getMenu(string name)
         {
+            if (cmsResultArea.Items.Count == 0)
+            {
+                cmsResultArea.Items.Add(new ToolStripMenuItem("标题字体", null, (s, a) => EditResultAreaFont(true)) { Name = "tsmiResultAreaCaptionFont" });
+                cmsResultArea.Items.Add(new ToolStripMenuItem("名单字体", null, (s, a) => EditResultAreaFont(false)) { Name = "tsmiResultAreaNameFont" });
+                cmsResultArea.Items.Add(new ToolStripMenuItem("显示效果", null, (s, a) => new ResultEffectForm(Global.CurSchema.ResultArea).ShowDialog()) { Name = "tsmiResultEffect" });
+            }
             return cmsResultArea;
+        }
+
+        void EditResultAreaFont(bool isCaption)
+        {
+            LuckyResultArea area = Global.CurSchema.ResultArea;
+            FontForm ff = new FontForm(isCaption ? area.CaptionFont : area.NameFont);
+            if (ff.ShowDialog() == DialogResult.OK)
+            {
+                if (isCaption)
+                {
+                    area.CaptionFont = ff.luckyFont;
+                }
+                else
+                {
+                    area.NameFont = ff.luckyFont;
+                }
+                Global.CurSchema.Save();
+                Global.CurSchema.ResetResult(true);
+            }
         }
 
         public void DoCmd(string cmd, object param)
@@ -249,6 +304,11 @@ namespace Obremex.LuckyDraw
             {
                 case "SwitchScreen":
                     Bounds = ((Screen)param).Bounds;
+                    // the toolbar keeps its place at the window's bottom
+                    if (designForm != null && !designForm.IsDisposed)
+                    {
+                        designForm.SetBounds(Left, Bottom - designForm.Height, Width, designForm.Height);
+                    }
                     break;
                 case "Buy":
                     OpenUrl(string.Format("{0}/buy.htm", Global.Instance.OfficalSiteUrl));
@@ -312,7 +372,8 @@ namespace Obremex.LuckyDraw
             }
         }
 
-        void OpenUrl(string url)
+        /// <summary>Hands an address, file or folder to the system's opener; says so when there is none.</summary>
+        public void OpenUrl(string url)
         {
             try
             {
@@ -320,7 +381,15 @@ namespace Obremex.LuckyDraw
             }
             catch (Exception)
             {
-                MessageBox.Show(url, "无法打开网址");
+                try
+                {
+                    // Mono starts no program by a file's type or an address; the desktop's opener does.
+                    Process.Start("xdg-open", "\"" + url.Replace('\\', '/') + "\"");
+                }
+                catch (Exception)
+                {
+                    MessageBox.Show("没有可以打开它的程序：\r\n" + url);
+                }
             }
         }
 
@@ -604,22 +673,36 @@ namespace Obremex.LuckyDraw
             return true;
         }
 
+        /// <summary>登录/注册: signs in to the member centre with the stored account.</summary>
         public void UserLogin()
         {
-            MessageBox.Show("无法连接授权服务器，登录失败");
+            if (!Global.Instance.OfficalSiteIsOK)
+            {
+                MessageBox.Show("无法连接授权服务器，登录失败");
+                return;
+            }
+            // As at the start, a sign-in gives a 36-character token; it licenses nothing by itself.
+            string token = Obremex.Framework.Cloud.User.Instance.Login(Global.LoginName, Global.Password, Global.ProductCode);
+            if (token.Length != 36)
+            {
+                MessageBox.Show("登录失败");
+                return;
+            }
+            Global.Token = token;
         }
 
-        /// <summary>Writes the stored winners into the result folder as a txt or Excel file.</summary>
+        /// <summary>
+        /// Writes the stored winners into the result folder as a txt or Excel file: the schema's
+        /// name columns under their headers, one row per winner.
+        /// </summary>
         public void ExportResult(string type, bool isOpen)
         {
             List<Number> names = new List<Number>();
-            string content = "";
             foreach (LuckyResult result in SchemaManager.Instance.Results)
             {
                 foreach (Goal goal in result.LuckyMans)
                 {
                     names.Add(new Number() { Id = goal.NumberId, Col1 = goal.Col1, Col2 = goal.Col2, Col3 = goal.Col3, Col4 = goal.Col4, Col5 = goal.Col5, Col6 = goal.Col6, Col7 = goal.Col7, Col8 = goal.Col8, Col9 = goal.Col9, Col10 = goal.Col10 });
-                    content += string.Format("{0}\t{1}\r\n", result.LuckyItem.Title.Caption, goal.ShowNumber);
                 }
             }
             if (names.Count == 0)
@@ -627,18 +710,8 @@ namespace Obremex.LuckyDraw
                 MessageBox.Show("尚未生成结果");
                 return;
             }
-            string filename = string.Format("{0}摇号结果_{1}", Global.Instance.ResultFolder, DateTime.Now.ToString("yyyyMMddHHmmss"));
-            bool isOk;
-            if (type == "txt")
-            {
-                filename += ".txt";
-                isOk = CommonLib.IO.File.WriteFileContent(filename, content);
-            }
-            else
-            {
-                filename += ".xls";
-                isOk = SchemaManager.Instance.SaveNamesForFile(filename, names);
-            }
+            string filename = string.Format("{0}摇号结果_{1}{2}", Global.Instance.ResultFolder, DateTime.Now.ToString("yyyyMMddHHmmss"), type == "txt" ? ".txt" : ".xls");
+            bool isOk = SchemaManager.Instance.SaveNamesForFile(filename, names);
             if (!isOk)
             {
                 MessageBox.Show("文件无法写入，请尝试以管理员身份运行");
