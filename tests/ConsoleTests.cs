@@ -112,7 +112,7 @@ namespace Obremex.LuckyDraw.Tests
                 Form ask = Shown(x => x is InputPasswordForm);
                 Later(() => { ask.Controls.OfType<TextBox>().First().Text = "pw"; ButtonOf(ask, "确定").PerformClick(); });
                 Assert.Equal("密码错误", AnswerBox(DialogResult.OK));
-                Assert.False(OnUI(() => Application.OpenForms.OfType<SceneSettingForm2>().Any()));
+                Assert.False(OnUI(() => form.OwnedForms.OfType<SceneSettingForm2>().Any()));
                 // (the right one goes on to SceneSettingForm2, whose loading belongs to the settings' tests)
             });
         }
