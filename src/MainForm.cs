@@ -268,6 +268,8 @@ namespace Obremex.LuckyDraw
                     break;
                 case "OrderManager":
                     new OrderManage().ShowDialog(this);
+                    // the shown results read their {Order:...} columns anew
+                    Global.CurSchema.ResetResult(true);
                     break;
             }
         }

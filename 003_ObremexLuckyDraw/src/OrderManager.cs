@@ -69,6 +69,10 @@ namespace Obremex.LuckyDraw {
 
         public static bool ImportExcelNamesToDB(string filepath) {
             List<Order> names = LoadNamesFromExcel(filepath);
+            // A file that gave no rows is refused, so the stored list stays.
+            if (names.Count == 0) {
+                return false;
+            }
             if (AppGlobal.IsDebugMode) {
                 Log.OutputInfo("开始调用SaveNamesToDB，names：" + names.Count);
             }

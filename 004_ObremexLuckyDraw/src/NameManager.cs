@@ -115,6 +115,9 @@ namespace Obremex.LuckyDraw
         public static bool ImportExcelNamesToDB(String filepath, int groupId)
         {
             List<Number> nums = LoadNamesFromExcel(filepath, groupId);
+            // A file that gave no names is refused, so the stored list stays.
+            if (nums.Count == 0)
+                return false;
 
             if (Global.IsDebugMode)
                 Log.OutputInfo("开始调用SaveNamesToDB，names：" + nums.Count.ToString());

@@ -507,8 +507,9 @@ namespace Obremex.LuckyDraw
                 if (string.IsNullOrEmpty(column.DataFrom))
                 {
                     // The source is 1-based while the default name above is 0-based. Row 0 gets
-                    // "列0" and "{Name:Col1}". The doubled braces emit literal braces.
-                    column.DataFrom = string.Format("{{Name:Col{0}}}", i + 1);
+                    // "列0" and "{Name:Col1:Random}", the form getGoalText fills in and IsKey
+                    // matches. The doubled braces emit literal braces.
+                    column.DataFrom = string.Format("{{Name:Col{0}:Random}}", i + 1);
                 }
                 if (string.IsNullOrEmpty(column.Alignment))
                 {
@@ -536,8 +537,6 @@ namespace Obremex.LuckyDraw
                 if (!string.IsNullOrEmpty(Setting.DBKey))
                 {
                     // The trailing colon keeps a key of "Col1" from matching "{Name:Col10:...}".
-                    // The default "{Name:Col1}" has no trailing colon after the name, so it never
-                    // matches.
                     row.Cells[6].Value = column.DataFrom.Contains("Name:" + Setting.DBKey + ":");
                 }
                 this.dgvColumn.Rows.Add(row);

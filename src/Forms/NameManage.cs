@@ -81,7 +81,8 @@ namespace Obremex.LuckyDraw
                 {
                     MessageBox.Show(string.Format("有{0}个重复名单未导入", repeatNames.Count));
                 }
-                AfterImport(NameManager.SaveNamesToDB(names, -1));
+                // A file that gave no names is refused, so the stored list stays.
+                AfterImport(names.Count > 0 && NameManager.SaveNamesToDB(names, -1));
             }
         }
 

@@ -48,8 +48,8 @@ namespace Obremex.LuckyDraw
 
         private void AfterImport(bool isSaved)
         {
-            MessageBox.Show(isSaved ? "导入完毕" : "导入失败");
             Reset();
+            MessageBox.Show(isSaved ? "导入完毕" : "导入失败");
         }
 
         private void btnImportExcel_Click(object sender, EventArgs e)
@@ -68,7 +68,9 @@ namespace Obremex.LuckyDraw
             dlg.Filter = "文本文件|*.txt";
             if (dlg.ShowDialog() == DialogResult.OK)
             {
-                AfterImport(OrderManager.SaveNamesToDB(OrderManager.LoadNamesFromTxtFile(dlg.FileName, null)));
+                List<Order> orders = OrderManager.LoadNamesFromTxtFile(dlg.FileName, null);
+                // A file that gave no rows is refused, so the stored list stays.
+                AfterImport(orders.Count > 0 && OrderManager.SaveNamesToDB(orders));
             }
         }
 
