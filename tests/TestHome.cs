@@ -44,7 +44,7 @@ namespace Obremex.LuckyDraw.Tests
             // no pause between a stop and the next start
             BLL.Setting.set_setting("NextDelay", "0");
             Assert.True(BLL.LuckyName.batch_add(Enumerable.Range(1, count)
-                .Select(i => new Number() { Col1 = "名单" + i, Col2 = "部门" + (i % 3) }).ToList()));
+                .Select(i => new Number() { Col1 = "名单" + i.ToString("D2"), Col2 = "部门" + (i % 3) }).ToList()));
         }
 
         /// <summary>
