@@ -134,7 +134,7 @@ namespace Obremex.LuckyDraw.Tests
                 WaitFor(() => Goals("三等奖", GoalStatus.Cancel).Count == 1);
                 Goal cancelled = Goals("三等奖", GoalStatus.Cancel)[0];
                 Assert.Equal(winners[1].Id, cancelled.Id);
-                Assert.DoesNotContain(SchemaManager.Instance.Results[0].LuckyMans, g => g.Id == cancelled.Id);
+                WaitFor(() => OnUI(() => !SchemaManager.Instance.Results[0].LuckyMans.Any(g => g.Id == cancelled.Id)));
 
                 // 补缺: the round draws one name again, for the cancelled place
                 bool appended = false;
