@@ -317,10 +317,8 @@ namespace Obremex.LuckyDraw
                     new SystemSettingForm().ShowDialog(this);
                     break;
                 case "NameManage":
-                    if (new NameManage().ShowDialog(this) == DialogResult.OK)
-                    {
-                        NameManager.Reload();
-                    }
+                    // the form reloads the names itself after each import
+                    new NameManage().ShowDialog(this);
                     break;
                 case "Setting":
                     ShowSettingForm();
