@@ -35,8 +35,8 @@ namespace Obremex.LuckyDraw.Tests
             Thread.Sleep(300);
             Press(form, Keys.Space);
             WaitFor(() => !Current.IsGenerateResult && Current.Status == LuckyRunStatus.Stop);
-            // the program's task loop has saved the result
-            WaitFor(() => SchemaManager.Instance.Results.Count > results);
+            // the program's task loop has saved the result, its log and the cache
+            WaitFor(() => SchemaManager.Instance.Results.Count > results && TaskManager.Instance.Action == TaskAction.None);
         }
 
         /// <summary>Chooses a round, then (when given) an entry, in the program's SelectLuckyItemForm.</summary>
@@ -69,7 +69,8 @@ namespace Obremex.LuckyDraw.Tests
                 WaitFor(() => (winners = Goals("三等奖", GoalStatus.New)).Count == 5);
                 Assert.Equal(5, winners.Select(g => g.ShowNumber).Distinct().Count());
                 Assert.Equal(new[] { 1, 2, 3, 4, 5 }, winners.Select(g => g.Index));
-                Assert.Equal(5, BLL.Log.query(LogType.Result).Count);
+                // the task loop writes the log after the winners
+                WaitFor(() => BLL.Log.query(LogType.Result).Count == 5);
 
                 // the next start goes on to the next round, whose winners are new names
                 DrawOnce(form);

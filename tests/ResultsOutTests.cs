@@ -50,7 +50,7 @@ namespace Obremex.LuckyDraw.Tests
             OnUI(form.SwitchScroll);
             WaitFor(() => Global.CurSchema.CurrentLuckyItem?.Status == LuckyRunStatus.Running);
             OnUI(form.StopScroll);
-            WaitFor(() => SchemaManager.Instance.Results.Sum(r => r.LuckyMans.Count) == 5);
+            WaitFor(() => SchemaManager.Instance.Results.Sum(r => r.LuckyMans.Count) == 5 && TaskManager.Instance.Action == TaskAction.None);
             return SchemaManager.Instance.Results.SelectMany(r => r.LuckyMans).ToList();
         }
 
