@@ -68,6 +68,8 @@ namespace Obremex.LuckyDraw.Tests
                 }
             });
             thread.SetApartmentState(ApartmentState.STA);
+            // a program that does not end must not keep the runner from ending
+            thread.IsBackground = true;
             thread.Start();
             MainForm form = null;
             WaitFor(() => (form = Global.Instance.mainForm) != null && form.IsHandleCreated && form.Visible || !thread.IsAlive, 30);
@@ -76,16 +78,22 @@ namespace Obremex.LuckyDraw.Tests
             WaitFor(() => OnUI(() => form.OwnedForms.OfType<ControllerForm>().Any(f => f.Visible)), 30);
             // and the window system has mapped the windows it showed
             Thread.Sleep(500);
+            Exception failed = null;
             try
             {
                 check(form);
             }
-            finally
+            catch (Exception ex)
             {
-                OnUI(form.Close);
-                Assert.True(thread.Join(30000), "the program did not end");
-                // the program's worker loops end their last pass (a process would end them)
-                Thread.Sleep(500);
+                failed = ex;
+            }
+            OnUI(form.Close);
+            Assert.True(thread.Join(30000), "the program did not end, after: " + failed);
+            // the program's worker loops end their last pass (a process would end them)
+            Thread.Sleep(500);
+            if (failed != null)
+            {
+                System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(failed).Throw();
             }
             Assert.Null(error);
         }

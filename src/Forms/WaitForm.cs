@@ -1,6 +1,5 @@
 using System;
 using System.Drawing;
-using System.Threading;
 using System.Windows.Forms;
 
 namespace Obremex.LuckyDraw
@@ -19,8 +18,10 @@ namespace Obremex.LuckyDraw
 
     /// <summary>
     /// A small modal window for work that takes a while: Begin names the work, ShowDialog runs it
-    /// on a worker thread while the window shows its progress, and the window closes when the
-    /// work returns. The work's return value is left in OutputParam.
+    /// once the window shows, and the window closes when the work returns. The work runs on the
+    /// window's own thread: the work shows message boxes, and Mono's X11 driver breaks when a
+    /// second thread runs their loop while this one runs the window's. The work's return value
+    /// is left in OutputParam.
     /// </summary>
     public class WaitForm : Form
     {
@@ -32,7 +33,7 @@ namespace Obremex.LuckyDraw
         public ProgressInfo progress = new ProgressInfo();
 
         CallbackFunction callback;
-        volatile bool isDone;
+        bool isDone;
         Label lblMessage = new Label();
         ProgressBar bar = new ProgressBar();
         System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer();
@@ -64,11 +65,12 @@ namespace Obremex.LuckyDraw
         {
             base.OnShown(e);
             timer.Start();
-            new Thread(Run) { IsBackground = true }.Start();
+            BeginInvoke(new MethodInvoker(Run));
         }
 
         void Run()
         {
+            Refresh();
             try
             {
                 OutputParam = callback(this);
@@ -78,7 +80,7 @@ namespace Obremex.LuckyDraw
                 Obremex.CommonLib.App.Log.OutputException(ex);
             }
             isDone = true;
-            BeginInvoke(new MethodInvoker(Close));
+            Close();
         }
 
         void ShowProgress()
