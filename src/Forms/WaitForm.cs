@@ -33,7 +33,6 @@ namespace Obremex.LuckyDraw
         public ProgressInfo progress = new ProgressInfo();
 
         CallbackFunction callback;
-        bool isDone;
         Label lblMessage = new Label();
         ProgressBar bar = new ProgressBar();
         System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer();
@@ -79,7 +78,6 @@ namespace Obremex.LuckyDraw
             {
                 Obremex.CommonLib.App.Log.OutputException(ex);
             }
-            isDone = true;
             Close();
         }
 
@@ -92,16 +90,6 @@ namespace Obremex.LuckyDraw
                 bar.Maximum = progress.Max;
                 bar.Value = Math.Max(0, Math.Min(progress.Cur, progress.Max));
             }
-        }
-
-        protected override void OnFormClosing(FormClosingEventArgs e)
-        {
-            // The work cannot be stopped, so the user cannot close the window before it returns.
-            if (!isDone && e.CloseReason == CloseReason.UserClosing)
-            {
-                e.Cancel = true;
-            }
-            base.OnFormClosing(e);
         }
 
         protected override void OnFormClosed(FormClosedEventArgs e)
