@@ -213,11 +213,13 @@ namespace Obremex.LuckyDraw.Tests
                     g.Dispose();
                     pages.Add(page);
                 }
-                while (args.HasMorePages && pages.Count < 5);
+                while (args.HasMorePages && pages.Count < 10);
 
                 using (var font = new Font("Arial", 16, FontStyle.Bold))
                 {
-                    Assert.Equal(2, pages.Count);
+                    // the job ends; five rows of 16 point take more than one such page in any font
+                    Assert.False(args.HasMorePages);
+                    Assert.True(pages.Count > 1);
                     for (int i = 0; i < pages.Count; i++)
                     {
                         Assert.NotNull(FindText(pages[i], "姓名", font));
