@@ -26,17 +26,20 @@ namespace Obremex.LuckyDraw.Tests
             return BLL.Goal.query(round, new List<GoalStatus> { status });
         }
 
+        /// <summary>The winners in the shown results (a round's later draws join its result).</summary>
+        static int ResultCount => SchemaManager.Instance.Results.ToArray().Sum(r => r.LuckyMans.Count);
+
         /// <summary>Starts the scroll and stops it on the current round's winners, as a user would.</summary>
         static void DrawOnce(MainForm form)
         {
-            int results = SchemaManager.Instance.Results.Count;
+            int results = ResultCount;
             Press(form, Keys.Space);
             WaitFor(() => Current != null && Current.Status == LuckyRunStatus.Running);
             Thread.Sleep(300);
             Press(form, Keys.Space);
             WaitFor(() => !Current.IsGenerateResult && Current.Status == LuckyRunStatus.Stop);
             // the program's task loop has saved the result, its log and the cache
-            WaitFor(() => SchemaManager.Instance.Results.Count > results && TaskManager.Instance.Action == TaskAction.None);
+            WaitFor(() => ResultCount > results && TaskManager.Instance.Action == TaskAction.None);
         }
 
         /// <summary>Chooses a round, then (when given) an entry, in the program's SelectLuckyItemForm.</summary>
@@ -78,6 +81,9 @@ namespace Obremex.LuckyDraw.Tests
                 Assert.Equal(5, Goals("三等奖", GoalStatus.Confirm).Count);
                 List<Goal> second = Goals("二等奖", GoalStatus.New);
                 Assert.Equal(3, second.Count);
+                // the stop shows the winners with the 序号 they are stored with
+                Assert.Equal(new[] { 1, 2, 3 }, second.Select(g => g.Index));
+                Assert.Equal(second.Select(g => g.NumberId + ":" + g.Index), Current.GetShowNames().Select(g => g.NumberId + ":" + g.Index));
                 Assert.Empty(second.Select(g => g.NumberId).Intersect(winners.Select(g => g.NumberId)));
 
                 // after the last round the screen shows every result
@@ -120,6 +126,37 @@ namespace Obremex.LuckyDraw.Tests
         }
 
         [Fact]
+        public void AnAddedPlaceInADrawnRoundIsDrawnThenTheDrawGoesOn()
+        {
+            FreshNames(20);
+            RunMain(form =>
+            {
+                DrawOnce(form);
+                form.BeginInvoke(new Action(form.add_lucky));
+                Choose(0);
+                WaitFor(() => Global.CurSchema.LuckyItems[0].LuckyCount == 6);
+
+                // the next start draws the added place only, numbered after the round's winners
+                DrawOnce(form);
+                Assert.Equal("三等奖", Current.Number);
+                Assert.Equal(new[] { 1, 2, 3, 4, 5, 6 }, Goals("三等奖", GoalStatus.New).Select(g => g.Index));
+                WaitFor(() => BLL.Log.query(LogType.Result).Count == 6);
+
+                // a place added to a round not yet drawn: its goals are prepared anew, and the
+                // stop shows them with the 序号 they are stored with
+                form.BeginInvoke(new Action(form.add_lucky));
+                Choose(1);
+                WaitFor(() => Global.CurSchema.LuckyItems[1].LuckyCount == 4);
+                DrawOnce(form);
+                Assert.Equal("二等奖", Current.Number);
+                List<Goal> second = Goals("二等奖", GoalStatus.New);
+                Assert.Equal(new[] { 1, 2, 3, 4 }, second.Select(g => g.Index));
+                List<Goal> shown = Current.GetShowNames();
+                Assert.Equal(second.Take(shown.Count).Select(g => g.NumberId + ":" + g.Index), shown.Select(g => g.NumberId + ":" + g.Index));
+            });
+        }
+
+        [Fact]
         public void CancelAWinnerThenAppendRedrawsThatPlace()
         {
             FreshNames(12);
@@ -148,6 +185,9 @@ namespace Obremex.LuckyDraw.Tests
                 Assert.Equal(cancelled.Index, replacement.Index);
                 Assert.DoesNotContain(replacement.NumberId, winners.Select(g => g.NumberId));
                 Assert.Equal(GoalStatus.Deleted, BLL.Goal.query_by_sql("select * from GoalMan where Id = @p0", cancelled.Id)[0].Status);
+                // the replacement stands in the round's results, which the cache, export and print read
+                Assert.Contains(replacement.Id, OnUI(() => SchemaManager.Instance.Results.SelectMany(r => r.LuckyMans).Select(g => g.Id).ToList()));
+                Assert.Contains(replacement.ShowNumber, File.ReadAllText(Path.Combine(Root, "result.cache")));
             });
         }
 

@@ -187,6 +187,30 @@ namespace Obremex.LuckyDraw.Tests
         }
 
         [Fact]
+        public void AListImportedDuringTheEventIsWhatTheRoundsLeftDraw()
+        {
+            FreshNames(10);
+            RunMain(form =>
+            {
+                DrawOnce(form);
+                Obremex.CommonLib.App.Global.config.setValue("TxtCharSet", "utf-8", true);
+                ClickLater(OnUI(() => form.OwnedForms.OfType<ControllerForm>().First()), "tsmiNameManager");
+                NameManage names = OpenedForm<NameManage>("dgvNames", 10);
+                string[] list = Enumerable.Range(1, 10).Select(i => "新名单" + i.ToString("D2")).ToArray();
+                ClickLater(names, "btnImportTxt");
+                ChooseFile(Text("新名单.txt", string.Join("\r\n", list)));
+                Assert.Equal("导入完毕", AnswerBox());
+                OnUI(() => Field<Button>(names, "btnClose").PerformClick());
+
+                // the next round's winners come from the new list; the drawn round keeps its own
+                DrawOnce(form);
+                WaitFor(() => Winners("二等奖").Count == 3);
+                Assert.All(Winners("二等奖"), g => Assert.Contains(g.Col1, list));
+                Assert.Equal(5, BLL.Goal.query("三等奖", new List<GoalStatus> { GoalStatus.Confirm }).Count);
+            });
+        }
+
+        [Fact]
         public void TableDesignIsSavedInTheSchemaAndShapesTheDrawnCells()
         {
             FreshNames(0);

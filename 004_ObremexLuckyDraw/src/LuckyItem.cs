@@ -340,7 +340,9 @@ namespace Obremex.LuckyDraw
             _CurLuckyCount = 0;
             if (GroupCount == 1)
             {
-                _CurLuckyCount = LuckyCount;
+                // A round given more places after its draw (追加) draws only those; a full round
+                // counts all of its places.
+                _CurLuckyCount = IsOver ? LuckyCount : LuckyCount - DidCount;
                 return;
             }
 
@@ -663,7 +665,7 @@ namespace Obremex.LuckyDraw
                     LuckyResult result = new LuckyResult();
                     result.LuckyItem = this;
 
-                    int lastIndex = BLL.Goal.get_last_index(false);
+                    int lastIndex = BLL.Goal.get_last_index(Number);
                     int index = 1;
                     int batchId = BatchId;
                     //取最新的n条数据，n为ShowCount，在ShowScroll中使用
@@ -712,6 +714,8 @@ namespace Obremex.LuckyDraw
                             for (int i = 0; i < goals.Count; i++)
                             {
                                 BLL.Goal.append(goals[i], invalidGoals[i]);
+                                this.Luckys.Add(goals[i]);
+                                result.AddLuckyName(goals[i]);
                                 string log = string.Format("{0} 作废: {1} 补抽：{2}",
                                     Title.Caption,
                                     invalidGoals[i].ShowNumber,
@@ -789,7 +793,7 @@ namespace Obremex.LuckyDraw
                     return;
                 }
 
-                int lastIndex = BLL.Goal.get_last_index(false);
+                int lastIndex = BLL.Goal.get_last_index(Number);
                 int index = 1;
                 List<Goal> gs = new List<Goal>();
                 if (IsAppendMode) //增补抽奖？
@@ -1069,14 +1073,15 @@ namespace Obremex.LuckyDraw
 
             int lastIndex = 0;
 
-            // Temporary items ask for the last index with false, regular items with true.
+            // Temporary items number after the last unconfirmed result, regular items after the
+            // round's own last result, as its stop stores them.
             if (IsTemp)
             {
                 lastIndex = BLL.Goal.get_last_index(false);
             }
             else
             {
-                lastIndex = BLL.Goal.get_last_index(true);
+                lastIndex = BLL.Goal.get_last_index(Number);
             }
 
             int index = 1;
@@ -1125,7 +1130,8 @@ namespace Obremex.LuckyDraw
                 }
             }
             // Prepared goals are stored before verification, so a failed check still leaves them
-            // in the database.
+            // in the database. They take the place of the round's earlier prepared goals.
+            BLL.Goal.clear_prepare(Number);
             BLL.Goal.batch_add(gs);
             
             //影响数据准备的速度

@@ -136,6 +136,8 @@ namespace Obremex.LuckyDraw
 
             if (BLL.LuckyName.clear(groupId))
             {
+                // Goals prepared from the old list are drawn no more; the rounds left prepare anew.
+                BLL.Goal.clear();
                 if (Global.IsDebugMode)
                     Log.OutputInfo("正在保存到数据：" + names.Count.ToString());
 
