@@ -5,14 +5,19 @@ namespace Obremex.CommonLib.IO
 {
     public static class Folder
     {
-        /// <summary>Copies every file and subfolder of source into target, overwriting files there.</summary>
+        /// <summary>
+        /// Copies every file and subfolder of source into target, overwriting files there. The
+        /// entries are read before target is made, so a target inside source is copied once.
+        /// </summary>
         public static void Copy(string source, string target)
         {
+            string[] dirs = Directory.GetDirectories(source, "*", SearchOption.AllDirectories);
+            string[] files = Directory.GetFiles(source, "*", SearchOption.AllDirectories);
             Directory.CreateDirectory(target);
-            foreach (string file in Directory.GetFiles(source))
-                System.IO.File.Copy(file, System.IO.Path.Combine(target, System.IO.Path.GetFileName(file)), true);
-            foreach (string dir in Directory.GetDirectories(source))
-                Copy(dir, System.IO.Path.Combine(target, System.IO.Path.GetFileName(dir)));
+            foreach (string dir in dirs)
+                Directory.CreateDirectory(System.IO.Path.Combine(target, dir.Substring(source.Length).TrimStart('\\', '/')));
+            foreach (string file in files)
+                System.IO.File.Copy(file, System.IO.Path.Combine(target, file.Substring(source.Length).TrimStart('\\', '/')), true);
         }
     }
 }
