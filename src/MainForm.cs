@@ -37,6 +37,11 @@ namespace Obremex.LuckyDraw
             BackColor = Color.Black;
             KeyPreview = true;
             SetStyle(ControlStyles.AllPaintingInWmPaint | ControlStyles.UserPaint | ControlStyles.OptimizedDoubleBuffer, true);
+            // 鼠标右键->勾选“显示任务栏”: the way back that the toolbar's hide names; ticked while the toolbar shows.
+            ContextMenuStrip = new ContextMenuStrip() { Name = "MainArea" };
+            ToolStripMenuItem tsmiShowTaskBar = new ToolStripMenuItem("显示任务栏", null, (s, a) => ShowTaskBar()) { Name = "tsmiShowTaskBar" };
+            ContextMenuStrip.Items.Add(tsmiShowTaskBar);
+            ContextMenuStrip.Opening += (s, a) => tsmiShowTaskBar.Checked = designForm != null && designForm.Visible;
         }
 
         protected override void OnLoad(EventArgs e)
@@ -134,6 +139,11 @@ namespace Obremex.LuckyDraw
             PrintManager.Instance.stop();
             timerMusic.Stop();
             Mp3Manager.Instance.Stop();
+            // 已发现新版: the console closes the program for the update, whose new version is on the official site.
+            if (isLaunchUpdate)
+            {
+                OpenUrl(Global.Instance.OfficalSiteUrl);
+            }
             base.OnFormClosing(e);
         }
 
@@ -227,6 +237,15 @@ namespace Obremex.LuckyDraw
                 designForm = new DesignForm() { ParentForm = this, ShowInTaskbar = false, StartPosition = FormStartPosition.Manual };
             }
             return designForm;
+        }
+
+        /// <summary>显示任务栏: the toolbar shows again at the window's bottom, and the next start shows it too.</summary>
+        void ShowTaskBar()
+        {
+            Global.config.setValue("IsHideTaskBar", "", true);
+            DesignForm bar = GetDesignForm();
+            bar.SetBounds(Left, Bottom - bar.Height, Width, bar.Height);
+            bar.Show(this);
         }
 
         void ShowController()
@@ -545,6 +564,9 @@ namespace Obremex.LuckyDraw
                         break;
                     case "PlayBanJiang":
                         DoCmd("BanJiang", null);
+                        break;
+                    case "MiniBox":
+                        WindowState = FormWindowState.Minimized;
                         break;
                 }
                 e.Handled = true;

@@ -408,7 +408,7 @@ namespace Obremex.LuckyDraw
 
         /// <summary>
         /// No update runs here. The method sets a flag on the parent form and closes it, so the
-        /// parent's closing logic starts the update.
+        /// parent's closing hands the user to the new version on the official site.
         /// </summary>
         private void LiveUpdate()
         {
