@@ -250,6 +250,13 @@ namespace Obremex.LuckyDraw
 
         private void dgvColumn_CellValueChanged(object sender, DataGridViewCellEventArgs e)
         {
+            // Mono's combo cell keeps the combo's text (the entry's Name, or after a first edit the
+            // entry's type name) rather than its ValueMember, so the picked entry's Value is put in.
+            Dictionary picked = e.ColumnIndex == Index_Alignment && this.dgvColumn.EditingControl is ComboBox combo ? combo.SelectedItem as Dictionary : null;
+            if (picked != null && !picked.Value.Equals(this.dgvColumn.Rows[e.RowIndex].Cells[e.ColumnIndex].Value))
+            {
+                this.dgvColumn.Rows[e.RowIndex].Cells[e.ColumnIndex].Value = picked.Value;
+            }
         }
 
         private void dgvColumn_RowPostPaint(object sender, DataGridViewRowPostPaintEventArgs e)
