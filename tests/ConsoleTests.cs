@@ -227,6 +227,58 @@ namespace Obremex.LuckyDraw.Tests
         }
 
         [Fact]
+        public void CopyIntoAFolderInsideTheSourceCopiesItOnce()
+        {
+            string source = Path.Combine(Path.GetTempPath(), "luckydraw-source-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(Path.Combine(source, "Schema"));
+            File.WriteAllText(Path.Combine(source, "config.ini"), "a");
+            File.WriteAllText(Path.Combine(source, "Schema", "x.xml"), "b");
+            try
+            {
+                // 复制软件到U盘 with a folder of the program folder chosen
+                Obremex.CommonLib.IO.Folder.Copy(source, Path.Combine(source, "Schema", "天喜摇号_1"));
+                Assert.Equal(new[] { "Schema/x.xml", "Schema/天喜摇号_1/Schema/x.xml", "Schema/天喜摇号_1/config.ini", "config.ini" },
+                    Directory.GetFiles(source, "*", SearchOption.AllDirectories).Select(f => f.Substring(source.Length + 1).Replace('\\', '/')).OrderBy(f => f, StringComparer.Ordinal));
+            }
+            finally
+            {
+                Directory.Delete(source, true);
+            }
+        }
+
+        [Fact]
+        public void ShowTaskBarInTheMainScreensMenuBringsTheToolbarBack()
+        {
+            FreshNames(10);
+            File.WriteAllText(Path.Combine(Root, "config.ini"), "IsHideTaskBar=1\n");
+            RunMain(form =>
+            {
+                ContextMenuStrip menu = OnUI(() => form.ContextMenuStrip);
+                var item = (ToolStripMenuItem)OnUI(() => menu.Items["tsmiShowTaskBar"]);
+                OnUI(() => menu.Show(form, 10, 10));
+                Assert.False(OnUI(() => item.Checked));
+                OnUI(() => { menu.Close(); item.PerformClick(); });
+                Assert.True(OnUI(() => ToolbarOf(form).Visible));
+                Assert.Equal("", Global.config.getValue("IsHideTaskBar"));
+                OnUI(() => menu.Show(form, 10, 10));
+                Assert.True(OnUI(() => item.Checked));
+                OnUI(menu.Close);
+            });
+        }
+
+        [Fact]
+        public void MiniBoxShortcutMinimizesTheMainScreen()
+        {
+            FreshNames(10);
+            // 系统设置 → 快捷键设置 → 最小化 recorded as F8
+            Assert.True(BLL.ShortKey.update(new Model.ShortKey() { BizCode = "MiniBox", KeyCode = Keys.F8 }));
+            // Xvfb has no window manager to iconify the window and Mono's WindowState reads the X
+            // state back, so the form's own record of the state it was set to is read.
+            FieldInfo state = typeof(Form).GetField("window_state", BindingFlags.Instance | BindingFlags.NonPublic);
+            RunMain(form => Assert.Equal(FormWindowState.Minimized, OnUI(() => { form.KeyEvent(new KeyEventArgs(Keys.F8)); return state.GetValue(form); })));
+        }
+
+        [Fact]
         public void ConsoleClosesToHideAndTheToolbarStaysHidden()
         {
             FreshNames(10);

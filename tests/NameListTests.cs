@@ -258,6 +258,40 @@ namespace Obremex.LuckyDraw.Tests
         }
 
         [Fact]
+        public void TableDesignSavesThePickedAlignment()
+        {
+            FreshNames(10);
+            BLL.Setting.DBKey = "Col1";
+            try
+            {
+                RunMain(form =>
+                {
+                    ClickLater(OnUI(() => form.OwnedForms.OfType<DesignForm>().First()), "btnTableDesign");
+                    NameTableDesignForm design = OpenedForm<NameTableDesignForm>("dgvColumn", 10);
+                    DataGridView grid = Field<DataGridView>(design, "dgvColumn");
+                    OnUI(() =>
+                    {
+                        // 左对齐 picked in 姓名's 对齐方式 cell, then 保存 (Mono makes the form's BindingContext at the
+                        // first combo edit and moves the current cell then, so it is made first)
+                        Assert.NotNull(grid.BindingContext);
+                        grid.CurrentCell = grid.Rows[1].Cells[3];
+                        grid.BeginEdit(true);
+                        ((ComboBox)grid.EditingControl).SelectedIndex = 1;
+                        grid.EndEdit();
+                        Field<Button>(design, "btnApply").PerformClick();
+                    });
+                    WaitFor(() => OnUI(() => !design.Visible));
+                    Assert.Equal("Left", Global.CurSchema.ColumnHeaders.ExtendColumns[1].Alignment);
+                    Assert.Equal("Left", Schema.Schema.LoadFromXml(Path.Combine(Root, "Schema", "系统默认.xml")).ColumnHeaders.ExtendColumns[1].Alignment);
+                });
+            }
+            finally
+            {
+                BLL.Setting.DBKey = "";
+            }
+        }
+
+        [Fact]
         public void OrderListIsImportedAndReadBackByTheOrderToken()
         {
             FreshNames(12);
