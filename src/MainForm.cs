@@ -39,7 +39,11 @@ namespace Obremex.LuckyDraw
             SetStyle(ControlStyles.AllPaintingInWmPaint | ControlStyles.UserPaint | ControlStyles.OptimizedDoubleBuffer, true);
             // 鼠标右键->勾选“显示任务栏”: the way back that the toolbar's hide names; ticked while the toolbar shows.
             ContextMenuStrip = new ContextMenuStrip() { Name = "MainArea" };
-            ToolStripMenuItem tsmiShowTaskBar = new ToolStripMenuItem("显示任务栏", null, (s, a) => ShowTaskBar()) { Name = "tsmiShowTaskBar" };
+            ToolStripMenuItem tsmiShowTaskBar = new ToolStripMenuItem("显示任务栏", null, (s, a) =>
+            {
+                Global.config.setValue("IsHideTaskBar", "", true);
+                ShowTaskBar();
+            }) { Name = "tsmiShowTaskBar" };
             ContextMenuStrip.Items.Add(tsmiShowTaskBar);
             ContextMenuStrip.Opening += (s, a) => tsmiShowTaskBar.Checked = designForm != null && designForm.Visible;
         }
@@ -77,9 +81,7 @@ namespace Obremex.LuckyDraw
 
             if (Global.config.getValue("IsHideTaskBar") != "1")
             {
-                DesignForm bar = GetDesignForm();
-                bar.SetBounds(Left, Bottom - bar.Height, Width, bar.Height);
-                bar.Show(this);
+                ShowTaskBar();
             }
             ShowController();
         }
@@ -239,10 +241,9 @@ namespace Obremex.LuckyDraw
             return designForm;
         }
 
-        /// <summary>显示任务栏: the toolbar shows again at the window's bottom, and the next start shows it too.</summary>
+        /// <summary>The toolbar shows at the window's bottom.</summary>
         void ShowTaskBar()
         {
-            Global.config.setValue("IsHideTaskBar", "", true);
             DesignForm bar = GetDesignForm();
             bar.SetBounds(Left, Bottom - bar.Height, Width, bar.Height);
             bar.Show(this);
