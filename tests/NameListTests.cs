@@ -43,17 +43,6 @@ namespace Obremex.LuckyDraw.Tests
             return form;
         }
 
-        /// <summary>Types the path into the program's open-file dialog and presses its Open button.</summary>
-        static void ChooseFile(string path)
-        {
-            Answer<Form>(f =>
-            {
-                var dialog = Field<FileDialog>(f, "owner");
-                Field<ComboBox>(dialog, "fileNameComboBox", typeof(FileDialog)).Text = path;
-                Field<Button>(dialog, "openSaveButton", typeof(FileDialog)).PerformClick();
-            }, f => f.GetType().Name == "DialogForm");
-        }
-
         /// <summary>Answers the program's next message box with OK and returns its text.</summary>
         static string AnswerBox()
         {

@@ -159,6 +159,14 @@ namespace Obremex.LuckyDraw.Tests
                 Reply(DialogResult.OK);
                 Assert.Equal("二等奖A", Schema.Schema.LoadFromXml(SchemaFile("系统默认.xml")).LuckyItems[0].Title.Caption);
                 Assert.Equal(5, Global.CurSchema.LuckyItems.Count);
+                // nor are they exported
+                string export = SchemaFile("导出.xml");
+                File.Delete(export);
+                OnUI(() => Field<TabControl>(f, "tabControl1").SelectedTab = Field<TabPage>(f, "tabPage4"));
+                Start(() => Click(f, "btnSchemaExport"));
+                ChooseFile(export);
+                Reply(DialogResult.OK);
+                Assert.False(OnUI(() => File.Exists(export)));
             });
         }
 

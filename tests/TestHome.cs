@@ -142,6 +142,18 @@ namespace Obremex.LuckyDraw.Tests
             Answer<Form>(box => box.DialogResult = result, box => box.GetType().Name == "MessageBoxForm");
         }
 
+        /// <summary>Types the path into the program's open- or save-file dialog and presses its Open/Save button.</summary>
+        public static void ChooseFile(string path)
+        {
+            Answer<Form>(f =>
+            {
+                object dialog = f.GetType().GetField("owner", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(f);
+                T Field<T>(string name) => (T)typeof(FileDialog).GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(dialog);
+                Field<ComboBox>("fileNameComboBox").Text = path;
+                Field<Button>("openSaveButton").PerformClick();
+            }, f => f.GetType().Name == "DialogForm");
+        }
+
         /// <summary>Clicks the named button of a form.</summary>
         public static void Click(Form form, string name)
         {

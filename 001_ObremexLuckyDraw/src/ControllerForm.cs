@@ -274,8 +274,10 @@ namespace Obremex.LuckyDraw
 
         private void tsmiModifyPassword_Click(object sender, EventArgs e)
         {
-            UserModifyPasswordFormV1 f = new UserModifyPasswordFormV1();
-            f.ShowDialog();
+            using (UserModifyPasswordFormV1 f = new UserModifyPasswordFormV1())
+            {
+                f.ShowDialog();
+            }
         }
 
         private void tsmiLogin_Click(object sender, EventArgs e)
@@ -588,11 +590,13 @@ namespace Obremex.LuckyDraw
         private void btnSetPassword_Click(object sender, EventArgs e)
         {
 
-            ModifyPasswordForm modifyPasswordForm = new ModifyPasswordForm();
-            if (modifyPasswordForm.ShowDialog() == System.Windows.Forms.DialogResult.OK)
+            using (ModifyPasswordForm modifyPasswordForm = new ModifyPasswordForm())
             {
-                Global.config.setValue("SettingPassword", modifyPasswordForm.Password, false);
-                MessageBox.Show("密码设置成功");
+                if (modifyPasswordForm.ShowDialog() == System.Windows.Forms.DialogResult.OK)
+                {
+                    Global.config.setValue("SettingPassword", modifyPasswordForm.Password, false);
+                    MessageBox.Show("密码设置成功");
+                }
             }
         }
 
@@ -649,8 +653,10 @@ namespace Obremex.LuckyDraw
 
         private void tsmiViewLicenseInfo_Click(object sender, EventArgs e)
         {
-            LicenseInfoForm licenseInfoForm = new LicenseInfoForm();
-            licenseInfoForm.ShowDialog();
+            using (LicenseInfoForm licenseInfoForm = new LicenseInfoForm())
+            {
+                licenseInfoForm.ShowDialog();
+            }
         }
 
         private void menuStrip1_Paint(object sender, PaintEventArgs e)

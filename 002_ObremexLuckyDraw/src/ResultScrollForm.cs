@@ -299,9 +299,8 @@ namespace Obremex.LuckyDraw
 		private void tsmiHighestShow_Click(object sender, EventArgs e)
 		{
             Screen ScreenMouse = Screen.FromPoint(MousePosition);
-			// Top is set to desktop coordinate 0, and the height comes from the screen under the
-			// cursor.
-			this.Top = 0;
+			// Top and height come from the screen under the cursor.
+			this.Top = ScreenMouse.Bounds.Top;
             this.Height = ScreenMouse.Bounds.Height;
 		}
 

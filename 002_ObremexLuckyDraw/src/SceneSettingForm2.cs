@@ -1089,10 +1089,10 @@ namespace Obremex.LuckyDraw
             if (saveFileDialog1.ShowDialog() == DialogResult.OK)
             {
                 // The current schema file is rewritten first, so exporting also saves the grid and
-                // titles to the LastSchema file before writing the copy to the chosen path.
-                Save2CurrentSchema();
+                // titles to the LastSchema file before writing the copy to the chosen path. A
+                // refused save (a repeated title) exports nothing.
                 var fileName = saveFileDialog1.FileName;
-                if (Global.CurSchema.SaveToXml(fileName))
+                if (Save2CurrentSchema() && Global.CurSchema.SaveToXml(fileName))
                 {
                     MessageBox.Show("导出成功");
                     ReloadSchemaList();

@@ -7,6 +7,9 @@ namespace Obremex.LuckyDraw
 {
     public partial class NameBGEffectForm : Form
     {
+        // The picked colour reaches the schema only on Save.
+        private System.Drawing.Color bgColor;
+
         public NameBGEffectForm()
         {
             InitializeComponent();
@@ -16,6 +19,7 @@ namespace Obremex.LuckyDraw
         {
             cbxIsShowAlpha.Checked = Global.CurSchema.BGEffect.IsShowBGAlpha;
             tbxShowBGAlpha.Text = Global.CurSchema.BGEffect.BGColor.A.ToString();
+            bgColor = Global.CurSchema.BGEffect.BGColor;
             cbxIsShowAlpha.Checked = Global.CurSchema.BGEffect.IsShowBGAlpha;
         }
 
@@ -30,7 +34,7 @@ namespace Obremex.LuckyDraw
             a = Math.Max(0, Math.Min(255, a));
 
             // Only the alpha channel is replaced; the RGB from the colour picker is kept.
-            Global.CurSchema.BGEffect.BGColor = System.Drawing.Color.FromArgb(a, Global.CurSchema.BGEffect.BGColor);
+            Global.CurSchema.BGEffect.BGColor = System.Drawing.Color.FromArgb(a, bgColor);
 
             Global.CurSchema.Save();
             Close();
@@ -43,13 +47,14 @@ namespace Obremex.LuckyDraw
 
         private void btnSelectColor_Click(object sender, EventArgs e)
         {
-            ColorDialog dialog = new ColorDialog();
-            dialog.Color = Global.CurSchema.BGEffect.BGColor;
-            if (dialog.ShowDialog() == DialogResult.OK)
+            using (ColorDialog dialog = new ColorDialog())
             {
-                // ColorDialog returns an opaque colour, so the alpha is only restored when Save
-                // runs.
-                Global.CurSchema.BGEffect.BGColor = dialog.Color;
+                dialog.Color = bgColor;
+                if (dialog.ShowDialog() == DialogResult.OK)
+                {
+                    // ColorDialog returns an opaque colour; Save puts the alpha back.
+                    bgColor = dialog.Color;
+                }
             }
         }
     }
