@@ -178,6 +178,12 @@ namespace Obremex.LuckyDraw
             float text_width = 0;
             Size grid_space = new Size(Global.CurSchema.ColumnHeaders.ColSpace, Global.CurSchema.ColumnHeaders.RowSpace);
 
+            // No fixed column count: the columns below fall back to one, so the rows and pages
+            // are counted with one column too.
+            if (colCount == 0)
+            {
+                colCount = 1;
+            }
             int totalcount = li.ShowCount;
             int rowmanCount = totalcount / colCount + (totalcount % colCount != 0 ? 1 : 0);
 
@@ -452,6 +458,10 @@ namespace Obremex.LuckyDraw
                     colCount = lia.PerGroupCount;
                 }
             }
+            if (colCount == 0)
+            {
+                colCount = 1;
+            }
             // A page holds perpage_showcount rows times the column count. For example, with 10
             // rows and 2 columns a page holds 20. Then 45 winners make 3 pages, and 40 make
             // exactly 2.
@@ -520,9 +530,9 @@ namespace Obremex.LuckyDraw
                         {
                             continue;
                         }
-                        // cur_result_man_index is advanced to each winner as it is drawn. After
-                        // the loop it holds the index of the last winner drawn.
-                        this.cur_result_man_index = idx;
+                        // This ends up holding the offset of the last filled slot, which the next
+                        // page turn uses to find its start; the page's start index stays put.
+                        last_page_showcount = c * perpage_showcount + j;
                         Model.Goal goal = result.LuckyMans[idx];
 
                         int serialno = idx + 1;

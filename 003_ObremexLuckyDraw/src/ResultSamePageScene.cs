@@ -204,6 +204,10 @@ namespace Obremex.LuckyDraw
                     colCount = 1;
                 }
             }
+            // The turn above may have moved on to another prize; this frame draws that prize.
+            result1 = tmpResults[cur_result_index];
+            li = result1.LuckyItem;
+            colCount = Math.Max(1, Math.Min(li.ColumnCount, li.PerGroupCount));
             #endregion
             // Paging state is advanced before the empty-size check, so the timer keeps turning
             // pages even when nothing is drawn.
@@ -452,12 +456,16 @@ namespace Obremex.LuckyDraw
             LuckyItem li = result.LuckyItem;
             
             // This path is drawn at the target origin and takes the column count straight from the
-            // prize. A ColumnCount of 0 would reach the division below before the fallback to 1.
+            // prize; a ColumnCount of 0 falls back to 1 before any division.
             float _y = 0 ;
             float max_y = 0;
             float _show_height = 0;
 
             int colCount = li.ColumnCount;
+            if (colCount == 0)
+            {
+                colCount = 1;
+            }
             Size show_space = new Size(Global.CurSchema.ColumnHeaders.ColSpace, Global.CurSchema.ColumnHeaders.RowSpace);
 
             int show_column_count = li.ShowCount;
@@ -546,10 +554,9 @@ namespace Obremex.LuckyDraw
                             int show_index = idxMan + c * show_man_count + m;
                             if (show_index <= result.LuckyMans.Count - 1)
                             {
-                                // This path moves the shared winner index to the last winner drawn
-                                // and does not use last_page_showcount. A draw here therefore
-                                // changes where the timed paging in draw_direct resumes.
-                                cur_result_man_index = show_index;
+                                // As in draw_direct, this holds the offset of the last winner drawn
+                                // on the page; the shared start index is left to the timed paging.
+                                last_page_showcount = c * show_man_count + m;
 
                                 Model.Goal man = result.LuckyMans[show_index];
                                 int order_num = show_index + 1;

@@ -119,14 +119,19 @@ namespace Obremex.LuckyDraw
                 var fheight = dnameR.Height;
 
                 int totalLine = 0;
+                // The columns are those draw paints: with no fixed count, the smaller of
+                // ColumnCount and PerGroupCount, and one when that is zero.
+                int colCount = fixedColCount;
+                if (colCount == 0)
+                    colCount = Math.Min(li.ColumnCount, li.PerGroupCount);
+                if (colCount == 0)
+                    colCount = 1;
                 // The row count is the ceiling of winners over columns: 7 winners in 3 columns
-                // gives 2 + 1 = 3 rows. A column count of zero or less leaves it at 0, and the
+                // gives 2 + 1 = 3 rows. A column count below zero leaves it at 0, and the
                 // next step raises that to 1.
-                if (getColCount(fixedColCount, li) > 0)
+                if (colCount > 0)
                 {
-                    // This uses getColCount, which can differ from the PerGroupCount cap applied
-                    // in draw.
-                    totalLine = result1.LuckyMans.Count / getColCount(fixedColCount, li) + (result1.LuckyMans.Count % getColCount(fixedColCount, li) != 0 ? 1 : 0);
+                    totalLine = result1.LuckyMans.Count / colCount + (result1.LuckyMans.Count % colCount != 0 ? 1 : 0);
                 }
                 if (totalLine == 0)
                 {
@@ -255,6 +260,9 @@ namespace Obremex.LuckyDraw
                     else
                         colCount = li.PerGroupCount;
                 }
+                // Rows are counted over the columns actually drawn, so zero falls back to one here.
+                if (colCount == 0)
+                    colCount = 1;
 
                 int totalLine = result1.LuckyMans.Count / getColCount(colCount, li) + (result1.LuckyMans.Count % getColCount(colCount, li) != 0 ? 1 : 0);
                 if (totalLine == 0)
