@@ -271,7 +271,8 @@ namespace Obremex.LuckyDraw
             float t3 = +sf2.Width;
             ShowTitle += count;
             Size sfTitle = Global.Controller.MeasureString(Global.CurSchema.ScrollArea.Font, this.ShowTitle);
-            int left1 = (int)(scrWidth / 2 - width / 2);
+            // The shown title is centred by its own measured width.
+            int left1 = (int)(scrWidth / 2 - sfTitle.Width / 2f);
             int top1 = Global.CurSchema.LuckyItemTitle.Layout.RectAuto.Bottom;
             this.Title.Layout.RectAuto = new Rectangle(left1 + Global.CurSchema.LuckyItemTitle.Layout.XOffset,
                 top1 + Global.CurSchema.LuckyItemTitle.Layout.YOffset, sfTitle.Width, sfTitle.Height);
@@ -895,7 +896,8 @@ namespace Obremex.LuckyDraw
                       }
                     }
                     if (quotaDidCount < lq.Count) {
-                        List<Model.Number> tmps = BLL.LuckyName.query_random(lq.Count - quotaDidCount, this.IsAllowRepeatGoal, true, "", "", lq.GroupName);
+                        // A group gets no more than the cancelled places still open.
+                        List<Model.Number> tmps = BLL.LuckyName.query_random(Math.Min(lq.Count - quotaDidCount, curLuckyCount - preGoalNames.Count), this.IsAllowRepeatGoal, true, exceptIds, "", lq.GroupName);
                         if (tmps.Count > 0) {
                             preGoalNames.AddRange(tmps);
                         }
@@ -904,7 +906,12 @@ namespace Obremex.LuckyDraw
                 // 获取其余抽签号码，不受指标设置约束
                 int left = curLuckyCount - preGoalNames.Count;
                 if (left > 0) {
-                  List<Model.Number> tmps = BLL.LuckyName.query_random(left, this.IsAllowRepeatGoal, true, "", ""); ;
+                  // Names already drawn for the groups are left out too.
+                  string fillIds = exceptIds;
+                  foreach (Model.Number name in preGoalNames) {
+                      fillIds += string.Format(",{0}", name.Id);
+                  }
+                  List<Model.Number> tmps = BLL.LuckyName.query_random(left, this.IsAllowRepeatGoal, true, fillIds.Trim(','), ""); ;
                   if (tmps.Count > 0) {
                     preGoalNames.AddRange(tmps);
                   }
@@ -949,7 +956,7 @@ namespace Obremex.LuckyDraw
             List<Model.Number> result = new List<Model.Number>();
             string except_ids = get_except_ids(isFromPrepare);
             // The draw asks for every remaining place at once, not just the current round.
-            result = BLL.LuckyName.query_random(curLuckyCount, this.IsAllowRepeatGoal, isFromPrepare);
+            result = BLL.LuckyName.query_random(curLuckyCount, this.IsAllowRepeatGoal, isFromPrepare, except_ids);
 
             // 随机打乱名单顺序
             if (!this.IsGoalByOrderInWhiteNames) {
@@ -970,15 +977,39 @@ namespace Obremex.LuckyDraw
             }
 
             // Quotas replace the shuffled list with per-group draws that exclude names already
-            // listed by get_except_ids. Groups with a zero quota contribute nothing.
+            // listed by get_except_ids. Groups with a zero quota contribute nothing. Each group
+            // draws what its quota still lacks, within the places left; the rest of the places
+            // are drawn from everyone.
             if (this.QuotaIsUsed) {
                 result.Clear();
                 foreach(LuckyQuota lq in this.Quotas) {
                     if (lq.Count == 0) continue;
-                    List<Model.Number> tmps = BLL.LuckyName.query_random(lq.Count, this.IsAllowRepeatGoal, true, except_ids, "", lq.GroupName);
-                    if (tmps.Count > 0) {
-                        result.AddRange(tmps);
+                    // 之前抽过的
+                    int quotaDidCount = 0;
+                    foreach(Model.Goal g in BLL.Goal.query(Title.Caption, Model.Goal.get_list_status(10))) {
+                      Model.NameGroup group = BLL.NameGroup.get_group(BLL.LuckyName.query(g.NumberId).GroupId);
+                      if (group != null && group.GroupName == lq.GroupName) {
+                          quotaDidCount++;
+                      }
                     }
+                    if (quotaDidCount < lq.Count) {
+                        List<Model.Number> tmps = BLL.LuckyName.query_random(Math.Min(lq.Count - quotaDidCount, curLuckyCount - result.Count), this.IsAllowRepeatGoal, true, except_ids, "", lq.GroupName);
+                        if (tmps.Count > 0) {
+                            result.AddRange(tmps);
+                        }
+                    }
+                }
+                // 获取其余抽签号码，不受指标设置约束
+                int left = curLuckyCount - result.Count;
+                if (left > 0) {
+                  string fillIds = except_ids;
+                  foreach (Model.Number name in result) {
+                      fillIds += string.Format(",{0}", name.Id);
+                  }
+                  List<Model.Number> tmps = BLL.LuckyName.query_random(left, this.IsAllowRepeatGoal, true, fillIds.Trim(','), "");
+                  if (tmps.Count > 0) {
+                    result.AddRange(tmps);
+                  }
                 }
                 result = CollectionHelper.Random<Model.Number>(result);
             }
