@@ -292,6 +292,7 @@ namespace Obremex.LuckyDraw
                     this._ps = pq.QueueStatus.ToString();
                     break;
             }
+            pq.Dispose();
         }
         public void CheckPrintStatus() //检查状态
         {
@@ -341,7 +342,10 @@ namespace Obremex.LuckyDraw
                 fontSize = "12";
             }
             int _fontSize = 12;
-            int.TryParse(fontSize, out _fontSize);
+            if (!int.TryParse(fontSize, out _fontSize))
+            {
+                _fontSize = 12;
+            }
             // The goal font is rebuilt only when the configured size differs from the current one.
             // The old Font is disposed first.
             if (_fontSize != (int)this.fontGoal.Size)
@@ -539,8 +543,12 @@ namespace Obremex.LuckyDraw
             }
 
             // Action holds a single pending request. A later call_update_cache or call_clear_cache
-            // made before the worker picks up the first one replaces it.
-            switch (Action)
+            // made before the worker picks up the first one replaces it. The request is taken and
+            // Action goes back to None before handling, so each request runs once and one made
+            // while this one runs waits for the next pass.
+            TaskAction action = this.Action;
+            this.Action = TaskAction.None;
+            switch (action)
             {
                 case TaskAction.SaveResult:
                     SaveResult();
@@ -556,8 +564,6 @@ namespace Obremex.LuckyDraw
                 default:
                     break;
             }
-            // Action goes back to None after handling, so each request runs once.
-            this.Action = TaskAction.None;
 
             return true;
         }
