@@ -97,6 +97,10 @@ namespace Obremex.LuckyDraw
 		public static bool ImportExcelNamesToDB(string filepath, int groupId)
 		{
 			List<Number> names = LoadNamesFromExcel(filepath, groupId);
+			// A file that gave no names (unreadable, empty or failing to parse) is refused, so the
+			// group's stored list stays.
+			if (names.Count == 0)
+				return false;
 			if (App.Global.IsDebugMode)
 				Log.OutputInfo("开始调用SaveNamesToDB，names：" + names.Count);
 			return SaveNamesToDB(names, groupId);
@@ -373,6 +377,7 @@ namespace Obremex.LuckyDraw
 							// A duplicate gets a "-重复" suffix and goes to repeatNames instead of
 							// the result, so the first occurrence wins.
 							name.Col1 = name.Col1 + "-重复" + errortimes;
+							errortimes++;
 							repeatNames.Add(name);
 						}
 						else
@@ -432,9 +437,14 @@ namespace Obremex.LuckyDraw
 			if (image == null)
 				return false;
 
-			// A later image for the same key replaces the cached one.
+			// A later image for the same key replaces the cached one, which is released.
 			if (htImage.Contains(name.KeyValue))
+			{
+				Bitmap old = htImage[name.KeyValue] as Bitmap;
+				if (old != null && old != image)
+					old.Dispose();
 				htImage[name.KeyValue] = image;
+			}
 			else
 				htImage.Add(name.KeyValue, image);
 			return true;

@@ -72,6 +72,7 @@ namespace Obremex.LuckyDraw
                 {
                     col = new ExtendColumn();
                     col.Name = "列" + i.ToString();
+                    Global.CurSchema.ColumnHeaders.ExtendColumns[i] = col;
                 }
                 if (string.IsNullOrEmpty(col.DataFrom))
                 {
@@ -124,6 +125,8 @@ namespace Obremex.LuckyDraw
         /// </summary>
         private void btnApply_Click(object sender, EventArgs e)
         {
+            // The key comes from the ticked row alone, so unticking every row leaves no key.
+            string dbKey = "";
             for (int i = 0; i < 10; i++)
             {
                 // An exception inside one row skips the rest of that row's assignments, and the
@@ -173,7 +176,7 @@ namespace Obremex.LuckyDraw
                     {
                         // Takes the "ColN" between "{Name:" and the next colon, e.g.
                         // "{Name:Col3:x}" gives "Col3".
-                        Setting.DBKey = RegexHelper.MatchOnceMultiLine(dataFrom, @"(?<={Name:)Col\d+(?=:)");
+                        dbKey = RegexHelper.MatchOnceMultiLine(dataFrom, @"(?<={Name:)Col\d+(?=:)");
                     }
                 }
                 catch (Exception)
@@ -183,11 +186,12 @@ namespace Obremex.LuckyDraw
             }
             // The columns are already written to the schema in memory at this point; returning
             // here skips only the save and refresh.
-            if (string.IsNullOrEmpty(Setting.DBKey))
+            if (string.IsNullOrEmpty(dbKey))
             {
                 MessageBox.Show("必须指定一个列作为唯一标识列");
                 return;
             }
+            Setting.DBKey = dbKey;
 
             int height;
             // Text that does not parse falls back to 100 for height, 1 for row and column spacing
@@ -269,6 +273,7 @@ namespace Obremex.LuckyDraw
             {
                 Global.CurSchema.ColumnHeaders.Font = form.luckyFont;
             }
+            form.Dispose();
         }
 
         private void btnCellFont_Click(object sender, EventArgs e)
@@ -278,6 +283,7 @@ namespace Obremex.LuckyDraw
             {
                 Global.CurSchema.ScrollArea.Font = form.luckyFont;
             }
+            form.Dispose();
         }
 
 
@@ -290,6 +296,7 @@ namespace Obremex.LuckyDraw
             {
                 Global.CurSchema.Save();
             }
+            form.Dispose();
         }
 
 
@@ -319,6 +326,7 @@ namespace Obremex.LuckyDraw
                     {
                         dgvColumn.Rows[e.RowIndex].Cells[e.ColumnIndex].Value = form2.Format;
                     }
+                    form2.Dispose();
                     break;
                 case Index_Font:
                     ExtendColumn col = dgvColumn.Rows[e.RowIndex].Tag as ExtendColumn;
@@ -357,13 +365,14 @@ namespace Obremex.LuckyDraw
                         font = col.OwnerFont;
                     }
                     BaseLib.FontForm form3 = new BaseLib.FontForm(font);
-                    // On OK, stores the instance that was handed to the dialog both on the column
+                    // On Yes, stores the instance that was handed to the dialog both on the column
                     // and in the cell Tag that Apply reads.
-                    if (form3.ShowDialog() == System.Windows.Forms.DialogResult.OK)
+                    if (form3.ShowDialog() == System.Windows.Forms.DialogResult.Yes)
                     {
                         dgvColumn.Rows[e.RowIndex].Cells[e.ColumnIndex].Value = "设置/清空";
                         dgvColumn.Rows[e.RowIndex].Cells[e.ColumnIndex].Tag = col.OwnerFont = font;
                     }
+                    form3.Dispose();
                     break;
                 case Index_Privacy:
                     {
@@ -380,6 +389,7 @@ namespace Obremex.LuckyDraw
                             // Yes.
                             dgvColumn.Rows[e.RowIndex].Cells[e.ColumnIndex].Value = (col2.IsSetPrivacy() ? "修改" : "设置");
                         }
+                        form5.Dispose();
                         break;
                     }
                 case Index_IsKey:

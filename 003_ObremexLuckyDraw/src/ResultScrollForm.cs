@@ -191,6 +191,7 @@ namespace Obremex.LuckyDraw
                 Global.CurSchema.ResultArea.BackgroundColor = colorDialog1.Color;
                 CurSchema_eventUI("settting.changed", false);
             }
+            colorDialog1.Dispose();
         }
 
         
@@ -317,7 +318,7 @@ namespace Obremex.LuckyDraw
         private void tsmiHighestShow_Click(object sender, EventArgs e)
         {
             Screen s = Screen.FromPoint(MousePosition);
-            this.Top = 0;
+            this.Top = s.Bounds.Top;
             this.Height = s.Bounds.Height;
         }
 
@@ -351,6 +352,7 @@ namespace Obremex.LuckyDraw
                 Global.CurSchema.Save();
                 Global.CurSchema.ResetResult(true);
             }            
+            ff.Dispose();
         }
 
         private void tsmiResultAreaNameFont_Click(object sender, EventArgs e)
@@ -362,6 +364,7 @@ namespace Obremex.LuckyDraw
                 Global.CurSchema.Save();
                 Global.CurSchema.ResetResult(true);
             }            
+            ff.Dispose();
         }
 
         private void tsmiResultEffect_Click(object sender, EventArgs e)
@@ -369,6 +372,7 @@ namespace Obremex.LuckyDraw
             // This dialog edits the schema's area, not this form's copy.
             ResultEffectForm ref_ = new ResultEffectForm(Global.CurSchema.ResultArea);
             ref_.ShowDialog();
+            ref_.Dispose();
         }
     }
 }
