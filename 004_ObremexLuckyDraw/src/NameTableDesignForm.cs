@@ -63,6 +63,7 @@ namespace Obremex.LuckyDraw
         {
             // Must match the ten rows built at load. A missing row throws inside the try and is
             // skipped silently.
+            string key = "";
             for (int i = 0; i < 10; i++)
             {
                 try
@@ -94,13 +95,11 @@ namespace Obremex.LuckyDraw
                     {
                         tag = this.dgvColumn.Rows[i].Cells[4].Tag as LuckyNameShow;
                     }
-                    // A null or non-bool value throws here. The catch then skips the whole row, so
-                    // none of its fields are written.
-                    bool show = (bool) this.dgvColumn.Rows[i].Cells[5].Value;
+                    // A null value reads as false, as in the key cell below.
+                    bool show = (this.dgvColumn.Rows[i].Cells[5].Value as bool?) ?? false;
                     // The key cell is null when no key was set at load, so null reads as false.
                     bool flag3 = (this.dgvColumn.Rows[i].Cells[6].Value as bool?) ?? false;
-                    // A slot that was null at load is still null, because the placeholder built
-                    // there is never stored back. Writing to it throws, and the row is skipped.
+                    // A slot that was null at load holds the placeholder built there.
                     ExtendColumn column = Global.CurSchema.ColumnHeaders.ExtendColumns[i];
                     column.Name = name;
                     column.Width = width;
@@ -113,21 +112,21 @@ namespace Obremex.LuckyDraw
                         // Takes the text after "{Name:" that is "Col" plus digits and is followed
                         // by a colon, so "{Name:Col3:x}" yields "Col3". If several rows were
                         // ticked, the last one wins.
-                        Setting.DBKey = RegexHelper.MatchOnceMultiLine(dataFrom, @"(?<={Name:)Col\d+(?=:)");
+                        key = RegexHelper.MatchOnceMultiLine(dataFrom, @"(?<={Name:)Col\d+(?=:)");
                     }
                 }
                 catch (Exception)
                 {
                 }
             }
-            // Setting.DBKey is not cleared before the loop, so a key stored earlier still passes
-            // this check when no row is ticked.
-            if (string.IsNullOrEmpty(Setting.DBKey))
+            // Only a ticked row gives the key; a key stored earlier does not pass this check.
+            if (string.IsNullOrEmpty(key))
             {
                 MessageBox.Show("必须指定一个列作为唯一标识列");
             }
             else
             {
+                Setting.DBKey = key;
                 // Non-numeric text keeps the previous value.
                 int num5;
                 if (!int.TryParse(this.tbxRowHeight.Text, out num5)) num5 = Global.CurSchema.ColumnHeaders.RowHeight;
@@ -156,6 +155,7 @@ namespace Obremex.LuckyDraw
                 // written too, even if Save is never pressed.
                 Global.CurSchema.Save();
             }
+            form.Dispose();
         }
 
         private void btnCellFont_Click(object sender, EventArgs e)
@@ -166,6 +166,7 @@ namespace Obremex.LuckyDraw
                 // Applied to the schema in memory at once. Closing the dialog does not undo it.
                 Global.CurSchema.ScrollArea.Font = form.luckyFont;
             }
+            form.Dispose();
         }
 
         private void btnClose_Click(object sender, EventArgs e)
@@ -180,6 +181,7 @@ namespace Obremex.LuckyDraw
             {
                 Global.CurSchema.ColumnHeaders.Font = form.luckyFont;
             }
+            form.Dispose();
         }
 
         private void cbxColumnCount_SelectedIndexChanged(object sender, EventArgs e)
@@ -212,6 +214,7 @@ namespace Obremex.LuckyDraw
                         {
                             this.dgvColumn.Rows[e.RowIndex].Cells[e.ColumnIndex].Value = form.Format;
                         }
+                        form.Dispose();
                         return;
                     }
                     case 4:
@@ -224,13 +227,16 @@ namespace Obremex.LuckyDraw
                         }
                         // row.Tag is always set at load, so the fallback column is used only for
                         // rows added some other way.
-                        form2.lns = tag.Privacy;
+                        // A column without a rule gets a new one for the dialog to fill.
+                        form2.lns = tag.Privacy ?? new LuckyNameShow();
                         if (form2.ShowDialog() == DialogResult.Yes)
                         {
-                            // The label is recomputed from the row's column, not from the dialog's
-                            // result.
+                            // The dialog's rule goes to the row's column and to the cell the save
+                            // reads; the label follows it.
+                            this.dgvColumn.Rows[e.RowIndex].Cells[e.ColumnIndex].Tag = tag.Privacy = form2.lns;
                             this.dgvColumn.Rows[e.RowIndex].Cells[e.ColumnIndex].Value = tag.IsSetPrivacy() ? "修改" : "设置";
                         }
+                        form2.Dispose();
                         return;
                     }
                     case 6:
@@ -508,6 +514,7 @@ namespace Obremex.LuckyDraw
                 if (column == null)
                 {
                     column = new ExtendColumn { Name = "列" + i.ToString() };
+                    Global.CurSchema.ColumnHeaders.ExtendColumns[i] = column;
                 }
                 // Defaults are written into the schema's own column object, so they persist on the
                 // next save even without Save here.
