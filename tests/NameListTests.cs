@@ -154,6 +154,11 @@ namespace Obremex.LuckyDraw.Tests
                     Assert.StartsWith("读取内容为空", AnswerBox());
                     Assert.Equal("导入失败", AnswerBox());
                     Assert.Equal(16, BLL.LuckyName.get_all_count());
+                    // and so is a file that cannot be read as Excel
+                    ClickLater(names, "btnImportExcel");
+                    ChooseFile(Text("坏.xls", "不是Excel文件"));
+                    Assert.Equal("导入失败", AnswerBox());
+                    Assert.Equal(16, BLL.LuckyName.get_all_count());
 
                     // txt: one name a line, the key is the name, repeated names are left out
                     BLL.Setting.DBKey = "Col1";
