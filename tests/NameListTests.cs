@@ -276,7 +276,7 @@ namespace Obremex.LuckyDraw.Tests
         }
 
         [Fact]
-        public void TableDesignSavesThePickedAlignment()
+        public void TableDesignSavesThePickedAlignmentAndBackgroundEffect()
         {
             FreshNames(10);
             BLL.Setting.DBKey = "Col1";
@@ -287,6 +287,26 @@ namespace Obremex.LuckyDraw.Tests
                     ClickLater(OnUI(() => form.OwnedForms.OfType<DesignForm>().First()), "btnTableDesign");
                     NameTableDesignForm design = OpenedForm<NameTableDesignForm>("dgvColumn", 10);
                     DataGridView grid = Field<DataGridView>(design, "dgvColumn");
+
+                    // 背景效果: red picked, then 关闭 leaves the colour as it was; picked, then 保存 keeps it with the given transparency
+                    int before = Global.CurSchema.BGEffect.BGColor.ToArgb();
+                    foreach (string button in new[] { "btnClose", "btnApply" })
+                    {
+                        NameBGEffectForm effect = null;
+                        ClickLater(design, "btnBGEffect");
+                        Answer<NameBGEffectForm>(f => effect = f);
+                        ClickLater(effect, "btnSelectColor");
+                        Answer<Form>(f =>
+                        {
+                            Field<ColorDialog>(f, "owner").Color = System.Drawing.Color.Red;
+                            f.DialogResult = DialogResult.OK;
+                        }, f => f.GetType().Name == "DialogForm");
+                        WaitFor(() => OnUI(() => !Application.OpenForms.OfType<Form>().Any(f => f.GetType().Name == "DialogForm")));
+                        OnUI(() => Field<TextBox>(effect, "tbxShowBGAlpha").Text = "100");
+                        ClickLater(effect, button);
+                        WaitFor(() => OnUI(() => !effect.Visible));
+                        Assert.Equal(button == "btnClose" ? before : System.Drawing.Color.FromArgb(100, System.Drawing.Color.Red).ToArgb(), Global.CurSchema.BGEffect.BGColor.ToArgb());
+                    }
                     OnUI(() =>
                     {
                         // 左对齐 picked in 姓名's 对齐方式 cell, then 保存 (Mono makes the form's BindingContext at the
@@ -325,6 +345,11 @@ namespace Obremex.LuckyDraw.Tests
                 // 序位管理 from the toolbar's 更多 menu
                 ClickLater(OnUI(() => form.OwnedForms.OfType<DesignForm>().First()), "tsmiOrderManager");
                 OrderManage orders = OpenedForm<OrderManage>("dgvOrders", 1);
+                // a file that cannot be read as Excel is refused and the list stays
+                ClickLater(orders, "btnImportExcel");
+                ChooseFile(Text("坏序位.xls", "不是Excel文件"));
+                Assert.Equal("导入失败", AnswerBox());
+                Assert.Equal("旧", Assert.Single(BLL.Order.queryModels(null)).Col1);
                 ClickLater(orders, "btnImportExcel");
                 ChooseFile(excel);
                 Assert.Equal("导入完毕", AnswerBox());
