@@ -52,12 +52,44 @@ namespace Obremex.LuckyDraw.Tests
             });
         }
 
+        /// <summary>
+        /// The results table that the main screen draws for the given results: the first and the
+        /// last line of its bitmap with ink, and the bitmap's height.
+        /// </summary>
+        static int[] Table(params LuckyResult[] results)
+        {
+            return OnUI(() =>
+            {
+                var scene = new NewResultScene();
+                scene.ShowResults.AddRange(results);
+                System.Drawing.Bitmap bmp = null;
+                scene.Draw(ref bmp, 0, Global.CurSchema.ResultInOverArea, UI.Manager.Instance.Controller);
+                using (bmp)
+                {
+                    var data = bmp.LockBits(new System.Drawing.Rectangle(0, 0, bmp.Width, bmp.Height),
+                        System.Drawing.Imaging.ImageLockMode.ReadOnly, System.Drawing.Imaging.PixelFormat.Format32bppArgb);
+                    var line = new int[bmp.Width];
+                    int top = -1, bottom = -1;
+                    for (int y = 0; y < bmp.Height; y++)
+                    {
+                        System.Runtime.InteropServices.Marshal.Copy(data.Scan0 + y * data.Stride, line, 0, bmp.Width);
+                        if (line.Any(p => p != 0)) { if (top < 0) top = y; bottom = y; }
+                    }
+                    bmp.UnlockBits(data);
+                    return new[] { top, bottom, bmp.Height };
+                }
+            });
+        }
+
         [Fact]
         public void OneRoundStopsOnDistinctWinnersThatAreStoredAndShownThenTheNextRoundFollows()
         {
             FreshNames(12);
             RunMain(form =>
             {
+                // the schema shows the first round in two columns, with 行距 20 in the results table
+                Global.CurSchema.LuckyItems[0].ColumnCount = 2;
+                Global.CurSchema.ColumnHeaders.RowSpace = 20;
                 // the schema's button starts the scroll, the EndScroll key only stops it
                 var button = Global.CurSchema.Button.Layout.RectOccupy;
                 var click = new MouseEventArgs(MouseButtons.Left, 1, button.X + button.Width / 2, button.Y + button.Height / 2, 0);
@@ -92,6 +124,15 @@ namespace Obremex.LuckyDraw.Tests
                 WaitFor(() => SchemaManager.Instance.IsShowResult);
                 Assert.Equal(3, SchemaManager.Instance.NewResultScene.ShowResults.Count);
                 Assert.Equal(9, BLL.Goal.query_by_sql("select * from GoalMan").Select(g => g.NumberId).Distinct().Count());
+
+                // the results table: the second round starts below all three lines of the first,
+                // whose second column holds two; every line lies above the blank the table
+                // scrolls out to, one area high
+                LuckyResult[] results = SchemaManager.Instance.Results.ToArray();
+                int[] one = Table(results[0]), two = Table(results[1]), both = Table(results[0], results[1]);
+                Assert.True(both[1] - both[0] >= one[1] - one[0] + two[1] - two[0], string.Join(",", one.Concat(two).Concat(both)));
+                int[] all = Table(results);
+                Assert.True(all[1] < all[2] - Global.CurSchema.ResultInOverArea.Layout.RectOccupy.Height, string.Join(",", all));
             });
         }
 

@@ -233,6 +233,20 @@ namespace Obremex.LuckyDraw.Tests
                     var order = found.Select(f => f.FindIndex(p => p != null) * 1000 + f.First(p => p != null).Value.Y).ToList();
                     Assert.Equal(order.OrderBy(o => o), order);
                 }
+
+                // a font size that is not a whole number, as the settings keep what was typed,
+                // prints in 12 point (the last page again, with the last winner)
+                BLL.Setting.set_setting("Print.FontSize", "10.5");
+                using (var page = new Bitmap(850, 250))
+                using (var font = new Font("Arial", 12, FontStyle.Bold))
+                {
+                    using (var g = Graphics.FromImage(page))
+                    {
+                        g.Clear(Color.White);
+                        handler(null, new PrintPageEventArgs(g, new Rectangle(0, 0, 850, 250), new Rectangle(0, 0, 850, 250), new PageSettings()));
+                    }
+                    Assert.NotNull(FindText(page, winners.Last().Col1, font));
+                }
             });
         }
 

@@ -166,8 +166,9 @@ namespace Obremex.LuckyDraw.Tests
         public void ATemplateSwitchIsRefusedDuringADrawAndRestartsOnTheNewSchemaAfterIt()
         {
             FreshNames(10);
+            // a template without a logo image
             File.WriteAllText(SchemaFile("第二场.xml"), File.ReadAllText(SchemaFile("Sample.xml"))
-                .Replace("年会抽奖", "第二场抽奖").Replace("三等奖", "幸运奖"));
+                .Replace("年会抽奖", "第二场抽奖").Replace("三等奖", "幸运奖").Replace("<Logo Name=\"\" />", ""));
             try
             {
                 RunMain(form =>
@@ -194,6 +195,14 @@ namespace Obremex.LuckyDraw.Tests
                     Assert.Equal("第二场抽奖", OnUI(() => Field<TextBox>(f, "tbxTitle").Text));
                     Assert.Equal("幸运奖", GridTitles(f)[0]);
                     Assert.Null(Global.CurSchema.CurrentLuckyItem);
+
+                    // 保存 writes it, still without a logo image
+                    OnUI(() => Field<TextBox>(f, "tbxTitle").Text = "第二场晚会");
+                    Start(() => Click(f, "btnSave"));
+                    Reply(DialogResult.OK);
+                    var saved = Schema.Schema.LoadFromXml(SchemaFile("第二场.xml"));
+                    Assert.Equal("第二场晚会", saved.Title.Caption);
+                    Assert.Null(saved.Logo.Image);
                     DrawOnce(form);
                     Assert.Equal("幸运奖", Global.CurSchema.CurrentLuckyItem.Number);
                 });

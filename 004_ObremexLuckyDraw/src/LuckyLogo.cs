@@ -60,9 +60,11 @@ namespace Obremex.LuckyDraw
             rtnValue.AppendChild(layoutNode);
 
             /// 保存Logo
-            XmlNode logoNode =this.Image.SaveToXml(document,"Logo");
-            // Image is not null-checked, so saving a logo loaded without a node throws.
-            rtnValue.AppendChild(logoNode);
+            if (this.Image != null)
+            {
+                XmlNode logoNode =this.Image.SaveToXml(document,"Logo");
+                rtnValue.AppendChild(logoNode);
+            }
 
             /// 返回创建好的节点
             return rtnValue;

@@ -185,21 +185,26 @@ namespace Obremex.LuckyDraw
                 {
                     #region 获取高度
                     var nr = nl[ai];
+                    // The drawing below puts the caption's spaces in with or without the caption.
+                    last_bottom += resultArea.SpaceCaptionName * 2;
                     if (resultArea.IsShowCaption)
                     {
                         var caption_size = (SizeF)D2DTools.MeasureString(ffont, nr.LuckyItem.Title.Caption);
-                        last_bottom += resultArea.SpaceCaptionName * 2 + (int)caption_size.Height;
+                        last_bottom += (int)caption_size.Height;
                     }
 
 
                     var nli = nr.LuckyItem;
+                    // The columns the drawing below uses: with no fixed count, the smaller of
+                    // PerGroupCount and ColumnCount, and one when that is 0.
+                    int col_count = fixedColCount != 0 ? fixedColCount : Math.Max(1, Math.Min(nli.PerGroupCount, nli.ColumnCount));
 
                     int lineCount = 0;
-                    if (getColCount(fixedColCount, nli) > 0)
+                    if (col_count > 0)
                     {
                         // Ceiling division: 7 winners over 3 columns gives 2 + 1 = 3 lines. The
                         // guard above avoids dividing by zero.
-                        lineCount = nr.LuckyMans.Count / getColCount(fixedColCount, nli) + (nr.LuckyMans.Count % getColCount(fixedColCount, nli) == 0 ? 0 : 1);
+                        lineCount = nr.LuckyMans.Count / col_count + (nr.LuckyMans.Count % col_count == 0 ? 0 : 1);
                     }
 
                     // An item with no winners still reserves one line.
@@ -208,10 +213,13 @@ namespace Obremex.LuckyDraw
                         lineCount = 1;
                     }
 
+                    // The header row, then each line, each with its gaps of twice the row space.
+                    int row_gap = 2 * Global.CurSchema.ColumnHeaders.RowSpace;
+                    last_bottom += (int)Math.Ceiling(title_height) + row_gap;
                     for (int ri = 0; ri < lineCount; ri++)
                     {
 
-                        last_bottom += (int)name_height;
+                        last_bottom += (int)Math.Ceiling(name_height) + row_gap;
                     }
                     last_bottom += gap_height;
             #endregion
@@ -326,7 +334,8 @@ namespace Obremex.LuckyDraw
 
                     }
 
-                    int lineCount = nr.LuckyMans.Count / getColCount(_col_cout, nli) + (nr.LuckyMans.Count % getColCount(_col_cout, nli) == 0 ? 0 : 1);
+                    // One column when that is 0, as the drawing below takes it.
+                    int lineCount = nr.LuckyMans.Count / Math.Max(1, _col_cout) + (nr.LuckyMans.Count % Math.Max(1, _col_cout) == 0 ? 0 : 1);
                     if (lineCount == 0)
                     {
                         lineCount = 1;
@@ -433,8 +442,9 @@ namespace Obremex.LuckyDraw
                         
 
                     }
-                    // ttt holds the y of the last row drawn, so the next item starts below it.
-                    ffy1 = ttt + resultArea.SpaceName;
+                    // The next item starts below the header and all lineCount rows (one when there
+                    // are no winners), however many rows the last column holds.
+                    ffy1 += title_height + 2 * title_gap + lineCount * (name_height + 2 * title_gap);
                     #endregion
                 }
 
@@ -463,7 +473,7 @@ namespace Obremex.LuckyDraw
             var ta = new RectangleF((float)clientRect.Left, clientRect.Top, clientRect.Width, clientRect.Height);
             var tb = new RectangleF(0, show_y, clientRect.Width, clientRect.Height);
 
-            controller.DrawImage(bmp, ta, tb, GdiScence.Cache);
+            controller.DrawImage(bmp, tb, ta, GdiScence.Cache);
 
             //控制是否滚动
             if (!this.StopScroll)

@@ -246,11 +246,11 @@ namespace Obremex.LuckyDraw
             if (string.IsNullOrEmpty(s))
                 s = "12";
 
+            // A setting that is not a whole number prints in 12.
             int _printFontSize = 12;
-            int.TryParse(s, out _printFontSize);
+            if (!int.TryParse(s, out _printFontSize)) { _printFontSize = 12; }
 
-            // The font is rebuilt only when the size changes. A non-numeric setting makes TryParse
-            // set 0, and a 0-size Font throws.
+            // The font is rebuilt only when the size changes.
             if (_printFontSize != (int)fontGoal.Size)
             {
                 fontGoal.Dispose();

@@ -52,7 +52,11 @@ UpdateCache    }
        public SmartCache<LuckyResult> results = new SmartCache<LuckyResult>();
        public SmartCache<CancelEntity> cancels = new SmartCache<CancelEntity>();
 
-        public TaskAction Action { get; set; }
+        // A request set while a pass runs is noted, so the pass's reset leaves it for the next pass.
+        object lock_action = new object();
+        TaskAction _action;
+        bool _isSetAgain;
+        public TaskAction Action { get { return _action; } set { lock (lock_action) { _action = value; _isSetAgain = true; } } }
 
         /// <summary>
         /// The worker starts only once. Later calls just set EnableRunTask again.
@@ -77,7 +81,8 @@ UpdateCache    }
         }
 
         /// <summary>
-        /// Action is one-shot: it is reset to None after every pass, so each request runs once.
+        /// Action is one-shot: it is reset to None after the pass that ran it, so each request runs
+        /// once; a request set while the pass ran stays for the next pass.
         /// </summary>
         public bool execute_task(object param)
         {
@@ -86,7 +91,9 @@ UpdateCache    }
                 return false;
             }
 
-            switch (Action)
+            TaskAction action;
+            lock (lock_action) { action = _action; _isSetAgain = false; }
+            switch (action)
             {
                 case TaskAction.SaveResult:
                     {
@@ -102,7 +109,7 @@ UpdateCache    }
                     break;
                 default: break;
             }
-            this.Action = TaskAction.None;
+            lock (lock_action) { if (!_isSetAgain) { _action = TaskAction.None; } }
             return true;
         }
 

@@ -273,13 +273,13 @@ namespace Obremex.LuckyDraw.UI
             switch (scence)
             {
                 case GdiScence.Cache:
-                    gCache.DrawImage(bmp, rectSource, rectDestination, GraphicsUnit.Pixel);
+                    gCache.DrawImage(bmp, rectDestination, rectSource, GraphicsUnit.Pixel);
                     break;
                 case GdiScence.Result:
-                    gResult.DrawImage(bmp, rectSource, rectDestination, GraphicsUnit.Pixel);
+                    gResult.DrawImage(bmp, rectDestination, rectSource, GraphicsUnit.Pixel);
                     break;
                 case GdiScence.Screen:
-                    gScreen.DrawImage(bmp, rectSource, rectDestination, GraphicsUnit.Pixel);
+                    gScreen.DrawImage(bmp, rectDestination, rectSource, GraphicsUnit.Pixel);
                     break;
                 default:
                     break;
