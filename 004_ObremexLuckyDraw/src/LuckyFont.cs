@@ -58,13 +58,12 @@ namespace Obremex.LuckyDraw
         /// <param name="lf">源LuckyFont</param>
         public void CopyFrom(LuckyFont lf)
         {
-            // Only these five properties are copied, so ClearType on the target keeps its own
-            // value.
             this.Size = lf.Size;
             this.Family = lf.Family;
             this.Style = lf.Style;
             this.Weight = lf.Weight;
             this.Color = lf.Color;
+            this.ClearType = lf.ClearType;
         }
 
         public LuckyFont()

@@ -232,7 +232,7 @@ namespace Obremex.LuckyDraw
             }
 
             SizeF group_size = (SizeF)Global.UIController.MeasureString(Global.CurSchema.ScrollArea.Font, groupTitle);
-            SizeF caption_size = (SizeF)Global.UIController.MeasureString(Global.CurSchema.ScrollArea.Font, Title.Caption);
+            SizeF caption_size = (SizeF)Global.UIController.MeasureString(Global.CurSchema.ScrollArea.Font, PrizeName);
             SizeF total_size = (SizeF)Global.UIController.MeasureString(Global.CurSchema.ScrollArea.Font, total);
             SizeF cur_size = (SizeF)Global.UIController.MeasureString(Global.CurSchema.ScrollArea.Font, freeText);
 
@@ -1241,7 +1241,7 @@ namespace Obremex.LuckyDraw
             {
                 ColumnCount = this.ColumnCount,
                 LuckyCount = this.LuckyCount,
-                ShowCount = this.LuckyCount,
+                ShowCount = this.ShowCount,
                 IsShowScroll = this.IsShowScroll,
                 Title = this.Title.Clone(),
                 Image = this.Image,

@@ -238,7 +238,6 @@ namespace Obremex.LuckyDraw
                 // bmp is set before the resource checks, so a return below still keeps this bitmap
                 // for later frames.
                 bmp = real_bmp;
-                Graphics graphics = Graphics.FromImage(bmp);
 
 
                 var font = Manager.Instance.Controller.GetResourceValue<Font>(afont, null);
@@ -288,6 +287,8 @@ namespace Obremex.LuckyDraw
 
 
 
+                // Made once every resource is there, and disposed when the table is drawn.
+                Graphics graphics = Graphics.FromImage(bmp);
                 graphics.TextRenderingHint = System.Drawing.Text.TextRenderingHint.AntiAliasGridFit;
 
 
@@ -447,6 +448,7 @@ namespace Obremex.LuckyDraw
                     ffy1 += title_height + 2 * title_gap + lineCount * (name_height + 2 * title_gap);
                     #endregion
                 }
+                graphics.Dispose();
 
 
 

@@ -83,7 +83,7 @@ namespace Obremex.LuckyDraw.ResourceCache
 
         /// <summary>
         /// On a miss, the file is loaded and zoomed to ButtonHeight, then copied into a new Bitmap
-        /// so the source can be disposed. The copy is what gets cached.
+        /// so the source and the zoomed image can be disposed. The copy is what gets cached.
         /// </summary>
         public static Bitmap GetBitmap(string key, string filepath)
         {
@@ -91,7 +91,7 @@ namespace Obremex.LuckyDraw.ResourceCache
             if(value==null)
             {
                 Bitmap bm = (Bitmap)Obremex.LuckyDraw.UI.Manager.Instance.Controller.CreateBitmap(filepath);
-                value = new Bitmap(ImageHelper.Zoom(bm, 0, LuckyDraw.Const.Default.Layout.ButtonHeight));
+                using (var zoomed = ImageHelper.Zoom(bm, 0, LuckyDraw.Const.Default.Layout.ButtonHeight)) { value = new Bitmap(zoomed); }
                 bm.Dispose();
                 SetValue(key, value);
             }
@@ -99,7 +99,7 @@ namespace Obremex.LuckyDraw.ResourceCache
         }
 
         /// <summary>
-        /// Entries are only marked, then dropped from the table; Dispose is not called here.
+        /// Entries are marked and disposed, then dropped from the table.
         /// </summary>
         public static void Clear()
         {
@@ -108,13 +108,14 @@ namespace Obremex.LuckyDraw.ResourceCache
                 foreach (DictionaryEntry kv in htEntity)
                 {
                     (kv.Value as Entity).DoShouldBeDispose();
+                    (kv.Value as Entity).Dispose();
                 }
                 htEntity.Clear();
             }
         }
         /// <summary>
-        /// Removes every key starting with usage. Keys are collected first because a Hashtable
-        /// cannot change while being enumerated.
+        /// Disposes and removes every entry whose key starts with usage. Keys are collected first
+        /// because a Hashtable cannot change while being enumerated.
         /// </summary>
         public static void Remove(string usage)
         {
@@ -130,6 +131,7 @@ namespace Obremex.LuckyDraw.ResourceCache
                         if (e != null)
                         {
                             e.DoShouldBeDispose();
+                            e.Dispose();
                             keys.Add(key); 
                         }
                     }

@@ -72,6 +72,7 @@ namespace Obremex.LuckyDraw.UI
                     dictFont.Add(new Obremex.CommonLib.Model.Dictionary() { Name = font.Name, Value = font.Name });
                 }
             }
+            fontCollection.Dispose();
             string fontValue = luckyFont == null ? "" : luckyFont.Family;
             Obremex.CommonLib.UI.WinForm.UIHelper.BindDictionaryComboBox(this.cbxFont, dictFont, new UIHelper.IndexChangeFunction(cbxFont_SelectedIndexChanged), fontValue);
 
@@ -166,6 +167,7 @@ namespace Obremex.LuckyDraw.UI
                     cf(this.usage);
                 }
             }
+            colorDialog.Dispose();
         }
 
         private void cbxStyle_SelectedIndexChanged(object sender, EventArgs e)

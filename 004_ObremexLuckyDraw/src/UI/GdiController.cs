@@ -60,6 +60,7 @@ namespace Obremex.LuckyDraw.UI
         public override bool Reset(Control control, Bitmap bmp)
         {
             //create background bitmap
+            Bitmap old = _bmpBackground;
             if (bmp == null) { _bmpBackground = bmp = new Bitmap(control.Width, control.Height); }
             else
             {
@@ -70,6 +71,8 @@ namespace Obremex.LuckyDraw.UI
             // The old cache Graphics is disposed before replacing it so its hold on the previous
             // bitmap is released.
             if (gCache != null) { gCache.Dispose(); gCache = null; }
+            // The previous background bitmap goes once its Graphics has gone.
+            if (old != null && old != _bmpBackground) { old.Dispose(); }
             gCache = Graphics.FromImage(_bmpBackground);
 
             gCache.TextRenderingHint = System.Drawing.Text.TextRenderingHint.AntiAliasGridFit;
@@ -329,7 +332,7 @@ namespace Obremex.LuckyDraw.UI
             // cached bitmap.
             string key = string.Format("LuckyItem.Bitmp.{0}", li.Image.Name);
 
-            DrawImageByKey(key, rect, filepath, GdiScence.Cache);
+            DrawImageByKey(key, rect, filepath, scence);
 
         }
 
@@ -373,7 +376,7 @@ namespace Obremex.LuckyDraw.UI
                 bitmap = new Bitmap(size.Width + 2 * rect.Width, rect.Height + 8);
                 Graphics g = Graphics.FromImage(bitmap);
                 g.TextRenderingHint = System.Drawing.Text.TextRenderingHint.AntiAliasGridFit;
-                Font font = new Font(lf.Family, (float)lf.Size, lf.Style);
+                Font font = new Font(lf.Family, (float)lf.Size, lf.Style | lf.Weight);
                 Brush bursh = new SolidBrush(lf.Color);
                 g.DrawString(text, font, bursh, rect.Width, 0);
                 font.Dispose();
@@ -397,7 +400,10 @@ namespace Obremex.LuckyDraw.UI
             // A null font measures as an empty size.
             if (lf == null) { return new Size(); }
 
-            return TextRenderer.MeasureText(text, new Font(lf.Family, (float)lf.Size, lf.Style));
+            using (Font font = new Font(lf.Family, (float)lf.Size, lf.Style | lf.Weight))
+            {
+                return TextRenderer.MeasureText(text, font);
+            }
 
         }
     }
