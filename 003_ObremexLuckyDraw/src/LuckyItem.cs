@@ -863,6 +863,46 @@ namespace Obremex.LuckyDraw
         }
 
         /// <summary>
+        /// The quota draw of curLuckyCount places: each group draws what its quota still lacks,
+        /// within the places left, leaving out exceptIds; the rest come from everyone not yet drawn.
+        /// </summary>
+        private List<Model.Number> query_quota_names(int curLuckyCount, string exceptIds) {
+            List<Model.Number> names = new List<Model.Number>();
+            foreach(LuckyQuota lq in this.Quotas) {
+                if (lq.Count == 0) continue;
+                // 之前抽过的
+                int quotaDidCount = 0;
+                foreach(Model.Goal g in BLL.Goal.query(Title.Caption, Model.Goal.get_list_status(10))) {
+                  Model.NameGroup group = BLL.NameGroup.get_group(BLL.LuckyName.query(g.NumberId).GroupId);
+                  if (group != null && group.GroupName == lq.GroupName) {
+                      quotaDidCount++;
+                  }
+                }
+                if (quotaDidCount < lq.Count) {
+                    // A group gets no more than the places still open.
+                    List<Model.Number> tmps = BLL.LuckyName.query_random(Math.Min(lq.Count - quotaDidCount, curLuckyCount - names.Count), this.IsAllowRepeatGoal, true, exceptIds, "", lq.GroupName);
+                    if (tmps.Count > 0) {
+                        names.AddRange(tmps);
+                    }
+                }
+            }
+            // 获取其余抽签号码，不受指标设置约束
+            int left = curLuckyCount - names.Count;
+            if (left > 0) {
+              // Names already drawn for the groups are left out too.
+              string fillIds = exceptIds;
+              foreach (Model.Number name in names) {
+                  fillIds += string.Format(",{0}", name.Id);
+              }
+              List<Model.Number> tmps = BLL.LuckyName.query_random(left, this.IsAllowRepeatGoal, true, fillIds.Trim(','), ""); ;
+              if (tmps.Count > 0) {
+                names.AddRange(tmps);
+              }
+            }
+            return CollectionHelper.Random<Model.Number>(names);
+        }
+
+        /// <summary>
         /// Draws replacements for cancelled goals, excluding everyone already recorded for this
         /// item (status set 99), and stores them as prepared goals.
         /// </summary>
@@ -884,39 +924,7 @@ namespace Obremex.LuckyDraw
 
             // 配额逻辑
             if (this.QuotaIsUsed) {
-                preGoalNames.Clear();
-                foreach(LuckyQuota lq in this.Quotas) {
-                    if (lq.Count == 0) continue;
-                    // 之前抽过的
-                    int quotaDidCount = 0;
-                    foreach(Model.Goal g in BLL.Goal.query(Title.Caption, Model.Goal.get_list_status(10))) {
-                      Model.NameGroup group = BLL.NameGroup.get_group(BLL.LuckyName.query(g.NumberId).GroupId);
-                      if (group != null && group.GroupName == lq.GroupName) {
-                          quotaDidCount++;
-                      }
-                    }
-                    if (quotaDidCount < lq.Count) {
-                        // A group gets no more than the cancelled places still open.
-                        List<Model.Number> tmps = BLL.LuckyName.query_random(Math.Min(lq.Count - quotaDidCount, curLuckyCount - preGoalNames.Count), this.IsAllowRepeatGoal, true, exceptIds, "", lq.GroupName);
-                        if (tmps.Count > 0) {
-                            preGoalNames.AddRange(tmps);
-                        }
-                    }
-                }
-                // 获取其余抽签号码，不受指标设置约束
-                int left = curLuckyCount - preGoalNames.Count;
-                if (left > 0) {
-                  // Names already drawn for the groups are left out too.
-                  string fillIds = exceptIds;
-                  foreach (Model.Number name in preGoalNames) {
-                      fillIds += string.Format(",{0}", name.Id);
-                  }
-                  List<Model.Number> tmps = BLL.LuckyName.query_random(left, this.IsAllowRepeatGoal, true, fillIds.Trim(','), ""); ;
-                  if (tmps.Count > 0) {
-                    preGoalNames.AddRange(tmps);
-                  }
-                }
-                preGoalNames = CollectionHelper.Random<Model.Number>(preGoalNames);
+                preGoalNames = query_quota_names(curLuckyCount, exceptIds);
             }
 
             int index = (int)BLL.Goal.get_last_index(this.Number);
@@ -981,37 +989,7 @@ namespace Obremex.LuckyDraw
             // draws what its quota still lacks, within the places left; the rest of the places
             // are drawn from everyone.
             if (this.QuotaIsUsed) {
-                result.Clear();
-                foreach(LuckyQuota lq in this.Quotas) {
-                    if (lq.Count == 0) continue;
-                    // 之前抽过的
-                    int quotaDidCount = 0;
-                    foreach(Model.Goal g in BLL.Goal.query(Title.Caption, Model.Goal.get_list_status(10))) {
-                      Model.NameGroup group = BLL.NameGroup.get_group(BLL.LuckyName.query(g.NumberId).GroupId);
-                      if (group != null && group.GroupName == lq.GroupName) {
-                          quotaDidCount++;
-                      }
-                    }
-                    if (quotaDidCount < lq.Count) {
-                        List<Model.Number> tmps = BLL.LuckyName.query_random(Math.Min(lq.Count - quotaDidCount, curLuckyCount - result.Count), this.IsAllowRepeatGoal, true, except_ids, "", lq.GroupName);
-                        if (tmps.Count > 0) {
-                            result.AddRange(tmps);
-                        }
-                    }
-                }
-                // 获取其余抽签号码，不受指标设置约束
-                int left = curLuckyCount - result.Count;
-                if (left > 0) {
-                  string fillIds = except_ids;
-                  foreach (Model.Number name in result) {
-                      fillIds += string.Format(",{0}", name.Id);
-                  }
-                  List<Model.Number> tmps = BLL.LuckyName.query_random(left, this.IsAllowRepeatGoal, true, fillIds.Trim(','), "");
-                  if (tmps.Count > 0) {
-                    result.AddRange(tmps);
-                  }
-                }
-                result = CollectionHelper.Random<Model.Number>(result);
+                result = query_quota_names(curLuckyCount, except_ids);
             }
             int index = 0;
             // Temporary results take their base index from a different counter than stored
