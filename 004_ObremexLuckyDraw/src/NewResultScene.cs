@@ -105,9 +105,11 @@ namespace Obremex.LuckyDraw
         /// </summary>
         public int getColCount(int colCount, LuckyItem li)
         {
+            // With no fixed count, the columns the drawing uses: the smaller of PerGroupCount and
+            // ColumnCount, and one when that is 0.
             if (colCount == 0)
             {
-                return li.ColumnCount;
+                return Math.Max(1, Math.Min(li.PerGroupCount, li.ColumnCount));
             }
             return colCount;
         }
@@ -195,16 +197,13 @@ namespace Obremex.LuckyDraw
 
 
                     var nli = nr.LuckyItem;
-                    // The columns the drawing below uses: with no fixed count, the smaller of
-                    // PerGroupCount and ColumnCount, and one when that is 0.
-                    int col_count = fixedColCount != 0 ? fixedColCount : Math.Max(1, Math.Min(nli.PerGroupCount, nli.ColumnCount));
 
                     int lineCount = 0;
-                    if (col_count > 0)
+                    if (getColCount(fixedColCount, nli) > 0)
                     {
                         // Ceiling division: 7 winners over 3 columns gives 2 + 1 = 3 lines. The
                         // guard above avoids dividing by zero.
-                        lineCount = nr.LuckyMans.Count / col_count + (nr.LuckyMans.Count % col_count == 0 ? 0 : 1);
+                        lineCount = nr.LuckyMans.Count / getColCount(fixedColCount, nli) + (nr.LuckyMans.Count % getColCount(fixedColCount, nli) == 0 ? 0 : 1);
                     }
 
                     // An item with no winners still reserves one line.
@@ -335,8 +334,7 @@ namespace Obremex.LuckyDraw
 
                     }
 
-                    // One column when that is 0, as the drawing below takes it.
-                    int lineCount = nr.LuckyMans.Count / Math.Max(1, _col_cout) + (nr.LuckyMans.Count % Math.Max(1, _col_cout) == 0 ? 0 : 1);
+                    int lineCount = nr.LuckyMans.Count / getColCount(_col_cout, nli) + (nr.LuckyMans.Count % getColCount(_col_cout, nli) == 0 ? 0 : 1);
                     if (lineCount == 0)
                     {
                         lineCount = 1;
