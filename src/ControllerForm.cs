@@ -141,8 +141,6 @@ namespace Obremex.LuckyDraw
 
         private void btnLuckySetting_Click(object sender, EventArgs e)
         {
-            Control p = this.Parent;
-
             ParentForm.ShowSettingForm();
         }
 
@@ -242,7 +240,6 @@ namespace Obremex.LuckyDraw
                 return;
             }
 
-            int screenNo = 1;
             foreach (Screen screen in Screen.AllScreens)
             {
                 // The lookup is by device name, not by list position, so it still works if the
@@ -252,7 +249,6 @@ namespace Obremex.LuckyDraw
                     ParentForm.DoCmd("SwitchScreen", screen);
                     return;
                 }
-                screenNo++;
             }
         }
 
