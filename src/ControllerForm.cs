@@ -335,8 +335,8 @@ namespace Obremex.LuckyDraw
                 {
                     return;
                 }
-                int currentVer21 = 0;
-                if (!int.TryParse(currentVerArr[1], out currentVer21))
+                int currentVer2 = 0;
+                if (!int.TryParse(currentVerArr[1], out currentVer2))
                 {
                     return;
                 }
@@ -352,8 +352,8 @@ namespace Obremex.LuckyDraw
                 {
                     return;
                 }
-                int serverVer21 = 0;
-                if (!int.TryParse(serverVerArr[1], out serverVer21))
+                int serverVer2 = 0;
+                if (!int.TryParse(serverVerArr[1], out serverVer2))
                 {
                     return;
                 }
@@ -370,11 +370,11 @@ namespace Obremex.LuckyDraw
                 }
                 else if (serverVer1 == currentVer1)
                 {
-                    if (serverVer21 > currentVer21)
+                    if (serverVer2 > currentVer2)
                     {
                         isUpdate = true;
                     }
-                    else if (serverVer21 == currentVer21)
+                    else if (serverVer2 == currentVer2)
                     {
 
                         if (serverVer3 > currentVer3)
