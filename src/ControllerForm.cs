@@ -493,10 +493,10 @@ namespace Obremex.LuckyDraw
 
         private void worToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            string hcExcelPath = string.Format("{0}\\使用教程.doc", Application.StartupPath);
-            if (System.IO.File.Exists(hcExcelPath))
+            string tutorialPath = string.Format("{0}\\使用教程.doc", Application.StartupPath);
+            if (System.IO.File.Exists(tutorialPath))
             {
-                Process.Start(hcExcelPath);
+                Process.Start(tutorialPath);
             }
         }
 
