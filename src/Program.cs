@@ -47,10 +47,10 @@ namespace Obremex.LuckyDraw
             OEMManager.Instance.init();
 
             Obremex.CommonLib.IO.Path.createFolder(string.Format("{0}\\摇号结果\\", Application.StartupPath));
-            var p = string.Format("{0}\\test.tmp", Application.StartupPath);
+            var probeFile = string.Format("{0}\\test.tmp", Application.StartupPath);
             // Writing a probe file tests write rights in the program folder. The user may choose
             // to continue without being able to save.
-            if (!File.WriteFileContent(p, "1")
+            if (!File.WriteFileContent(probeFile, "1")
                 && MessageBox.Show("由于运行权限不足，本次运行您将无法正常保存任何数据。如需正常运行，请重新运行软件，右键->以管理员身份运行。\n要继续运行吗？", "", MessageBoxButtons.YesNo) == DialogResult.No)
             {
                 return;
