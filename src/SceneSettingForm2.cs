@@ -160,8 +160,7 @@ namespace Obremex.LuckyDraw
             //保存到当前方案中
             var schemaName = CommonLib.App.Global.config.getValue("LastSchema");
             var fileName = string.Format("{0}\\Schema\\{1}", Application.StartupPath, schemaName);
-            var result = Global.CurSchema.SaveToXml(fileName);
-            return result;
+            return Global.CurSchema.SaveToXml(fileName);
         }
 
         private void btnClose_Click(object sender, EventArgs e)
@@ -1206,12 +1205,11 @@ namespace Obremex.LuckyDraw
             // B, C with C selected (idx 2) become A, C, B with row 1 selected. Only the grid
             // changes; LuckyItems follows on Save. With several rows selected, the first of them
             // (the row at idx) moves.
-            var item = dgvLuckyItem.Rows[idx];
-            if (item != null)
+            var row = dgvLuckyItem.Rows[idx];
+            if (row != null)
             {
-                item.Selected = false;
-                var row = item;
-                dgvLuckyItem.Rows.Remove(item);
+                row.Selected = false;
+                dgvLuckyItem.Rows.Remove(row);
                 dgvLuckyItem.Rows.Insert(idx - 1, row);
                 dgvLuckyItem.ClearSelection();
                 dgvLuckyItem.Rows[idx - 1].Selected = true;
@@ -1237,12 +1235,11 @@ namespace Obremex.LuckyDraw
                 return;
             }
 
-            var item = dgvLuckyItem.Rows[idx];
-            if (item != null)
+            var row = dgvLuckyItem.Rows[idx];
+            if (row != null)
             {
-                item.Selected = false;
-                var row = item;
-                dgvLuckyItem.Rows.Remove(item);
+                row.Selected = false;
+                dgvLuckyItem.Rows.Remove(row);
                 dgvLuckyItem.Rows.Insert(idx + 1, row);
                 dgvLuckyItem.ClearSelection();
                 dgvLuckyItem.Rows[idx + 1].Selected = true;
