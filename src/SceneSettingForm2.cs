@@ -1670,9 +1670,9 @@ namespace Obremex.LuckyDraw
                     {
                         // Each copy is a clone, so renaming it leaves the source round's title
                         // untouched.
-                        var tmp = item.Clone();
-                        tmp.Title.Caption = s;
-                        UpdateDGVR(tmp);
+                        var copy = item.Clone();
+                        copy.Title.Caption = s;
+                        UpdateDGVR(copy);
                     }
                 }
                 else
@@ -1683,15 +1683,14 @@ namespace Obremex.LuckyDraw
                     var srcLuckyItemName = item.Title.Caption;
                     while (idx <= cnt)
                     {
-                        var itemF = format;
-                        var t = item.Clone();
+                        var copy = item.Clone();
                         // "{序号}" becomes the 1-based index and "{原标题}" the source caption. Format
                         // "{原标题}-{序号}" on "一等奖" with count 3 gives "一等奖-1", "一等奖-2" and "一等奖-3". A
                         // count of 0 or less adds nothing.
-                        var itemLuckyItemName = itemF.Replace("{序号}", idx.ToString());
+                        var itemLuckyItemName = format.Replace("{序号}", idx.ToString());
                         itemLuckyItemName = itemLuckyItemName.Replace("{原标题}", srcLuckyItemName);
-                        t.Title.Caption = itemLuckyItemName;
-                        UpdateDGVR(t);
+                        copy.Title.Caption = itemLuckyItemName;
+                        UpdateDGVR(copy);
                         idx++;
                     }
                 }
