@@ -1558,15 +1558,15 @@ namespace Obremex.LuckyDraw
         {
             //自定义图片
             var folder = string.Format("{0}\\Schema\\Images\\Custom\\", Application.StartupPath);
-            string nname = "";
+            string imageName = "";
             // An empty name is passed when the schema has no custom image.
             if (Global.CurSchema.CustomImage != null && Global.CurSchema.CustomImage.Image != null)
             {
-                nname = Global.CurSchema.CustomImage.Image.Name;
+                imageName = Global.CurSchema.CustomImage.Image.Name;
             }
 
             UIHelper.BindFolder4ComboBox(cbxCustomPicture, folder, "",
-                cbxCustomPicture_SelectedIndexChanged, nname);
+                cbxCustomPicture_SelectedIndexChanged, imageName);
         }
 
         private void cbxCustomPicture_SelectedIndexChanged(object sender, EventArgs e)
