@@ -1326,10 +1326,9 @@ namespace Obremex.LuckyDraw
 
             modelShortKey.KeyCode = e.KeyCode;
 
-            // 33–40 are Keys.PageUp through Keys.Down, 65–90 Keys.A–Z and 112–123 Keys.F1–F12;
-            // these are shown by their enum name.
-            if ((e.KeyValue >= 33 && e.KeyValue <= 40) || (e.KeyValue >= 65 && e.KeyValue <= 90) ||
-                (e.KeyValue >= 112 && e.KeyValue <= 123))
+            // Keys.PageUp through Keys.Down, Keys.A–Z and Keys.F1–F12 are shown by their enum name.
+            if ((e.KeyValue >= (int)Keys.PageUp && e.KeyValue <= (int)Keys.Down) || (e.KeyValue >= (int)Keys.A && e.KeyValue <= (int)Keys.Z) ||
+                (e.KeyValue >= (int)Keys.F1 && e.KeyValue <= (int)Keys.F12))
             {
                 sb.Append(e.KeyCode);
             }
