@@ -93,11 +93,11 @@ namespace Obremex.LuckyDraw
         /// </summary>
         public void ExceptLuckyMans(bool isInInit)
         {
-            foreach (var result1 in Global.schemaManager.Results)
+            foreach (var result in Global.schemaManager.Results)
             {
-                if (!result1.LuckyItem.IsAllowRepeatGoal)
+                if (!result.LuckyItem.IsAllowRepeatGoal)
                 {
-                    foreach (var goal in result1.LuckyMans)
+                    foreach (var goal in result.LuckyMans)
                     {
                     }
                 }
