@@ -26,15 +26,15 @@ namespace Obremex.LuckyDraw
         private void btnApply_Click(object sender, EventArgs e)
         {
             Global.CurSchema.BGEffect.IsShowBGAlpha = cbxIsShowAlpha.Checked;
-            int a = 128;
+            int alpha = 128;
             // Non-numeric text falls back to 128, and the clamp keeps the result in 0–255, so
             // "300" becomes 255 and "-5" becomes 0.
-            if (!int.TryParse(tbxShowBGAlpha.Text, out a))
-                a = 128;
-            a = Math.Max(0, Math.Min(255, a));
+            if (!int.TryParse(tbxShowBGAlpha.Text, out alpha))
+                alpha = 128;
+            alpha = Math.Max(0, Math.Min(255, alpha));
 
             // Only the alpha channel is replaced; the RGB from the colour picker is kept.
-            Global.CurSchema.BGEffect.BGColor = System.Drawing.Color.FromArgb(a, bgColor);
+            Global.CurSchema.BGEffect.BGColor = System.Drawing.Color.FromArgb(alpha, bgColor);
 
             Global.CurSchema.Save();
             Close();
