@@ -20,7 +20,6 @@ namespace Obremex.LuckyDraw
             cbxIsShowAlpha.Checked = Global.CurSchema.BGEffect.IsShowBGAlpha;
             tbxShowBGAlpha.Text = Global.CurSchema.BGEffect.BGColor.A.ToString();
             bgColor = Global.CurSchema.BGEffect.BGColor;
-            cbxIsShowAlpha.Checked = Global.CurSchema.BGEffect.IsShowBGAlpha;
         }
 
         private void btnApply_Click(object sender, EventArgs e)
