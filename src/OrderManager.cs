@@ -98,13 +98,13 @@ namespace Obremex.LuckyDraw {
         /// <summary>
         /// 从Excel文件里载入名单
         /// </summary>
-        /// <param name="fileapth"></param>
+        /// <param name="filepath"></param>
         /// <returns></returns>
-        public static List<Order> LoadNamesFromExcel(string fileapth) {
+        public static List<Order> LoadNamesFromExcel(string filepath) {
             // The file path travels to the background callback through InputParam1. The caller
             // blocks on ShowDialog until the callback sets IsOver.
             WaitForm w = new WaitForm();
-            w.InputParam1 = fileapth;
+            w.InputParam1 = filepath;
             w.Begin(CallbackFunction_ImportExcel);
             w.ShowDialog();
             return w.OutputParam as List<Order>;
