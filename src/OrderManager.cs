@@ -184,26 +184,26 @@ namespace Obremex.LuckyDraw {
                 }
                 int index = 1;
                 foreach (System.Data.DataRow row in dt.Rows) {
-                    Order number = new Order();
+                    Order order = new Order();
                     // Only the first five sheet columns are mapped, to Col1 through Col5. Extra
                     // columns are ignored.
                     for (int i = 0; i < dt.Columns.Count; i++) {
                         string value = row[i].ToString();
                         if (i == 0) {
-                            number.Col1 = value;
+                            order.Col1 = value;
                         } else if (i == 1) {
-                            number.Col2 = value;
+                            order.Col2 = value;
                         } else if (i == 2) {
-                            number.Col3 = value;
+                            order.Col3 = value;
                         } else if (i == 3) {
-                            number.Col4 = value;
+                            order.Col4 = value;
                         } else if (i == 4) {
-                            number.Col5 = value;
+                            order.Col5 = value;
                         }
                     }
-                    number.ShowOrder = index;
+                    order.ShowOrder = index;
                     index++;
-                    names.Add(number);
+                    names.Add(order);
                 }
 
                 if (AppGlobal.IsDebugMode) {
@@ -239,11 +239,11 @@ namespace Obremex.LuckyDraw {
                 foreach (string vline in lines) {
                     string line = vline.Replace("\r", "");
                     line = line.Trim();
-                    Order num = new Order();
-                    num.Col1 = line;
-                    num.ShowOrder = list.Count + 1;
-                    if (!string.IsNullOrEmpty(num.Col1)) {
-                        list.Add(num);
+                    Order order = new Order();
+                    order.Col1 = line;
+                    order.ShowOrder = list.Count + 1;
+                    if (!string.IsNullOrEmpty(order.Col1)) {
+                        list.Add(order);
                     }
                 }
                 if (progressInfo != null)
