@@ -160,7 +160,7 @@ namespace Obremex.LuckyDraw {
                 if (AppGlobal.IsDebugMode) {
                     Log.OutputInfo("正在读取Excel文件：" + filepath);
                 }
-                System.Data.DataTable dt = new System.Data.DataTable();
+                System.Data.DataTable dt;
 
                 // Only ".xlsx" uses the 2007 reader. Every other extension, including ".xls" and
                 // ".csv", goes to the 2003 reader.
