@@ -486,7 +486,7 @@ namespace Obremex.LuckyDraw
         /// </summary>
         private void txtShortKeyStartScroll_KeyDown(object sender, KeyEventArgs e)
         {
-            string strKey = convert2Key(  "SwitchScroll", e);
+            convert2Key(  "SwitchScroll", e);
  
         }
 
@@ -497,7 +497,7 @@ namespace Obremex.LuckyDraw
 
         private void txtShortKeyEndScroll_KeyDown(object sender, KeyEventArgs e)
         {
-            string strKey = convert2Key( "EndScroll", e);
+            convert2Key( "EndScroll", e);
         }
 
         private void txtShortKeyEndScroll_KeyUp(object sender, KeyEventArgs e)
@@ -557,7 +557,7 @@ namespace Obremex.LuckyDraw
 
         private void txtShortKeyStartScroll2_KeyDown(object sender, KeyEventArgs e)
         {
-            string strKey = convert2Key("SwitchScroll2", e);
+            convert2Key("SwitchScroll2", e);
         }
 
         private void txtShortKeyStartScroll2_KeyUp(object sender, KeyEventArgs e)
