@@ -257,15 +257,15 @@ namespace Obremex.LuckyDraw
             this.cbxPrintFontSize.Text = printfontsize;
 
 			List<CommonLib.Model.Dictionary> datasourceprint = new List<CommonLib.Model.Dictionary>();
-            CommonLib.Model.Dictionary vdictionary99 = new CommonLib.Model.Dictionary();
-            vdictionary99.Name = "不打印";
-            vdictionary99.Value = "None";
-            datasourceprint.Add(vdictionary99);
+            CommonLib.Model.Dictionary vdictionaryNone = new CommonLib.Model.Dictionary();
+            vdictionaryNone.Name = "不打印";
+            vdictionaryNone.Value = "None";
+            datasourceprint.Add(vdictionaryNone);
 
-            CommonLib.Model.Dictionary vdictionary991 = new CommonLib.Model.Dictionary();
-            vdictionary991.Name = "每轮结束都打印";
-            vdictionary991.Value = "Everyone";
-            datasourceprint.Add(vdictionary991);
+            CommonLib.Model.Dictionary vdictionaryEveryone = new CommonLib.Model.Dictionary();
+            vdictionaryEveryone.Name = "每轮结束都打印";
+            vdictionaryEveryone.Value = "Everyone";
+            datasourceprint.Add(vdictionaryEveryone);
             
             // The handler is detached while binding. Setting DataSource and SelectedValue raises
             // SelectedIndexChanged, which would otherwise write Print.Mode back during loading,
