@@ -437,13 +437,13 @@ namespace Obremex.LuckyDraw
             // Keys values 33–40 are PageUp through Down, 65–90 are A–Z and 112–123 are F1–F12.
             // Their enum names are already readable, so they are appended as they are. A modifier
             // key alone adds no name, so the text ends in "+" and save_short_key stores nothing.
-            if ((e.KeyValue >= 33 && e.KeyValue <= 40) ||
-                (e.KeyValue >= 65 && e.KeyValue <= 90) ||
-                (e.KeyValue >= 112 && e.KeyValue <= 123))
+            if ((e.KeyValue >= (int)Keys.PageUp && e.KeyValue <= (int)Keys.Down) ||
+                (e.KeyValue >= (int)Keys.A && e.KeyValue <= (int)Keys.Z) ||
+                (e.KeyValue >= (int)Keys.F1 && e.KeyValue <= (int)Keys.F12))
             {
                 sb.Append(e.KeyCode);
             }
-            else if (e.KeyValue >= 48 && e.KeyValue <= 57)
+            else if (e.KeyValue >= (int)Keys.D0 && e.KeyValue <= (int)Keys.D9)
             {
                 sb.Append(e.KeyCode.ToString().Substring(1));
             }
