@@ -98,13 +98,13 @@ namespace Obremex.LuckyDraw {
         /// <summary>
         /// 从Excel文件里载入名单
         /// </summary>
-        /// <param name="fileapth"></param>
+        /// <param name="filepath"></param>
         /// <returns></returns>
-        public static List<Order> LoadNamesFromExcel(string fileapth) {
+        public static List<Order> LoadNamesFromExcel(string filepath) {
             // The file path travels to the background callback through InputParam1. The caller
             // blocks on ShowDialog until the callback sets IsOver.
             WaitForm w = new WaitForm();
-            w.InputParam1 = fileapth;
+            w.InputParam1 = filepath;
             w.Begin(CallbackFunction_ImportExcel);
             w.ShowDialog();
             return w.OutputParam as List<Order>;
@@ -160,7 +160,7 @@ namespace Obremex.LuckyDraw {
                 if (AppGlobal.IsDebugMode) {
                     Log.OutputInfo("正在读取Excel文件：" + filepath);
                 }
-                System.Data.DataTable dt = new System.Data.DataTable();
+                System.Data.DataTable dt;
 
                 // Only ".xlsx" uses the 2007 reader. Every other extension, including ".xls" and
                 // ".csv", goes to the 2003 reader.
@@ -184,26 +184,26 @@ namespace Obremex.LuckyDraw {
                 }
                 int index = 1;
                 foreach (System.Data.DataRow row in dt.Rows) {
-                    Order number = new Order();
+                    Order order = new Order();
                     // Only the first five sheet columns are mapped, to Col1 through Col5. Extra
                     // columns are ignored.
                     for (int i = 0; i < dt.Columns.Count; i++) {
                         string value = row[i].ToString();
                         if (i == 0) {
-                            number.Col1 = value;
+                            order.Col1 = value;
                         } else if (i == 1) {
-                            number.Col2 = value;
+                            order.Col2 = value;
                         } else if (i == 2) {
-                            number.Col3 = value;
+                            order.Col3 = value;
                         } else if (i == 3) {
-                            number.Col4 = value;
+                            order.Col4 = value;
                         } else if (i == 4) {
-                            number.Col5 = value;
+                            order.Col5 = value;
                         }
                     }
-                    number.ShowOrder = index;
+                    order.ShowOrder = index;
                     index++;
-                    names.Add(number);
+                    names.Add(order);
                 }
 
                 if (AppGlobal.IsDebugMode) {
@@ -239,11 +239,11 @@ namespace Obremex.LuckyDraw {
                 foreach (string vline in lines) {
                     string line = vline.Replace("\r", "");
                     line = line.Trim();
-                    Order num = new Order();
-                    num.Col1 = line;
-                    num.ShowOrder = list.Count + 1;
-                    if (!string.IsNullOrEmpty(num.Col1)) {
-                        list.Add(num);
+                    Order order = new Order();
+                    order.Col1 = line;
+                    order.ShowOrder = list.Count + 1;
+                    if (!string.IsNullOrEmpty(order.Col1)) {
+                        list.Add(order);
                     }
                 }
                 if (progressInfo != null)

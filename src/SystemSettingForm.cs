@@ -257,15 +257,15 @@ namespace Obremex.LuckyDraw
             this.cbxPrintFontSize.Text = printfontsize;
 
 			List<CommonLib.Model.Dictionary> datasourceprint = new List<CommonLib.Model.Dictionary>();
-            CommonLib.Model.Dictionary vdictionary99 = new CommonLib.Model.Dictionary();
-            vdictionary99.Name = "不打印";
-            vdictionary99.Value = "None";
-            datasourceprint.Add(vdictionary99);
+            CommonLib.Model.Dictionary vdictionaryNone = new CommonLib.Model.Dictionary();
+            vdictionaryNone.Name = "不打印";
+            vdictionaryNone.Value = "None";
+            datasourceprint.Add(vdictionaryNone);
 
-            CommonLib.Model.Dictionary vdictionary991 = new CommonLib.Model.Dictionary();
-            vdictionary991.Name = "每轮结束都打印";
-            vdictionary991.Value = "Everyone";
-            datasourceprint.Add(vdictionary991);
+            CommonLib.Model.Dictionary vdictionaryEveryone = new CommonLib.Model.Dictionary();
+            vdictionaryEveryone.Name = "每轮结束都打印";
+            vdictionaryEveryone.Value = "Everyone";
+            datasourceprint.Add(vdictionaryEveryone);
             
             // The handler is detached while binding. Setting DataSource and SelectedValue raises
             // SelectedIndexChanged, which would otherwise write Print.Mode back during loading,
@@ -437,13 +437,13 @@ namespace Obremex.LuckyDraw
             // Keys values 33–40 are PageUp through Down, 65–90 are A–Z and 112–123 are F1–F12.
             // Their enum names are already readable, so they are appended as they are. A modifier
             // key alone adds no name, so the text ends in "+" and save_short_key stores nothing.
-            if ((e.KeyValue >= 33 && e.KeyValue <= 40) ||
-                (e.KeyValue >= 65 && e.KeyValue <= 90) ||
-                (e.KeyValue >= 112 && e.KeyValue <= 123))
+            if ((e.KeyValue >= (int)Keys.PageUp && e.KeyValue <= (int)Keys.Down) ||
+                (e.KeyValue >= (int)Keys.A && e.KeyValue <= (int)Keys.Z) ||
+                (e.KeyValue >= (int)Keys.F1 && e.KeyValue <= (int)Keys.F12))
             {
                 sb.Append(e.KeyCode);
             }
-            else if (e.KeyValue >= 48 && e.KeyValue <= 57)
+            else if (e.KeyValue >= (int)Keys.D0 && e.KeyValue <= (int)Keys.D9)
             {
                 sb.Append(e.KeyCode.ToString().Substring(1));
             }
@@ -486,7 +486,7 @@ namespace Obremex.LuckyDraw
         /// </summary>
         private void txtShortKeyStartScroll_KeyDown(object sender, KeyEventArgs e)
         {
-            string strKey = convert2Key(  "SwitchScroll", e);
+            convert2Key(  "SwitchScroll", e);
  
         }
 
@@ -497,7 +497,7 @@ namespace Obremex.LuckyDraw
 
         private void txtShortKeyEndScroll_KeyDown(object sender, KeyEventArgs e)
         {
-            string strKey = convert2Key( "EndScroll", e);
+            convert2Key( "EndScroll", e);
         }
 
         private void txtShortKeyEndScroll_KeyUp(object sender, KeyEventArgs e)
@@ -557,7 +557,7 @@ namespace Obremex.LuckyDraw
 
         private void txtShortKeyStartScroll2_KeyDown(object sender, KeyEventArgs e)
         {
-            string strKey = convert2Key("SwitchScroll2", e);
+            convert2Key("SwitchScroll2", e);
         }
 
         private void txtShortKeyStartScroll2_KeyUp(object sender, KeyEventArgs e)
