@@ -551,7 +551,7 @@ namespace Obremex.LuckyDraw
             var bt = System.DateTime.Now;
             LuckyResult result = new LuckyResult();
             result.LuckyItem = this;
-            int index = (int)BLL.Goal.get_last_index(false);
+            int index = BLL.Goal.get_last_index(false);
             int count = 1;
             int batch_id = BatchId;
             List<Model.Goal> gs = new List<Model.Goal>();
@@ -663,7 +663,7 @@ namespace Obremex.LuckyDraw
                 //初始化结果集
                 LuckyResult result = new LuckyResult();
                 result.LuckyItem = this;
-                int id = (int)BLL.Goal.get_last_index(false);
+                int id = BLL.Goal.get_last_index(false);
                 int count = 1;
                 int batch_id = BatchId;
                 // 更新显示的结果集
@@ -759,7 +759,7 @@ namespace Obremex.LuckyDraw
                 if (ShowNames.Count == 0)
                     return;
 
-                int id = (int)BLL.Goal.get_last_index(false);
+                int id = BLL.Goal.get_last_index(false);
                 int count = 1;
                 List<Model.Goal> all_show_goals = new List<Model.Goal>();
                 if (IsAppendMode) {
@@ -927,7 +927,7 @@ namespace Obremex.LuckyDraw
                 preGoalNames = query_quota_names(curLuckyCount, exceptIds);
             }
 
-            int index = (int)BLL.Goal.get_last_index(this.Number);
+            int index = BLL.Goal.get_last_index(this.Number);
             int count = 1;
             int batch_id = BatchId;
             List<Model.Goal> gs = BLL.Goal.query(this.Number, Model.Goal.get_list_status(3));
@@ -995,9 +995,9 @@ namespace Obremex.LuckyDraw
             // Temporary results take their base index from a different counter than stored
             // results.
             if (this.IsTemp) {
-                index = (int)BLL.Goal.get_last_index(false);
+                index = BLL.Goal.get_last_index(false);
             } else {
-                index = (int)BLL.Goal.get_last_index(true);
+                index = BLL.Goal.get_last_index(true);
             }
             int count = 1;
             int batch_id = BatchId;
