@@ -232,8 +232,6 @@ namespace Obremex.LuckyDraw
         {
             if (!Global.CurSchema.LuckyItemTitle.Layout.IsShow)
                 return;
-            // The item title sits below whichever of the title or subtitle ends lower.
-            int top = Math.Max(Global.CurSchema.SubTitle.Layout.RectOccupy.Bottom, Global.CurSchema.Title.Layout.RectOccupy.Bottom);
             string groupIndex = "";
             if (this.GroupCount > 1)
             {
@@ -260,15 +258,8 @@ namespace Obremex.LuckyDraw
             SizeF sf2 = Global.Controller.MeasureString(Global.CurSchema.ScrollArea.Font, this.Title.Caption);
             SizeF sf3 = Global.Controller.MeasureString(Global.CurSchema.ScrollArea.Font, count);
             SizeF sf4 = Global.Controller.MeasureString(Global.CurSchema.ScrollArea.Font, groupIndex);
-            int space = 10;
-            float width = sf1.Width + space + sf2.Width + space + sf3.Width;
-            float height = Math.Max(Math.Max(sf1.Height, sf2.Height), Math.Max(sf3.Height, sf4.Height));
-            // Centres the measured text block horizontally on the screen.
-            float left = scrWidth / 2 - width / 2;
             ShowTitle = "";
             ShowTitle += showText1;
-            float t2 = left + (space + sf1.Width);
-            float t3 = +sf2.Width;
             ShowTitle += count;
             Size sfTitle = Global.Controller.MeasureString(Global.CurSchema.ScrollArea.Font, this.ShowTitle);
             // The shown title is centred by its own measured width.
@@ -548,7 +539,6 @@ namespace Obremex.LuckyDraw
         /// and in append mode replaces the cancelled goals.
         /// </summary>
         public void transferNames() {
-            var bt = System.DateTime.Now;
             LuckyResult result = new LuckyResult();
             result.LuckyItem = this;
             int index = BLL.Goal.get_last_index(false);
@@ -659,7 +649,6 @@ namespace Obremex.LuckyDraw
                     curLuckyCount));
                 Global.Instance.gDateTime = DateTime.Now;
                 Global.Instance.gTestFlag = true;
-                var bt = System.DateTime.Now;
                 //初始化结果集
                 LuckyResult result = new LuckyResult();
                 result.LuckyItem = this;
@@ -674,7 +663,6 @@ namespace Obremex.LuckyDraw
                     this.ShowGoals.AddRange(results);
                 }
 
-                var handle = Global.Controller.Handler;
                 WinAPI.SendMessage(Global.Controller.Handler, 1025, 1, 0);
                 Global.schemaManager.DebugInfo = "名单：" + (DateTime.Now - Global.Instance.gDateTime).Milliseconds.ToString();
                 results = BLL.Goal.query(Title.Caption, Model.Goal.get_list_status(5), curLuckyCount);
@@ -720,7 +708,6 @@ namespace Obremex.LuckyDraw
                 this.IsGenerateResult = false;
                 // 通知 保存线程保存结果
                 TaskManager.Instance.Action = TaskAction.SaveResult;
-                var diff_time = System.DateTime.Now - bt;
                 if (BLL.Setting.get_setting_value("Print.Mode") == "Everyone") {
 
                     PrintEntity pe = new PrintEntity();
@@ -753,7 +740,6 @@ namespace Obremex.LuckyDraw
             
             else if ((Status == LuckyRunStatus.Start) || (StopStepCount > 0))
             {
-                var bt = System.DateTime.Now;
                 List<Model.Number> ShowNames = null;
                 ShowNames = this.query_from_caches_for_scroll(curLuckyCount);
                 if (ShowNames.Count == 0)
@@ -969,8 +955,6 @@ namespace Obremex.LuckyDraw
             // 随机打乱名单顺序
             if (!this.IsGoalByOrderInWhiteNames) {
                 List<Model.Number> tmp = new List<Model.Number>();
-                List<Model.Number> tmp2 = new List<Model.Number>();
-                tmp2.AddRange(result);
 
                 Random ran = new Random((int)System.DateTime.Now.Ticks);
                 int toalLuckyCount = result.Count;
