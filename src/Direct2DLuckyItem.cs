@@ -581,8 +581,7 @@ namespace Obremex.LuckyDraw
             {
                 // The result queue is shared with the save thread. Enqueue under its lock before
                 // signalling SaveResult.
-                var obj = TaskManager.Instance.lock_list;
-                lock(obj) {
+                lock(TaskManager.Instance.lock_list) {
                     TaskManager.Instance.results.Enqueue(Guid.NewGuid().ToString(), result);
                 }
             }
@@ -699,8 +698,7 @@ namespace Obremex.LuckyDraw
                     }
                 }
                 {
-                    var obj = TaskManager.Instance.lock_list;
-                    lock(obj) {
+                    lock(TaskManager.Instance.lock_list) {
                         TaskManager.Instance.results.Enqueue(Guid.NewGuid().ToString(), result);
                     }    
                 }
@@ -959,8 +957,7 @@ namespace Obremex.LuckyDraw
                 Random ran = new Random((int)System.DateTime.Now.Ticks);
                 int toalLuckyCount = result.Count;
                 for (int i = 0; i < toalLuckyCount; i++) {
-                    int tn = result.Count;
-                    int ranIndex = ran.Next(0, tn);
+                    int ranIndex = ran.Next(0, result.Count);
                     tmp.Add(result[ranIndex]);
                     result.RemoveAt(ranIndex);
                   }
