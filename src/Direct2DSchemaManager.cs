@@ -205,18 +205,18 @@ namespace Obremex.LuckyDraw
             {
                 Obremex.CommonLib.App.Log.OutputInfo(nextLI.Title.Caption);
                 nextLI.CountCurLuckyCount();
-                bool flag = true;
-                var sgs = BLL.Goal.query(nextLI.Number, Model.Goal.get_list_status(5), nextLI.CurLuckyCount);
-                Obremex.CommonLib.App.Log.OutputDebug("prepare_goals"+sgs.Count);
+                bool isReady = true;
+                var preparedGoals = BLL.Goal.query(nextLI.Number, Model.Goal.get_list_status(5), nextLI.CurLuckyCount);
+                Obremex.CommonLib.App.Log.OutputDebug("prepare_goals"+preparedGoals.Count);
                 Obremex.CommonLib.App.Log.OutputDebug("nextLI.CurLuckyCount" + nextLI.CurLuckyCount);
                 // If the prepared winner count does not match this round's count, goals are
                 // prepared again. When that fails, the message depends on whether there are too
                 // few names left without a win; in the other case the stored goals are cleared.
-                if (sgs.Count!= nextLI.CurLuckyCount)
+                if (preparedGoals.Count!= nextLI.CurLuckyCount)
                 {
                     if (Global.CurSchema.prepare_goals())
                     {
-                        flag = true;
+                        isReady = true;
                     }
                     else
                     {
@@ -236,11 +236,11 @@ namespace Obremex.LuckyDraw
                             BLL.Goal.clear();
                         }
                         MessageBox.Show(msg);
-                        flag = false;
+                        isReady = false;
                     }
                 }
                 
-                if(flag == true)
+                if(isReady == true)
                 {
                     Global.CurSchema.CurrentLuckyItem = nextLI;
                     if(Global.CurSchema.CurrentLuckyItem.LIShowType== LIShowType.Once ||
