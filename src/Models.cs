@@ -308,7 +308,6 @@ namespace Obremex.LuckyDraw
             docToPrint = new PrintDocument();
             int copies = Obremex.LuckyDraw.BLL.Setting.get_int_value("Print.Copies", 1);
             docToPrint.PrinterSettings.Copies = (Int16)copies;
-            StandardPrintController myStandardPrintController = new StandardPrintController();
             // StandardPrintController prints without the progress dialog.
             docToPrint.PrintController = new StandardPrintController();
 
@@ -467,7 +466,7 @@ namespace Obremex.LuckyDraw
                 // Break the page once the cursor is within 80 units of the printable bottom. This
                 // leaves room for the page number drawn at Bottom - 50. _curRow stores the next
                 // unprinted row, so the next PrintPage call resumes there.
-                if (yPos > (int)(int)e.PageSettings.PrintableArea.Bottom - 80)
+                if (yPos > (int)e.PageSettings.PrintableArea.Bottom - 80)
                 {
                     this._curRow = printRow;
                     e.HasMorePages = true;
