@@ -271,8 +271,8 @@ namespace Obremex.LuckyDraw
             // text.
             PrintQueue pq = LocalPrintServer.GetDefaultPrintQueue();
 
-            PrintQueueStatus ts = pq.QueueStatus;
-            switch (ts)
+            PrintQueueStatus status = pq.QueueStatus;
+            switch (status)
             {
                 case PrintQueueStatus.None:
                     if(pq.NumberOfJobs > 0)
@@ -358,7 +358,7 @@ namespace Obremex.LuckyDraw
             int captionWidth = 120;
             int timeWidth = 180;
             int noteOffsetWidth = 80;
-            SizeF ss = UITools.MeasureString(fontGoal, "测");
+            SizeF textSize = UITools.MeasureString(fontGoal, "测");
 
             int total_extend_width = Global.CurSchema.GetTotalExtendColumnsWidth();
 
@@ -374,14 +374,14 @@ namespace Obremex.LuckyDraw
                 ExtendColumn column = Global.CurSchema.ColumnHeaders.ExtendColumns[i];
                 if (column.IsShow)
                 {
-                    ss = UITools.MeasureString(fontGoal, column.Name);
+                    textSize = UITools.MeasureString(fontGoal, column.Name);
                     // Each shown column gets a share of space_width in proportion to its Width,
                     // and its text is centred in that share. For example, Width 30 of total 120
                     // over 447 gives 111, so the text starts at offset + 55 - textWidth/2.
-                    int _temp = (int)((((float)column.Width) / total_extend_width) * space_width);
-                    xPos = offset_temp + (int)(_temp / 2 - ss.Width / 2);
+                    int columnWidth = (int)((((float)column.Width) / total_extend_width) * space_width);
+                    xPos = offset_temp + (int)(columnWidth / 2 - textSize.Width / 2);
                     e.Graphics.DrawString(column.Name, this.fontGoal, this.brush, (float)xPos, (float)yPos);
-                    offset_temp += _temp;
+                    offset_temp += columnWidth;
                 }
             }
 
@@ -432,13 +432,13 @@ namespace Obremex.LuckyDraw
                     ExtendColumn column = Global.CurSchema.ColumnHeaders.ExtendColumns[i];
                     if (column.IsShow)
                     {
-                        string s2 = column.getGoalText(goal, this._inner_index,true);
+                        string goalText = column.getGoalText(goal, this._inner_index,true);
 
-                        ss = UITools.MeasureString(fontGoal, s2);
-                        int _temp = (int)((((float)column.Width) / total_extend_width) * space_width);
-                        xPos = offset_temp + (int)(_temp / 2 - ss.Width / 2);
-                        e.Graphics.DrawString(s2, this.fontGoal, this.brush, (float)xPos, (float)yPos);
-                        offset_temp += _temp;
+                        textSize = UITools.MeasureString(fontGoal, goalText);
+                        int columnWidth = (int)((((float)column.Width) / total_extend_width) * space_width);
+                        xPos = offset_temp + (int)(columnWidth / 2 - textSize.Width / 2);
+                        e.Graphics.DrawString(goalText, this.fontGoal, this.brush, (float)xPos, (float)yPos);
+                        offset_temp += columnWidth;
                     }
                 }
 
@@ -455,7 +455,7 @@ namespace Obremex.LuckyDraw
                 }
                 // Row height comes from the last measured text. That is the last shown extend
                 // column, or the "测" sample when none is shown.
-                yPos = yPos + (int)ss.Height + 2;
+                yPos = yPos + (int)textSize.Height + 2;
 
                 yPos += 10;
                 xPos = 0;
@@ -477,10 +477,10 @@ namespace Obremex.LuckyDraw
             // The page number is drawn at the bottom of every page, including the last one.
             // _curPage counts pages within one job.
             yPos = (int)e.PageSettings.PrintableArea.Bottom - 50;
-            String __page = String.Format(" - 第 {0} 页 -", this._curPage);
-            SizeF size = UITools.MeasureString(fontGoal, __page);
+            String pageText = String.Format(" - 第 {0} 页 -", this._curPage);
+            SizeF size = UITools.MeasureString(fontGoal, pageText);
             xPos = (int)e.PageSettings.PrintableArea.Width / 2 - (int)size.Width / 2;
-            e.Graphics.DrawString(__page, this.fontGoal, this.brush, (float)xPos, (float)yPos);
+            e.Graphics.DrawString(pageText, this.fontGoal, this.brush, (float)xPos, (float)yPos);
             this._curPage += 1;
         }
     }
