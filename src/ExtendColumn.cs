@@ -68,20 +68,20 @@ namespace Obremex.LuckyDraw {
         public string getNameText(Number number, int curGroupId) {
             string value = DataFrom;
             if (value.StartsWith("{NameGroup")) {
-                string vstartGroup = RegexHelper.MatchOnceMultiLine(value, @"(?<={NameGroup)\d+");
-                if (!string.IsNullOrEmpty(vstartGroup)) {
-                    int startGroup = int.Parse(vstartGroup);
+                string groupText = RegexHelper.MatchOnceMultiLine(value, @"(?<={NameGroup)\d+");
+                if (!string.IsNullOrEmpty(groupText)) {
+                    int groupNumber = int.Parse(groupText);
                     if (number != null) {
-                        value = value.Replace(string.Format("{{NameGroup{0}:Col1}}", startGroup), number.Col1);
-                        value = value.Replace(string.Format("{{NameGroup{0}:Col2}}", startGroup), number.Col2);
-                        value = value.Replace(string.Format("{{NameGroup{0}:Col3}}", startGroup), number.Col3);
-                        value = value.Replace(string.Format("{{NameGroup{0}:Col4}}", startGroup), number.Col4);
-                        value = value.Replace(string.Format("{{NameGroup{0}:Col5}}", startGroup), number.Col5);
-                        value = value.Replace(string.Format("{{NameGroup{0}:Col6}}", startGroup), number.Col6);
-                        value = value.Replace(string.Format("{{NameGroup{0}:Col7}}", startGroup), number.Col7);
-                        value = value.Replace(string.Format("{{NameGroup{0}:Col8}}", startGroup), number.Col8);
-                        value = value.Replace(string.Format("{{NameGroup{0}:Col9}}", startGroup), number.Col9);
-                        value = value.Replace(string.Format("{{NameGroup{0}:Col10}}", startGroup), number.Col10);
+                        value = value.Replace(string.Format("{{NameGroup{0}:Col1}}", groupNumber), number.Col1);
+                        value = value.Replace(string.Format("{{NameGroup{0}:Col2}}", groupNumber), number.Col2);
+                        value = value.Replace(string.Format("{{NameGroup{0}:Col3}}", groupNumber), number.Col3);
+                        value = value.Replace(string.Format("{{NameGroup{0}:Col4}}", groupNumber), number.Col4);
+                        value = value.Replace(string.Format("{{NameGroup{0}:Col5}}", groupNumber), number.Col5);
+                        value = value.Replace(string.Format("{{NameGroup{0}:Col6}}", groupNumber), number.Col6);
+                        value = value.Replace(string.Format("{{NameGroup{0}:Col7}}", groupNumber), number.Col7);
+                        value = value.Replace(string.Format("{{NameGroup{0}:Col8}}", groupNumber), number.Col8);
+                        value = value.Replace(string.Format("{{NameGroup{0}:Col9}}", groupNumber), number.Col9);
+                        value = value.Replace(string.Format("{{NameGroup{0}:Col10}}", groupNumber), number.Col10);
                     }
                 }
             } else {
@@ -115,30 +115,30 @@ namespace Obremex.LuckyDraw {
             if (value.StartsWith("{Name")) {
                 // Captures the text between "ColN:" and "}". For example, "{Name:Col2:Random}"
                 // gives "Random".
-                string vstartOrder = RegexHelper.MatchOnceMultiLine(value, @"(?<=Col\d+:).*?(?=})");
-                if (vstartOrder == "Random") {
-                    value = value.Replace(string.Format("{{Name:Col1:{0}}}", vstartOrder), goal.Col1);
-                    value = value.Replace(string.Format("{{Name:Col2:{0}}}", vstartOrder), goal.Col2);
-                    value = value.Replace(string.Format("{{Name:Col3:{0}}}", vstartOrder), goal.Col3);
-                    value = value.Replace(string.Format("{{Name:Col4:{0}}}", vstartOrder), goal.Col4);
-                    value = value.Replace(string.Format("{{Name:Col5:{0}}}", vstartOrder), goal.Col5);
-                    value = value.Replace(string.Format("{{Name:Col6:{0}}}", vstartOrder), goal.Col6);
-                    value = value.Replace(string.Format("{{Name:Col7:{0}}}", vstartOrder), goal.Col7);
-                    value = value.Replace(string.Format("{{Name:Col8:{0}}}", vstartOrder), goal.Col8);
-                    value = value.Replace(string.Format("{{Name:Col9:{0}}}", vstartOrder), goal.Col9);
-                    value = value.Replace(string.Format("{{Name:Col10:{0}}}", vstartOrder), goal.Col10);
+                string mode = RegexHelper.MatchOnceMultiLine(value, @"(?<=Col\d+:).*?(?=})");
+                if (mode == "Random") {
+                    value = value.Replace(string.Format("{{Name:Col1:{0}}}", mode), goal.Col1);
+                    value = value.Replace(string.Format("{{Name:Col2:{0}}}", mode), goal.Col2);
+                    value = value.Replace(string.Format("{{Name:Col3:{0}}}", mode), goal.Col3);
+                    value = value.Replace(string.Format("{{Name:Col4:{0}}}", mode), goal.Col4);
+                    value = value.Replace(string.Format("{{Name:Col5:{0}}}", mode), goal.Col5);
+                    value = value.Replace(string.Format("{{Name:Col6:{0}}}", mode), goal.Col6);
+                    value = value.Replace(string.Format("{{Name:Col7:{0}}}", mode), goal.Col7);
+                    value = value.Replace(string.Format("{{Name:Col8:{0}}}", mode), goal.Col8);
+                    value = value.Replace(string.Format("{{Name:Col9:{0}}}", mode), goal.Col9);
+                    value = value.Replace(string.Format("{{Name:Col10:{0}}}", mode), goal.Col10);
                 }
             } else if (value.StartsWith("{Order")) {
-                string vstartOrder = RegexHelper.MatchOnceMultiLine(value, @"(?<=Col\d+:).*?(?=})");
-                if (vstartOrder == "Order") {
+                string mode = RegexHelper.MatchOnceMultiLine(value, @"(?<=Col\d+:).*?(?=})");
+                if (mode == "Order") {
                     //取指定序号的值
                     Order order = BLL.Order.queryModel(goal.Index);
                     if (order != null) {
-                        value = value.Replace(string.Format("{{Order:Col1:{0}}}", vstartOrder), order.Col1);
-                        value = value.Replace(string.Format("{{Order:Col2:{0}}}", vstartOrder), order.Col2);
-                        value = value.Replace(string.Format("{{Order:Col3:{0}}}", vstartOrder), order.Col3);
-                        value = value.Replace(string.Format("{{Order:Col4:{0}}}", vstartOrder), order.Col4);
-                        value = value.Replace(string.Format("{{Order:Col5:{0}}}", vstartOrder), order.Col5);
+                        value = value.Replace(string.Format("{{Order:Col1:{0}}}", mode), order.Col1);
+                        value = value.Replace(string.Format("{{Order:Col2:{0}}}", mode), order.Col2);
+                        value = value.Replace(string.Format("{{Order:Col3:{0}}}", mode), order.Col3);
+                        value = value.Replace(string.Format("{{Order:Col4:{0}}}", mode), order.Col4);
+                        value = value.Replace(string.Format("{{Order:Col5:{0}}}", mode), order.Col5);
                     }
                 }
             }
