@@ -655,7 +655,7 @@ namespace Obremex.LuckyDraw
                 int count = 1;
                 int batch_id = BatchId;
                 // 更新显示的结果集
-                List<Model.Goal> results = BLL.Goal.query(Title.Caption, Model.Goal.get_list_status(5), this.ShowCount);
+                List<Model.Goal> results = BLL.Goal.query(Title.Caption, Model.Goal.get_list_status(Const.GoalStatus.Name), this.ShowCount);
                 lock (this.lockShowGoals)
                 {
                     this.ShowGoals.Clear();
@@ -664,7 +664,7 @@ namespace Obremex.LuckyDraw
 
                 WinAPI.SendMessage(Global.Controller.Handler, 1025, 1, 0);
                 Global.schemaManager.DebugInfo = "名单：" + (DateTime.Now - Global.Instance.gDateTime).Milliseconds.ToString();
-                results = BLL.Goal.query(Title.Caption, Model.Goal.get_list_status(5), curLuckyCount);
+                results = BLL.Goal.query(Title.Caption, Model.Goal.get_list_status(Const.GoalStatus.Name), curLuckyCount);
                 if (!string.IsNullOrEmpty(Global.CurSchema.GoalMusic.Name)) {
                     string path = string.Format("{0}\\Schema\\Music\\Goal\\{1}",
                         Application.StartupPath, Global.CurSchema.GoalMusic.Name);
@@ -1056,7 +1056,7 @@ namespace Obremex.LuckyDraw
             get
             {
                 // DidCount and OverCount use the same status set, so they always agree.
-                return BLL.Goal.get_goal_count(Number, Model.Goal.get_list_status(11));
+                return BLL.Goal.get_goal_count(Number, Model.Goal.get_list_status(Const.GoalStatus.Drawn));
             }
         }
         /// <summary>
@@ -1066,7 +1066,7 @@ namespace Obremex.LuckyDraw
         {
             get
             {
-                return BLL.Goal.get_goal_count(Title.Caption, Model.Goal.get_list_status(5));
+                return BLL.Goal.get_goal_count(Title.Caption, Model.Goal.get_list_status(Const.GoalStatus.Name));
             }
         }
         /// <summary>
@@ -1096,7 +1096,7 @@ namespace Obremex.LuckyDraw
         {
             get
             {
-                return BLL.Goal.get_goal_count(Number, Model.Goal.get_list_status(11));
+                return BLL.Goal.get_goal_count(Number, Model.Goal.get_list_status(Const.GoalStatus.Drawn));
             }
         }
         /// <summary>

@@ -206,7 +206,7 @@ namespace Obremex.LuckyDraw
                 Obremex.CommonLib.App.Log.OutputInfo(nextLI.Title.Caption);
                 nextLI.CountCurLuckyCount();
                 bool isReady = true;
-                var preparedGoals = BLL.Goal.query(nextLI.Number, Model.Goal.get_list_status(5), nextLI.CurLuckyCount);
+                var preparedGoals = BLL.Goal.query(nextLI.Number, Model.Goal.get_list_status(Const.GoalStatus.Name), nextLI.CurLuckyCount);
                 Obremex.CommonLib.App.Log.OutputDebug("prepare_goals"+preparedGoals.Count);
                 Obremex.CommonLib.App.Log.OutputDebug("nextLI.CurLuckyCount" + nextLI.CurLuckyCount);
                 // If the prepared winner count does not match this round's count, goals are
