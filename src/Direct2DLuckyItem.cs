@@ -232,8 +232,6 @@ namespace Obremex.LuckyDraw
         {
             if (!Global.CurSchema.LuckyItemTitle.Layout.IsShow)
                 return;
-            // The item title sits below whichever of the title or subtitle ends lower.
-            int top = Math.Max(Global.CurSchema.SubTitle.Layout.RectOccupy.Bottom, Global.CurSchema.Title.Layout.RectOccupy.Bottom);
             string groupIndex = "";
             if (this.GroupCount > 1)
             {
@@ -260,15 +258,8 @@ namespace Obremex.LuckyDraw
             SizeF sf2 = Global.Controller.MeasureString(Global.CurSchema.ScrollArea.Font, this.Title.Caption);
             SizeF sf3 = Global.Controller.MeasureString(Global.CurSchema.ScrollArea.Font, count);
             SizeF sf4 = Global.Controller.MeasureString(Global.CurSchema.ScrollArea.Font, groupIndex);
-            int space = 10;
-            float width = sf1.Width + space + sf2.Width + space + sf3.Width;
-            float height = Math.Max(Math.Max(sf1.Height, sf2.Height), Math.Max(sf3.Height, sf4.Height));
-            // Centres the measured text block horizontally on the screen.
-            float left = scrWidth / 2 - width / 2;
             ShowTitle = "";
             ShowTitle += showText1;
-            float t2 = left + (space + sf1.Width);
-            float t3 = +sf2.Width;
             ShowTitle += count;
             Size sfTitle = Global.Controller.MeasureString(Global.CurSchema.ScrollArea.Font, this.ShowTitle);
             // The shown title is centred by its own measured width.
@@ -548,10 +539,9 @@ namespace Obremex.LuckyDraw
         /// and in append mode replaces the cancelled goals.
         /// </summary>
         public void transferNames() {
-            var bt = System.DateTime.Now;
             LuckyResult result = new LuckyResult();
             result.LuckyItem = this;
-            int index = (int)BLL.Goal.get_last_index(false);
+            int index = BLL.Goal.get_last_index(false);
             int count = 1;
             int batch_id = BatchId;
             List<Model.Goal> gs = new List<Model.Goal>();
@@ -591,8 +581,7 @@ namespace Obremex.LuckyDraw
             {
                 // The result queue is shared with the save thread. Enqueue under its lock before
                 // signalling SaveResult.
-                var obj = TaskManager.Instance.lock_list;
-                lock(obj) {
+                lock(TaskManager.Instance.lock_list) {
                     TaskManager.Instance.results.Enqueue(Guid.NewGuid().ToString(), result);
                 }
             }
@@ -659,25 +648,23 @@ namespace Obremex.LuckyDraw
                     curLuckyCount));
                 Global.Instance.gDateTime = DateTime.Now;
                 Global.Instance.gTestFlag = true;
-                var bt = System.DateTime.Now;
                 //初始化结果集
                 LuckyResult result = new LuckyResult();
                 result.LuckyItem = this;
-                int id = (int)BLL.Goal.get_last_index(false);
+                int id = BLL.Goal.get_last_index(false);
                 int count = 1;
                 int batch_id = BatchId;
                 // 更新显示的结果集
-                List<Model.Goal> results = BLL.Goal.query(Title.Caption, Model.Goal.get_list_status(5), this.ShowCount);
+                List<Model.Goal> results = BLL.Goal.query(Title.Caption, Model.Goal.get_list_status(Const.GoalStatus.Name), this.ShowCount);
                 lock (this.lockShowGoals)
                 {
                     this.ShowGoals.Clear();
                     this.ShowGoals.AddRange(results);
                 }
 
-                var handle = Global.Controller.Handler;
                 WinAPI.SendMessage(Global.Controller.Handler, 1025, 1, 0);
                 Global.schemaManager.DebugInfo = "名单：" + (DateTime.Now - Global.Instance.gDateTime).Milliseconds.ToString();
-                results = BLL.Goal.query(Title.Caption, Model.Goal.get_list_status(5), curLuckyCount);
+                results = BLL.Goal.query(Title.Caption, Model.Goal.get_list_status(Const.GoalStatus.Name), curLuckyCount);
                 if (!string.IsNullOrEmpty(Global.CurSchema.GoalMusic.Name)) {
                     string path = string.Format("{0}\\Schema\\Music\\Goal\\{1}",
                         Application.StartupPath, Global.CurSchema.GoalMusic.Name);
@@ -711,8 +698,7 @@ namespace Obremex.LuckyDraw
                     }
                 }
                 {
-                    var obj = TaskManager.Instance.lock_list;
-                    lock(obj) {
+                    lock(TaskManager.Instance.lock_list) {
                         TaskManager.Instance.results.Enqueue(Guid.NewGuid().ToString(), result);
                     }    
                 }
@@ -720,7 +706,6 @@ namespace Obremex.LuckyDraw
                 this.IsGenerateResult = false;
                 // 通知 保存线程保存结果
                 TaskManager.Instance.Action = TaskAction.SaveResult;
-                var diff_time = System.DateTime.Now - bt;
                 if (BLL.Setting.get_setting_value("Print.Mode") == "Everyone") {
 
                     PrintEntity pe = new PrintEntity();
@@ -753,13 +738,12 @@ namespace Obremex.LuckyDraw
             
             else if ((Status == LuckyRunStatus.Start) || (StopStepCount > 0))
             {
-                var bt = System.DateTime.Now;
                 List<Model.Number> ShowNames = null;
                 ShowNames = this.query_from_caches_for_scroll(curLuckyCount);
                 if (ShowNames.Count == 0)
                     return;
 
-                int id = (int)BLL.Goal.get_last_index(false);
+                int id = BLL.Goal.get_last_index(false);
                 int count = 1;
                 List<Model.Goal> all_show_goals = new List<Model.Goal>();
                 if (IsAppendMode) {
@@ -927,7 +911,7 @@ namespace Obremex.LuckyDraw
                 preGoalNames = query_quota_names(curLuckyCount, exceptIds);
             }
 
-            int index = (int)BLL.Goal.get_last_index(this.Number);
+            int index = BLL.Goal.get_last_index(this.Number);
             int count = 1;
             int batch_id = BatchId;
             List<Model.Goal> gs = BLL.Goal.query(this.Number, Model.Goal.get_list_status(3));
@@ -969,14 +953,11 @@ namespace Obremex.LuckyDraw
             // 随机打乱名单顺序
             if (!this.IsGoalByOrderInWhiteNames) {
                 List<Model.Number> tmp = new List<Model.Number>();
-                List<Model.Number> tmp2 = new List<Model.Number>();
-                tmp2.AddRange(result);
 
                 Random ran = new Random((int)System.DateTime.Now.Ticks);
                 int toalLuckyCount = result.Count;
                 for (int i = 0; i < toalLuckyCount; i++) {
-                    int tn = result.Count;
-                    int ranIndex = ran.Next(0, tn);
+                    int ranIndex = ran.Next(0, result.Count);
                     tmp.Add(result[ranIndex]);
                     result.RemoveAt(ranIndex);
                   }
@@ -995,9 +976,9 @@ namespace Obremex.LuckyDraw
             // Temporary results take their base index from a different counter than stored
             // results.
             if (this.IsTemp) {
-                index = (int)BLL.Goal.get_last_index(false);
+                index = BLL.Goal.get_last_index(false);
             } else {
-                index = (int)BLL.Goal.get_last_index(true);
+                index = BLL.Goal.get_last_index(true);
             }
             int count = 1;
             int batch_id = BatchId;
@@ -1075,7 +1056,7 @@ namespace Obremex.LuckyDraw
             get
             {
                 // DidCount and OverCount use the same status set, so they always agree.
-                return BLL.Goal.get_goal_count(Number, Model.Goal.get_list_status(11));
+                return BLL.Goal.get_goal_count(Number, Model.Goal.get_list_status(Const.GoalStatus.Drawn));
             }
         }
         /// <summary>
@@ -1085,7 +1066,7 @@ namespace Obremex.LuckyDraw
         {
             get
             {
-                return BLL.Goal.get_goal_count(Title.Caption, Model.Goal.get_list_status(5));
+                return BLL.Goal.get_goal_count(Title.Caption, Model.Goal.get_list_status(Const.GoalStatus.Name));
             }
         }
         /// <summary>
@@ -1115,7 +1096,7 @@ namespace Obremex.LuckyDraw
         {
             get
             {
-                return BLL.Goal.get_goal_count(Number, Model.Goal.get_list_status(11));
+                return BLL.Goal.get_goal_count(Number, Model.Goal.get_list_status(Const.GoalStatus.Drawn));
             }
         }
         /// <summary>
