@@ -193,8 +193,8 @@ namespace Obremex.LuckyDraw
             {
                 headerHeight = 0;
             }
-            float caption_maxw = (float)rect.Width;
-            float items_maxh = (float)((double)rect.Height) - headerHeight - Global.CurSchema.ResultArea.VSpace;
+            float caption_maxw = rect.Width;
+            float items_maxh = (float)rect.Height - headerHeight - Global.CurSchema.ResultArea.VSpace;
             int cur_x1 = Global.CurSchema.ScrollArea.Layout.RectAuto.Left;
             int cur_y1 = Global.CurSchema.ScrollArea.Layout.RectAuto.Top;
             LuckyItem li1 = result.LuckyItem.Clone();
@@ -282,14 +282,14 @@ namespace Obremex.LuckyDraw
                     float extend_width = 1f * ec.Width / totalWidth * caption_maxw - Global.CurSchema.ColumnHeaders.ColSpace;
                     float col_xpos = extend_width/2 - col_size.Width/2;
                     var col_ypos = (int)max_rectshow_y;
-                    RectangleF col_rect = new RectangleF(cur_show_x, (float)max_rectshow_y, extend_width, 0f);
+                    RectangleF col_rect = new RectangleF(cur_show_x, max_rectshow_y, extend_width, 0f);
                     if (Global.CurSchema.ColumnHeaders.IsShowHeader)
                     {
                         // This centres the header text vertically in the header row, excluding the
                         // row spacing.
                         col_ypos = (int)max_rectshow_y + (headerHeight - grid_space.Height) / 2 - (int)(col_size.Height / 2f);
 
-                        col_rect = new RectangleF(cur_show_x, (float)max_rectshow_y, extend_width, headerHeight);
+                        col_rect = new RectangleF(cur_show_x, max_rectshow_y, extend_width, headerHeight);
                         if (Global.CurSchema.BGEffect.IsShowBGAlpha)
                         {
                             uic.FillRectangle(Global.CurSchema.BGEffect.BGColor, col_rect);
@@ -324,14 +324,14 @@ namespace Obremex.LuckyDraw
                         // spaced by the item height plus two row spacings.
                         max_rectshow_y = col_rect.Bottom + grid_space.Height * 2 + j * (cur_goal_height + (2 * grid_space.Height));
 
-                        RectangleF r0 = new RectangleF(cur_show_x, (float)max_rectshow_y, extend_width, cur_goal_height);
+                        RectangleF r0 = new RectangleF(cur_show_x, max_rectshow_y, extend_width, cur_goal_height);
                         if (Global.CurSchema.BGEffect.IsShowBGAlpha)
                         {
                             uic.FillRectangle(Global.CurSchema.BGEffect.BGColor, r0);
                         }
 
                         //居中显示文字
-                        var r2 = new RectangleF(cur_show_x, (float)max_rectshow_y - 2*grid_space.Height, extend_width, cur_goal_height);
+                        var r2 = new RectangleF(cur_show_x, max_rectshow_y - 2*grid_space.Height, extend_width, cur_goal_height);
 
                         // An extend column with its own font uses that font's alignment for
                         // positioning. The text is still drawn in the name font.
@@ -478,13 +478,13 @@ namespace Obremex.LuckyDraw
                 // The caption is centred horizontally. Below it, the content moves down by the
                 // caption height plus SpaceCaptionName.
                 float cur_x0 = (int)(rectShow.Width / 2 - wstr_size1.Width / 2f);
-                rt.DrawText(str1, textFCaption, SharpDX2DHelper.toRawRect(new RectangleF(cur_x0 + rectShow.Left, (float)((double)showresult_max_height + (double)rectShow.Top), (float)rectShow.Width, (float)rectShow.Height)), captionSetBrush);
+                rt.DrawText(str1, textFCaption, SharpDX2DHelper.toRawRect(new RectangleF(cur_x0 + rectShow.Left, (float)((double)showresult_max_height + (double)rectShow.Top), rectShow.Width, rectShow.Height)), captionSetBrush);
                 showresult_max_height = showresult_max_height + resultArea.SpaceCaptionName;
                 showresult_max_height = showresult_max_height + (int)wstr_size1.Height;
             }
 
-            int showmancount = (int)((double)((double)rectShow.Width / getColCount(colCount, lia)));
-            int rowmanCount = (int)(result.LuckyMans.Count / getColCount(colCount, lia) + (result.LuckyMans.Count % getColCount(colCount, lia) != 0 ? 1 : 0));
+            int showmancount = (int)((double)rectShow.Width / getColCount(colCount, lia));
+            int rowmanCount = result.LuckyMans.Count / getColCount(colCount, lia) + (result.LuckyMans.Count % getColCount(colCount, lia) != 0 ? 1 : 0);
             float goal_height = sz2.Height;
             cur_x = 0;
             cur_z = resultArea.SpaceName;

@@ -88,7 +88,7 @@ namespace Obremex.LuckyDraw
         public override Size2F count_size(SharpDX.DirectWrite.Factory factory_dw, object param1 = null, object param2 = null)
         {
             LuckyFont fontTitle = this.resultArea.CaptionFont;
-            SizeF size1 = (SizeF)Global.Controller.MeasureString(fontTitle, "测试");
+            SizeF size1 = Global.Controller.MeasureString(fontTitle, "测试");
 
             Size2F sizeF = new Size2F(this.resultArea.Layout.RectOccupy.Width, this.resultArea.Layout.RectOccupy.Height + size1.Height);
             return sizeF;
@@ -218,8 +218,8 @@ namespace Obremex.LuckyDraw
             LuckyFont fontTitle = Global.CurSchema.LuckyItemTitle.Font;
             LuckyFont fontExtend = Global.CurSchema.ColumnHeaders.Font;
 
-            SizeF size1 = (SizeF)Global.Controller.MeasureString(fontExtend, "测试");
-            SizeF size = (SizeF)Global.Controller.MeasureString(font, "测试");
+            SizeF size1 = Global.Controller.MeasureString(fontExtend, "测试");
+            SizeF size = Global.Controller.MeasureString(font, "测试");
 
             this.show_y = -1;
 
@@ -255,7 +255,7 @@ namespace Obremex.LuckyDraw
 
             // Page number is one-based and comes from the first winner index shown: with 4 rows
             // and 3 columns, index 24 gives 24 / 12 + 1 = 3.
-            int all_page = (int)(cur_result_man_index / (show_man_count * colCount) + 1);
+            int all_page = cur_result_man_index / (show_man_count * colCount) + 1;
             // Total pages round up the winner count: 25 winners at 12 per page gives 25 / 12 + 1 =
             // 3, and 24 winners gives 24 / 12 + 1 - 1 = 2. Zero winners gives 0 pages while the
             // page number still reads 1.
@@ -287,7 +287,7 @@ namespace Obremex.LuckyDraw
                 }
                 // CaptionFormat receives the prize title as {0} and the group/page label as {1}.
                 string caption = string.Format(resultArea.CaptionFormat, result1.LuckyItem.Title.Caption, showPage);
-                SizeF szTitle = (SizeF)Global.Controller.MeasureString(fontTitle, caption);
+                SizeF szTitle = Global.Controller.MeasureString(fontTitle, caption);
                 int x1 = (test_rectDraw.Width / 2);
                 float _show_width1 = szTitle.Width / 2;
                 x1 = (int)(x1 - _show_width1);
@@ -329,11 +329,11 @@ namespace Obremex.LuckyDraw
                     if (column.IsShow)
                     {
                         _h2 = _y;
-                        SizeF size_view1 = (SizeF)Global.Controller.MeasureString(fontExtend, column.Name);
+                        SizeF size_view1 = Global.Controller.MeasureString(fontExtend, column.Name);
 
                         // An extension column's share of the column width is proportional to its
                         // configured width against the total of all extension widths.
-                        float _w = ((float)column.Width) / total_width * (float)_col_width - Global.CurSchema.ColumnHeaders.ColSpace;
+                        float _w = ((float)column.Width) / total_width * _col_width - Global.CurSchema.ColumnHeaders.ColSpace;
                         float _w1 = _w / 2 - size_view1.Width / 2;
                         int tmp_height = (int)_h2;
                         RectangleF showRect = new RectangleF(_x, _h2, _w, 0);
@@ -370,7 +370,7 @@ namespace Obremex.LuckyDraw
                                 int order_num = show_index + 1;
                                 string value = column.getGoalText(man, order_num, false);
 
-                                SizeF size_view = (SizeF)Global.Controller.MeasureString(font, value);
+                                SizeF size_view = Global.Controller.MeasureString(font, value);
                                 // Row m sits below the header by twice the row spacing, with each
                                 // following row one row height plus the same spacing further down.
                                 _h2 = showRect.Bottom + show_space.Height * 2 + m * (_y1 + show_space.Height * 2);
@@ -421,8 +421,8 @@ namespace Obremex.LuckyDraw
             LuckyFont fontTitle = Global.CurSchema.LuckyItemTitle.Font;
             LuckyFont fontExtend = Global.CurSchema.ColumnHeaders.Font;
 
-            SizeF size1 = (SizeF)Global.Controller.MeasureString(fontExtend, "测试");
-            SizeF size = (SizeF)Global.Controller.MeasureString(font, "测试");
+            SizeF size1 = Global.Controller.MeasureString(fontExtend, "测试");
+            SizeF size = Global.Controller.MeasureString(font, "测试");
 
             this.show_y = -1;
 
@@ -485,7 +485,7 @@ namespace Obremex.LuckyDraw
 
             // Pages here are counted the same way as in draw_direct, but this path has no timer
             // and does not change the prize.
-            int all_page = (int)(cur_result_man_index / (show_man_count * colCount)  + 1);
+            int all_page = cur_result_man_index / (show_man_count * colCount)  + 1;
             int last_index = result.LuckyMans.Count / (show_man_count * colCount) + 1;
             if ((result.LuckyMans.Count % (show_man_count * colCount)) == 0)
             {
@@ -497,7 +497,7 @@ namespace Obremex.LuckyDraw
                 // The caption format is fixed here and does not use CaptionFormat or the
                 // group/page toggles.
                 string caption = string.Format("{0}结果公示({1}/{2})", result.LuckyItem.Title.Caption, all_page, last_index);
-                SizeF szTitle = (SizeF)Global.Controller.MeasureString(fontTitle, caption);
+                SizeF szTitle = Global.Controller.MeasureString(fontTitle, caption);
                 int x1 = (int)(test_rectDraw.Width / 2 - szTitle.Width / 2);
                 rt.DrawText(caption, xFormatTitle, SharpDX2DHelper.toRawRect(new RectangleF(test_rectDraw.Left + x1 + draw_left, _y + draw_top, test_rectDraw.Width, test_rectDraw.Height)), xBrushTitle);
 
@@ -531,9 +531,9 @@ namespace Obremex.LuckyDraw
                     if (column.IsShow)
                     {
                         _h2 = _y;
-                        SizeF size_view1 = (SizeF)Global.Controller.MeasureString(fontExtend, column.Name);
+                        SizeF size_view1 = Global.Controller.MeasureString(fontExtend, column.Name);
 
-                        float _w = ((float)column.Width) / total_width * (float)_col_width - Global.CurSchema.ColumnHeaders.ColSpace;
+                        float _w = ((float)column.Width) / total_width * _col_width - Global.CurSchema.ColumnHeaders.ColSpace;
                         float _w1 = _w / 2 - size_view1.Width / 2;
                         // Unlike draw_direct, this path always reserves header space and draws the
                         // header names, even when headers are turned off.
@@ -562,7 +562,7 @@ namespace Obremex.LuckyDraw
                                 int order_num = show_index + 1;
 
                                 string value = column.getGoalText(man, order_num, false);
-                                SizeF size_view = (SizeF)Global.Controller.MeasureString(font, value);
+                                SizeF size_view = Global.Controller.MeasureString(font, value);
 
                                 _h2 = showRect.Bottom + show_space.Height * 2 + m * (_y1 + show_space.Height * 2);
 

@@ -90,7 +90,7 @@ namespace Obremex.LuckyDraw
                 return result;
             // A sample string is measured once to get the name line height; every row is taken to
             // have this height.
-            SizeF dnameR = (SizeF)Global.Controller.MeasureString(nameFont, "测试");
+            SizeF dnameR = Global.Controller.MeasureString(nameFont, "测试");
 
             int fp = 0;
             // Only heights are summed here, so the order set by isDescOrder does not change the
@@ -110,7 +110,7 @@ namespace Obremex.LuckyDraw
                 
                 if (this.resultArea.IsShowCaption)
                 {
-                    SizeF dsize = (SizeF)Global.Controller.MeasureString(captionFont, result1.LuckyItem.Title.Caption);
+                    SizeF dsize = Global.Controller.MeasureString(captionFont, result1.LuckyItem.Title.Caption);
                     fp = fp + 2 * this.resultArea.SpaceCaptionName + (int)(dsize.Height);
                 }
 
@@ -199,8 +199,8 @@ namespace Obremex.LuckyDraw
             LuckyFont nameFont = this.resultArea.NameFont;
             LuckyFont captionFont=this.resultArea.CaptionFont;
             LuckyFont headerFont = Global.CurSchema.ColumnHeaders.Font;
-            SizeF nextYR = (SizeF)Global.Controller.MeasureString(headerFont, "测试");
-            SizeF dnameR = (SizeF)Global.Controller.MeasureString(nameFont, "测试");
+            SizeF nextYR = Global.Controller.MeasureString(headerFont, "测试");
+            SizeF dnameR = Global.Controller.MeasureString(nameFont, "测试");
             float nameHeight = dnameR.Height + this.resultArea.SpaceName;
             float headerHeight = nextYR.Height + this.resultArea.SpaceName;
 
@@ -242,10 +242,10 @@ namespace Obremex.LuckyDraw
                 {
                     indexY = indexY + this.resultArea.SpaceCaptionName;
                     string strCaption = string.Format("{0}", result1.LuckyItem.Title.Caption);
-                    SizeF dsize = (SizeF)Global.Controller.MeasureString(captionFont, strCaption);
+                    SizeF dsize = Global.Controller.MeasureString(captionFont, strCaption);
                     float leftCaption = (int)(viewRect.Width / 2 - dsize.Width / 2);
 
-                    rt.DrawText(strCaption, textFormatCaption, SharpDX2DHelper.toRawRect(new RectangleF((float)leftCaption + viewRect.Left, (float)indexY + viewRect.Top, viewRect.Width, viewRect.Height)), textBrushCaption);
+                    rt.DrawText(strCaption, textFormatCaption, SharpDX2DHelper.toRawRect(new RectangleF(leftCaption + viewRect.Left, indexY + viewRect.Top, viewRect.Width, viewRect.Height)), textBrushCaption);
                     indexY = indexY + (int)(dsize.Height);
                 }
                 indexY = indexY + this.resultArea.SpaceCaptionName;
@@ -302,10 +302,10 @@ namespace Obremex.LuckyDraw
                             continue;
                         y1 = indexY;
                         //显示表头
-                        SizeF sizeH = (SizeF)Global.Controller.MeasureString(headerFont, extCol.Name);
+                        SizeF sizeH = Global.Controller.MeasureString(headerFont, extCol.Name);
                         // Each extend column gets a share of the column width in proportion to its
                         // Width against the total of all extend widths.
-                        float fw2 = ((float)extCol.Width / ((float)totalExtendColWidth) * (float)fp) - Global.CurSchema.ColumnHeaders.ColSpace;
+                        float fw2 = ((float)extCol.Width / totalExtendColWidth * fp) - Global.CurSchema.ColumnHeaders.ColSpace;
 
                         float leftH = fw2 / 2 - sizeH.Width / 2;
                         int top = (int)(y1 + headerHeight / 2 - (int)(sizeH.Height / 2));
@@ -327,7 +327,7 @@ namespace Obremex.LuckyDraw
                                 // on to the next column.
                                 int seq = i1 + 1 + j * totalLine;
                                 String goalName = extCol.getGoalText(goal,seq);
-                                SizeF goalSize = (SizeF)Global.Controller.MeasureString(nameFont, goalName);
+                                SizeF goalSize = Global.Controller.MeasureString(nameFont, goalName);
                                 // Rows are placed under the header at a fixed pitch of nameHeight
                                 // plus twice RowSpace.
                                 y1 = rectCol.Bottom+ 2 * fcol_space + i1 * (nameHeight + fcol_space * 2);
