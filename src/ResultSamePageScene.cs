@@ -218,9 +218,6 @@ namespace Obremex.LuckyDraw
             LuckyFont fontTitle = Global.CurSchema.LuckyItemTitle.Font;
             LuckyFont fontExtend = Global.CurSchema.ColumnHeaders.Font;
 
-            SizeF size1 = Global.Controller.MeasureString(fontExtend, "测试");
-            SizeF size = Global.Controller.MeasureString(font, "测试");
-
             this.show_y = -1;
 
             if (cur_result_index >= tmpResults.Count)
@@ -248,8 +245,6 @@ namespace Obremex.LuckyDraw
             }
             float _show_width = Global.CurSchema.ScrollArea.Layout.RectOccupy.Width;
             float _show_height1 = Global.CurSchema.ScrollArea.Layout.RectOccupy.Height - headerRowHeight;
-            int start_x = Global.CurSchema.ScrollArea.Layout.RectAuto.Left;
-            int start_y = Global.CurSchema.ScrollArea.Layout.RectAuto.Top;
 
             result1.LuckyItem.countParam(show_column_count, _show_width, _show_height1, out show_man_count, out _show_height, out max_y);
 
@@ -288,16 +283,10 @@ namespace Obremex.LuckyDraw
                 // CaptionFormat receives the prize title as {0} and the group/page label as {1}.
                 string caption = string.Format(resultArea.CaptionFormat, result1.LuckyItem.Title.Caption, showPage);
                 SizeF szTitle = Global.Controller.MeasureString(fontTitle, caption);
-                int x1 = (test_rectDraw.Width / 2);
-                float _show_width1 = szTitle.Width / 2;
-                x1 = (int)(x1 - _show_width1);
                 Global.Controller.DrawText(caption, fontTitle, new RectangleF(test_rectDraw.Left, _y, test_rectDraw.Width, szTitle.Height));
                 _y += Global.CurSchema.ColumnHeaders.RowHeight;
             }
 
-            // getColCount does not change a non-zero colCount, so this only matters if colCount
-            // were 0.
-            int col_width = (int)(((double)test_rectDraw.Width) / getColCount(colCount, li));
             int show_space_y = Global.CurSchema.ColumnHeaders.RowSpace * 1;
             int show_space_x = Global.CurSchema.ColumnHeaders.ColSpace * 1;
 
@@ -370,7 +359,6 @@ namespace Obremex.LuckyDraw
                                 int order_num = show_index + 1;
                                 string value = column.getGoalText(man, order_num, false);
 
-                                SizeF size_view = Global.Controller.MeasureString(font, value);
                                 // Row m sits below the header by twice the row spacing, with each
                                 // following row one row height plus the same spacing further down.
                                 _h2 = showRect.Bottom + show_space.Height * 2 + m * (_y1 + show_space.Height * 2);
@@ -420,9 +408,6 @@ namespace Obremex.LuckyDraw
             LuckyFont font = Global.CurSchema.ScrollArea.Font;
             LuckyFont fontTitle = Global.CurSchema.LuckyItemTitle.Font;
             LuckyFont fontExtend = Global.CurSchema.ColumnHeaders.Font;
-
-            SizeF size1 = Global.Controller.MeasureString(fontExtend, "测试");
-            SizeF size = Global.Controller.MeasureString(font, "测试");
 
             this.show_y = -1;
 
@@ -478,8 +463,6 @@ namespace Obremex.LuckyDraw
             }
             float _show_width = Global.CurSchema.ScrollArea.Layout.RectOccupy.Width;
             float _show_height1 = Global.CurSchema.ScrollArea.Layout.RectOccupy.Height - headerRowHeight;
-            int start_x = Global.CurSchema.ScrollArea.Layout.RectOccupy.Left;
-            int start_y = Global.CurSchema.ScrollArea.Layout.RectOccupy.Top;
 
             result.LuckyItem.countParam(show_column_count, _show_width, _show_height1, out show_man_count, out _show_height, out max_y);
 
@@ -504,7 +487,6 @@ namespace Obremex.LuckyDraw
                 _y += Global.CurSchema.ColumnHeaders.RowHeight;
             }
 
-            int col_width = (int)(1d * test_rectDraw.Width / getColCount(colCount, li));
             int show_space_y = Global.CurSchema.ColumnHeaders.RowSpace * 1;
             int show_space_x = Global.CurSchema.ColumnHeaders.ColSpace * 1;
 
