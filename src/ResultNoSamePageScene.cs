@@ -162,8 +162,6 @@ namespace Obremex.LuckyDraw
             LuckyFont nameFont = Global.CurSchema.ResultArea.NameFont;
             LuckyFont captionFont = Global.CurSchema.ResultArea.CaptionFont;
             LuckyFont colheader_font = Global.CurSchema.ColumnHeaders.Font;
-            SizeF sz_col = uic.MeasureString(colheader_font, "测试");
-            SizeF sz_name = uic.MeasureString(nameFont, "测试");
 
             this.show_y = -1;
             if (this.cur_result_index >= ShowResults.Count)
@@ -195,8 +193,6 @@ namespace Obremex.LuckyDraw
             }
             float caption_maxw = rect.Width;
             float items_maxh = (float)rect.Height - headerHeight - Global.CurSchema.ResultArea.VSpace;
-            int cur_x1 = Global.CurSchema.ScrollArea.Layout.RectAuto.Left;
-            int cur_y1 = Global.CurSchema.ScrollArea.Layout.RectAuto.Top;
             LuckyItem li1 = result.LuckyItem.Clone();
             li1.ColumnCount = 1;
             // rowmanCount is overwritten here with the row count that fits the caption width and
@@ -237,15 +233,12 @@ namespace Obremex.LuckyDraw
                 // CaptionFormat receives the prize caption as {0} and the page info as {1}.
                 string str1 = string.Format(resultArea.CaptionFormat, result.LuckyItem.Title.Caption, strpageinfo);
                 SizeF wstr_size1 = uic.MeasureString(captionFont, str1);
-                int cur_x0 = rectShow.Width / 2;
-                float acx = wstr_size1.Width / 2f;
                 uic.DrawText(str1, captionFont, new RectangleF(rectShow.Left, rectShow.Top, rectShow.Width, wstr_size1.Height));
                 // In this method cur_x tracks the vertical position. Showing the caption pushes
                 // the headers down by one header row height.
                 cur_x += Global.CurSchema.ColumnHeaders.RowHeight;
             }
 
-            int showmancount = (int)(1d * rectShow.Width / getColCount(colCount, li));
             int rect_space = Global.CurSchema.ColumnHeaders.RowSpace;
 
             int column_space = Global.CurSchema.ColumnHeaders.ColSpace;
@@ -318,8 +311,6 @@ namespace Obremex.LuckyDraw
                         int serialno = idx + 1;
                         string strText = ec.getGoalText(goal, serialno, false);
 
-                        SizeF szName1 = Global.Controller.MeasureString(nameFont, strText);
-
                         // Each row sits below the header with two row spacings above it. Rows are
                         // spaced by the item height plus two row spacings.
                         max_rectshow_y = col_rect.Bottom + grid_space.Height * 2 + j * (cur_goal_height + (2 * grid_space.Height));
@@ -375,7 +366,6 @@ namespace Obremex.LuckyDraw
             SizeF sz1 = Global.Controller.MeasureString(colheader_font, "测试");
             SizeF sz2 = Global.Controller.MeasureString(nameFont, "测试");
             float max_goal_height = sz2.Height + resultArea.SpaceName;
-            float all_extend_column_height = sz1.Height + resultArea.SpaceName;
 
             this.show_y = -1;
             //显示结果
@@ -432,18 +422,8 @@ namespace Obremex.LuckyDraw
             LuckyResult result = ShowResults[cur_result_index];
             float showresult_max_height = 0;
             float text_width = 0;
-            int cur_x, cur_z;
 
-            if (cur_result_man_index + this.perpage_showcount > result.LuckyMans.Count)
-            {
-                int N1 = result.LuckyMans.Count;
-            }
-            string choose_colname = "";
             int colCount = this.fixedColCount;
-            if (string.IsNullOrEmpty(choose_colname))
-            {
-                string nodes1 = result.LuckyItem.Title.Caption;
-            }
             LuckyItem lia = result.LuckyItem;
             // With no fixed column count, the smaller of the per-group count and the item's
             // ColumnCount is used.
@@ -483,14 +463,7 @@ namespace Obremex.LuckyDraw
                 showresult_max_height = showresult_max_height + (int)wstr_size1.Height;
             }
 
-            int showmancount = (int)((double)rectShow.Width / getColCount(colCount, lia));
-            int rowmanCount = result.LuckyMans.Count / getColCount(colCount, lia) + (result.LuckyMans.Count % getColCount(colCount, lia) != 0 ? 1 : 0);
-            float goal_height = sz2.Height;
-            cur_x = 0;
-            cur_z = resultArea.SpaceName;
             int column_space = Global.CurSchema.ColumnHeaders.ColSpace;
-            text_width = Global.CurSchema.Button.Layout.RectOccupy.Width;
-            int space_y = Global.CurSchema.Button.Layout.RectOccupy.Top - Global.CurSchema.LuckyItemTitle.Layout.RectOccupy.Bottom + Global.CurSchema.ColumnHeaders.RowSpace;
             if (colCount == 0)
             {
                 colCount = 1;
