@@ -108,16 +108,6 @@ namespace Obremex.LuckyDraw
             tbxRowSpace.Text = Global.CurSchema.ColumnHeaders.RowSpace.ToString();
             tbxColSpace.Text = Global.CurSchema.ColumnHeaders.ColSpace.ToString();
             tbxGridSpace.Text = Global.CurSchema.ColumnHeaders.GridSpace.ToString();
-
-            var dir = new System.Collections.Generic.List<Dictionary>();
-            dir.Add(new Dictionary() { Name = "请选择", Value = "None" });
-            dir.Add(new Dictionary() { Name = "仅随机号码", Value = "Number" });
-            dir.Add(new Dictionary() { Name = "仅姓名", Value = "Name" });
-            dir.Add(new Dictionary() { Name = "仅身份证", Value = "IDCard" });
-            dir.Add(new Dictionary() { Name = "仅手机号", Value = "Mobile" });
-            dir.Add(new Dictionary() { Name = "姓名+身份证", Value = "NameIDCard" });
-            dir.Add(new Dictionary() { Name = "姓名+手机号", Value = "NameMobile" });
-            dir.Add(new Dictionary() { Name = "姓名+身份证+手机号", Value = "NameIDCardMobile" });
         }
 
         /// <summary>
@@ -138,7 +128,6 @@ namespace Obremex.LuckyDraw
                     {
                         int.TryParse(dgvColumn.Rows[i].Cells[Index_Width].Value.ToString(), out width);
                     }
-                    int width2 = width;
                     string name = "";
                     if (dgvColumn.Rows[i].Cells[Index_Name].Value != null)
                     {
@@ -167,7 +156,7 @@ namespace Obremex.LuckyDraw
 
                     ExtendColumn col = Global.CurSchema.ColumnHeaders.ExtendColumns[i];
                     col.Name = name;
-                    col.Width = width2;
+                    col.Width = width;
                     col.DataFrom = dataFrom;
                     col.IsShow = isShow;
                     col.OwnerFont = font;
