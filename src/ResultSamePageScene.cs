@@ -100,9 +100,9 @@ namespace Obremex.LuckyDraw
 
         public override void draw_direct(Rectangle rect, object param1 = null, object param2 = null)
         {
-            Rectangle test_rectDraw = new Rectangle(0, 0, resultArea.Layout.RectAuto.Width, resultArea.Layout.RectAuto.Height);
+            Rectangle rectDraw = new Rectangle(0, 0, resultArea.Layout.RectAuto.Width, resultArea.Layout.RectAuto.Height);
             
-            test_rectDraw = rect;
+            rectDraw = rect;
 
             if (this.StopScroll)
             {
@@ -111,7 +111,7 @@ namespace Obremex.LuckyDraw
                 if (control != null && Global.CurSchema.IsShowScrollTip)
                 {
                     control.DrawText(msg_top, Global.schemaManager.lfTip,
-                    new RectangleF(test_rectDraw.Left, test_rectDraw.Top, test_rectDraw.Width, test_rectDraw.Height));
+                    new RectangleF(rectDraw.Left, rectDraw.Top, rectDraw.Width, rectDraw.Height));
 
                 }
                 // While scrolling is stopped, the timer is reset on every frame, so no page turn
@@ -211,8 +211,8 @@ namespace Obremex.LuckyDraw
             #endregion
             // Paging state is advanced before the empty-size check, so the timer keeps turning
             // pages even when nothing is drawn.
-            if (test_rectDraw.Width <= 0) return;
-            if (test_rectDraw.Height <= 0) return;
+            if (rectDraw.Width <= 0) return;
+            if (rectDraw.Height <= 0) return;
 
             LuckyFont font = Global.CurSchema.ScrollArea.Font;
             LuckyFont fontTitle = Global.CurSchema.LuckyItemTitle.Font;
@@ -226,17 +226,17 @@ namespace Obremex.LuckyDraw
                 cur_result_man_index = 0;
             }
 
-            float _y = test_rectDraw.Top;
-            float max_y = 0;
-            float _show_height = 0;
+            float _y = rectDraw.Top;
+            float row_height = 0;
+            float _item_col_width = 0;
 
             Size show_space = new Size(Global.CurSchema.ColumnHeaders.ColSpace, Global.CurSchema.ColumnHeaders.RowSpace);
 
-            int show_column_count = li.ShowCount;
+            int show_count = li.ShowCount;
             // Rows per column are rounded up from ShowCount over the column count: 10 slots in 3
             // columns gives 3 + 1 = 4 rows. countParam below overwrites this value from the layout
             // size.
-            int show_man_count = show_column_count / colCount + ((show_column_count % colCount) != 0 ? 1 : 0);
+            int show_man_count = show_count / colCount + ((show_count % colCount) != 0 ? 1 : 0);
 
             var headerRowHeight = Global.CurSchema.ColumnHeaders.RowHeight;
             if (!Global.CurSchema.ColumnHeaders.IsShowHeader)
@@ -246,18 +246,18 @@ namespace Obremex.LuckyDraw
             float _show_width = Global.CurSchema.ScrollArea.Layout.RectOccupy.Width;
             float _show_height1 = Global.CurSchema.ScrollArea.Layout.RectOccupy.Height - headerRowHeight;
 
-            result1.LuckyItem.countParam(show_column_count, _show_width, _show_height1, out show_man_count, out _show_height, out max_y);
+            result1.LuckyItem.countParam(show_count, _show_width, _show_height1, out show_man_count, out _item_col_width, out row_height);
 
             // Page number is one-based and comes from the first winner index shown: with 4 rows
             // and 3 columns, index 24 gives 24 / 12 + 1 = 3.
-            int all_page = cur_result_man_index / (show_man_count * colCount) + 1;
+            int cur_pageIndex = cur_result_man_index / (show_man_count * colCount) + 1;
             // Total pages round up the winner count: 25 winners at 12 per page gives 25 / 12 + 1 =
             // 3, and 24 winners gives 24 / 12 + 1 - 1 = 2. Zero winners gives 0 pages while the
             // page number still reads 1.
-            int last_index = result1.LuckyMans.Count / (show_man_count * colCount) + 1;
+            int total_pageIndex = result1.LuckyMans.Count / (show_man_count * colCount) + 1;
             if ((result1.LuckyMans.Count % (show_man_count * colCount)) == 0)
             {
-                last_index -= 1;
+                total_pageIndex -= 1;
             }
 
             if (resultArea.IsShowCaption)
@@ -270,7 +270,7 @@ namespace Obremex.LuckyDraw
                 // The separator is added only when a group label exists. If both labels are
                 // hidden, the bracket text is dropped entirely.
                 string page = string.IsNullOrEmpty(group) ? "" : " - ";
-                page += string.Format("第{0}/{1}页", all_page, last_index);
+                page += string.Format("第{0}/{1}页", cur_pageIndex, total_pageIndex);
                 if (!resultArea.IsShowPage)
                 {
                     page = "";
@@ -283,7 +283,7 @@ namespace Obremex.LuckyDraw
                 // CaptionFormat receives the prize title as {0} and the group/page label as {1}.
                 string caption = string.Format(resultArea.CaptionFormat, result1.LuckyItem.Title.Caption, showPage);
                 SizeF szTitle = Global.Controller.MeasureString(fontTitle, caption);
-                Global.Controller.DrawText(caption, fontTitle, new RectangleF(test_rectDraw.Left, _y, test_rectDraw.Width, szTitle.Height));
+                Global.Controller.DrawText(caption, fontTitle, new RectangleF(rectDraw.Left, _y, rectDraw.Width, szTitle.Height));
                 _y += Global.CurSchema.ColumnHeaders.RowHeight;
             }
 
@@ -297,9 +297,9 @@ namespace Obremex.LuckyDraw
             // Each column's width is the drawing width minus the gaps between columns, divided
             // evenly, minus the column spacing. For example, 1000 wide, 3 columns and a gap of 20
             // gives (1000 - 40) / 3 - ColSpace.
-            float _col_width = (test_rectDraw.Width - (colCount - 1) * Global.CurSchema.ColumnHeaders.GridSpace) / colCount - show_space_x;
+            float _col_width = (rectDraw.Width - (colCount - 1) * Global.CurSchema.ColumnHeaders.GridSpace) / colCount - show_space_x;
             int idxMan = cur_result_man_index;
-            float _h2 = 0;
+            float _cur_y = 0;
             float maxYPoint = 0;
             // 开始统一书写列头
 
@@ -310,38 +310,38 @@ namespace Obremex.LuckyDraw
             {
                 // Columns are placed side by side with one gap between neighbours. _x then moves
                 // inside the column as each extension column is laid out.
-                float _x = c * _col_width + c * Global.CurSchema.ColumnHeaders.GridSpace + test_rectDraw.Left;
+                float _x = c * _col_width + c * Global.CurSchema.ColumnHeaders.GridSpace + rectDraw.Left;
                 // 书写扩展列
                 for (int extCol = 0; extCol < 10; extCol++)
                 {
                     ExtendColumn column = Global.CurSchema.ColumnHeaders.ExtendColumns[extCol];
                     if (column.IsShow)
                     {
-                        _h2 = _y;
+                        _cur_y = _y;
                         SizeF size_view1 = Global.Controller.MeasureString(fontExtend, column.Name);
 
                         // An extension column's share of the column width is proportional to its
                         // configured width against the total of all extension widths.
                         float _w = ((float)column.Width) / total_width * _col_width - Global.CurSchema.ColumnHeaders.ColSpace;
                         float _w1 = _w / 2 - size_view1.Width / 2;
-                        int tmp_height = (int)_h2;
-                        RectangleF showRect = new RectangleF(_x, _h2, _w, 0);
+                        int header_y = (int)_cur_y;
+                        RectangleF showRect = new RectangleF(_x, _cur_y, _w, 0);
                         if (Global.CurSchema.ColumnHeaders.IsShowHeader)
                         {
                             // The header text is centred vertically within the header row, minus
                             // the row spacing.
-                            tmp_height = (int)(_h2 + (headerRowHeight - show_space.Height) / 2 - (int)(size_view1.Height / 2.0f));
-                            showRect = new RectangleF(_x, _h2, _w, headerRowHeight);
+                            header_y = (int)(_cur_y + (headerRowHeight - show_space.Height) / 2 - (int)(size_view1.Height / 2.0f));
+                            showRect = new RectangleF(_x, _cur_y, _w, headerRowHeight);
                             if (Global.CurSchema.BGEffect.IsShowBGAlpha)
                             {
                                 Global.Controller.FillRectangle(Global.CurSchema.BGEffect.BGColor, showRect);
                             }
-                            Global.Controller.DrawText(column.Name, fontExtend, new RectangleF(_x + _w1, tmp_height, size_view1.Width, size_view1.Height));
+                            Global.Controller.DrawText(column.Name, fontExtend, new RectangleF(_x + _w1, header_y, size_view1.Width, size_view1.Height));
                         }
 
-                        // Row height is max_y from countParam minus twice the row spacing, which
-                        // is added back as the gap between rows.
-                        float _y1 = max_y - show_space_y * 2;
+                        // The cell height is row_height from countParam minus twice the row spacing,
+                        // which is added back as the gap between rows.
+                        float _cell_height = row_height - show_space_y * 2;
 
                         for (int m = 0; m < show_man_count; m++)
                         {
@@ -361,15 +361,15 @@ namespace Obremex.LuckyDraw
 
                                 // Row m sits below the header by twice the row spacing, with each
                                 // following row one row height plus the same spacing further down.
-                                _h2 = showRect.Bottom + show_space.Height * 2 + m * (_y1 + show_space.Height * 2);
+                                _cur_y = showRect.Bottom + show_space.Height * 2 + m * (_cell_height + show_space.Height * 2);
 
-                                RectangleF fRect22 = new RectangleF(_x, _h2, _w, _y1);
+                                RectangleF fRect22 = new RectangleF(_x, _cur_y, _w, _cell_height);
 
                                 if (Global.CurSchema.BGEffect.IsShowBGAlpha)
                                 {
                                     Global.Controller.FillRectangle(Global.CurSchema.BGEffect.BGColor, fRect22);
                                 }
-                                RectangleF fRect = new RectangleF(_x, _h2 - 2 * show_space.Height, _w, _y1);
+                                RectangleF fRect = new RectangleF(_x, _cur_y - 2 * show_space.Height, _w, _cell_height);
                                 if (column.OwnerFont == null)
                                 {
                                     PointF p11 = font.getPosition(fRect, new SizeF(fRect22.Width, fRect22.Height));
@@ -384,8 +384,8 @@ namespace Obremex.LuckyDraw
                                 }
                             }
                         }
-                        _h2 += max_y;
-                        maxYPoint = Math.Max(_h2, maxYPoint);
+                        _cur_y += row_height;
+                        maxYPoint = Math.Max(_cur_y, maxYPoint);
                         _x = showRect.Right + show_space_x;
                     }
                 }
@@ -400,9 +400,9 @@ namespace Obremex.LuckyDraw
             int draw_top = 0;
             int width = resultArea.Layout.RectOccupy.Width;
             int height = resultArea.Layout.RectOccupy.Height;
-            Rectangle test_rectDraw = new Rectangle(draw_left, draw_top, width, height);
-            if (test_rectDraw.Width <= 0) return;
-            if (test_rectDraw.Height <= 0) return;
+            Rectangle rectDraw = new Rectangle(draw_left, draw_top, width, height);
+            if (rectDraw.Width <= 0) return;
+            if (rectDraw.Height <= 0) return;
             List<LuckyResult> tmpResults = mergeResult(); 
             if (tmpResults.Count == 0) return;
             LuckyFont font = Global.CurSchema.ScrollArea.Font;
@@ -443,8 +443,8 @@ namespace Obremex.LuckyDraw
             // This path is drawn at the target origin and takes the column count straight from the
             // prize; a ColumnCount of 0 falls back to 1 before any division.
             float _y = 0 ;
-            float max_y = 0;
-            float _show_height = 0;
+            float row_height = 0;
+            float _item_col_width = 0;
 
             int colCount = li.ColumnCount;
             if (colCount == 0)
@@ -453,8 +453,8 @@ namespace Obremex.LuckyDraw
             }
             Size show_space = new Size(Global.CurSchema.ColumnHeaders.ColSpace, Global.CurSchema.ColumnHeaders.RowSpace);
 
-            int show_column_count = li.ShowCount;
-            int show_man_count = show_column_count / colCount + ((show_column_count % colCount) != 0 ? 1 : 0);
+            int show_count = li.ShowCount;
+            int show_man_count = show_count / colCount + ((show_count % colCount) != 0 ? 1 : 0);
 
             var headerRowHeight = Global.CurSchema.ColumnHeaders.RowHeight;
             if (!Global.CurSchema.ColumnHeaders.IsShowHeader)
@@ -464,25 +464,25 @@ namespace Obremex.LuckyDraw
             float _show_width = Global.CurSchema.ScrollArea.Layout.RectOccupy.Width;
             float _show_height1 = Global.CurSchema.ScrollArea.Layout.RectOccupy.Height - headerRowHeight;
 
-            result.LuckyItem.countParam(show_column_count, _show_width, _show_height1, out show_man_count, out _show_height, out max_y);
+            result.LuckyItem.countParam(show_count, _show_width, _show_height1, out show_man_count, out _item_col_width, out row_height);
 
             // Pages here are counted the same way as in draw_direct, but this path has no timer
             // and does not change the prize.
-            int all_page = cur_result_man_index / (show_man_count * colCount)  + 1;
-            int last_index = result.LuckyMans.Count / (show_man_count * colCount) + 1;
+            int cur_pageIndex = cur_result_man_index / (show_man_count * colCount)  + 1;
+            int total_pageIndex = result.LuckyMans.Count / (show_man_count * colCount) + 1;
             if ((result.LuckyMans.Count % (show_man_count * colCount)) == 0)
             {
-                last_index -= 1;
+                total_pageIndex -= 1;
             }
 
             if (resultArea.IsShowCaption)
             {
                 // The caption format is fixed here and does not use CaptionFormat or the
                 // group/page toggles.
-                string caption = string.Format("{0}结果公示({1}/{2})", result.LuckyItem.Title.Caption, all_page, last_index);
+                string caption = string.Format("{0}结果公示({1}/{2})", result.LuckyItem.Title.Caption, cur_pageIndex, total_pageIndex);
                 SizeF szTitle = Global.Controller.MeasureString(fontTitle, caption);
-                int x1 = (int)(test_rectDraw.Width / 2 - szTitle.Width / 2);
-                rt.DrawText(caption, xFormatTitle, SharpDX2DHelper.toRawRect(new RectangleF(test_rectDraw.Left + x1 + draw_left, _y + draw_top, test_rectDraw.Width, test_rectDraw.Height)), xBrushTitle);
+                int x1 = (int)(rectDraw.Width / 2 - szTitle.Width / 2);
+                rt.DrawText(caption, xFormatTitle, SharpDX2DHelper.toRawRect(new RectangleF(rectDraw.Left + x1 + draw_left, _y + draw_top, rectDraw.Width, rectDraw.Height)), xBrushTitle);
 
                 _y += Global.CurSchema.ColumnHeaders.RowHeight;
             }
@@ -494,9 +494,9 @@ namespace Obremex.LuckyDraw
             {
                 colCount = 1;
             }
-            float _col_width  = (test_rectDraw.Width - (colCount  - 1) * Global.CurSchema.ColumnHeaders.GridSpace) / colCount - show_space_x;
+            float _col_width  = (rectDraw.Width - (colCount  - 1) * Global.CurSchema.ColumnHeaders.GridSpace) / colCount - show_space_x;
             int idxMan = cur_result_man_index;
-            float _h2 = 0;
+            float _cur_y = 0;
             float maxYPoint = 0;
             // 开始统一书写列头
 
@@ -512,23 +512,23 @@ namespace Obremex.LuckyDraw
                     ExtendColumn column = Global.CurSchema.ColumnHeaders.ExtendColumns[extCol];
                     if (column.IsShow)
                     {
-                        _h2 = _y;
+                        _cur_y = _y;
                         SizeF size_view1 = Global.Controller.MeasureString(fontExtend, column.Name);
 
                         float _w = ((float)column.Width) / total_width * _col_width - Global.CurSchema.ColumnHeaders.ColSpace;
                         float _w1 = _w / 2 - size_view1.Width / 2;
                         // Unlike draw_direct, this path always reserves header space and draws the
                         // header names, even when headers are turned off.
-                        int tmp_height = (int)( _h2 + (headerRowHeight - show_space.Height) / 2 - (int)(size_view1.Height / 2.0f) );
-                        RectangleF showRect = new RectangleF(_x, _h2, _w, headerRowHeight);
+                        int header_y = (int)( _cur_y + (headerRowHeight - show_space.Height) / 2 - (int)(size_view1.Height / 2.0f) );
+                        RectangleF showRect = new RectangleF(_x, _cur_y, _w, headerRowHeight);
                         if (Global.CurSchema.BGEffect.IsShowBGAlpha)
                         {
                             rt.FillRectangle(SharpDX2DHelper.toRawRect(showRect), xBGColor);
                         }
 
-                        rt.DrawText(column.Name, xFormatExtend, SharpDX2DHelper.toRawRect(new RectangleF(_x + _w1 + draw_left, tmp_height + draw_top, test_rectDraw.Width, test_rectDraw.Height)), xBrushExtend);
+                        rt.DrawText(column.Name, xFormatExtend, SharpDX2DHelper.toRawRect(new RectangleF(_x + _w1 + draw_left, header_y + draw_top, rectDraw.Width, rectDraw.Height)), xBrushExtend);
 
-                        float _y1 = max_y - show_space_y * 2;
+                        float _cell_height = row_height - show_space_y * 2;
 
                         for (int m = 0; m < show_man_count; m++)
                         {
@@ -546,15 +546,15 @@ namespace Obremex.LuckyDraw
                                 string value = column.getGoalText(man, order_num, false);
                                 SizeF size_view = Global.Controller.MeasureString(font, value);
 
-                                _h2 = showRect.Bottom + show_space.Height * 2 + m * (_y1 + show_space.Height * 2);
+                                _cur_y = showRect.Bottom + show_space.Height * 2 + m * (_cell_height + show_space.Height * 2);
 
-                                RectangleF fRect22 = new RectangleF(_x, _h2, _w, _y1);
+                                RectangleF fRect22 = new RectangleF(_x, _cur_y, _w, _cell_height);
 
                                 if (Global.CurSchema.BGEffect.IsShowBGAlpha)
                                 {
                                     rt.FillRectangle(SharpDX2DHelper.toRawRect(fRect22), xBGColor);
                                 }
-                                RectangleF fRect = new RectangleF(_x, _h2 - 2 * show_space.Height, _w, _y1);
+                                RectangleF fRect = new RectangleF(_x, _cur_y - 2 * show_space.Height, _w, _cell_height);
                                 if (column.OwnerFont == null)
                                 {
                                     PointF p11 = font.getPosition(fRect, new SizeF(size_view.Width, size_view.Height));
@@ -567,8 +567,8 @@ namespace Obremex.LuckyDraw
                                 }
                             }
                         }
-                        _h2 += max_y;
-                        maxYPoint = Math.Max(_h2, maxYPoint);
+                        _cur_y += row_height;
+                        maxYPoint = Math.Max(_cur_y, maxYPoint);
                         _x = showRect.Right + show_space_x;
                     }
                 }
