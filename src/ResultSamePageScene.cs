@@ -88,9 +88,9 @@ namespace Obremex.LuckyDraw
         public override Size2F count_size(SharpDX.DirectWrite.Factory factory_dw, object param1 = null, object param2 = null)
         {
             LuckyFont fontTitle = this.resultArea.CaptionFont;
-            SizeF size1 = Global.Controller.MeasureString(fontTitle, "测试");
+            SizeF titleSize = Global.Controller.MeasureString(fontTitle, "测试");
 
-            Size2F sizeF = new Size2F(this.resultArea.Layout.RectOccupy.Width, this.resultArea.Layout.RectOccupy.Height + size1.Height);
+            Size2F sizeF = new Size2F(this.resultArea.Layout.RectOccupy.Width, this.resultArea.Layout.RectOccupy.Height + titleSize.Height);
             return sizeF;
         }
 
@@ -138,12 +138,12 @@ namespace Obremex.LuckyDraw
                 cur_result_man_index = 0;
             }
 
-            LuckyResult result1 = tmpResults[cur_result_index];
+            LuckyResult result = tmpResults[cur_result_index];
 
             // A higher scroll speed shortens the interval: speed 0 gives 9 s and speed 2 gives 5
             // s. Speed 4 and above is clamped to 1 s.
             int sec = Math.Max(1, 9 - 2 * Global.CurSchema.ResultScrollSpeed);
-            LuckyItem li = result1.LuckyItem;
+            LuckyItem li = result.LuckyItem;
             // colCount always starts at 0, so this branch always runs. It takes the smaller of
             // ColumnCount and PerGroupCount, and 0 becomes 1 so it can be used as a divisor.
             int colCount = 0;
@@ -167,8 +167,8 @@ namespace Obremex.LuckyDraw
             if (spDuring.TotalSeconds > sec)
             {
                 //分页：
-                //  当(cur_result_man_index + last_page_showcount) - (result1.LuckyMans.Count - 1) >= 0时，进行下一节点输出：
-                if ((cur_result_man_index + last_page_showcount) - (result1.LuckyMans.Count - 1) >= 0)
+                //  当(cur_result_man_index + last_page_showcount) - (result.LuckyMans.Count - 1) >= 0时，进行下一节点输出：
+                if ((cur_result_man_index + last_page_showcount) - (result.LuckyMans.Count - 1) >= 0)
                 {
                     cur_result_index += 1;
                     cur_result_man_index = 0;
@@ -205,8 +205,8 @@ namespace Obremex.LuckyDraw
                 }
             }
             // The turn above may have moved on to another prize; this frame draws that prize.
-            result1 = tmpResults[cur_result_index];
-            li = result1.LuckyItem;
+            result = tmpResults[cur_result_index];
+            li = result.LuckyItem;
             colCount = Math.Max(1, Math.Min(li.ColumnCount, li.PerGroupCount));
             #endregion
             // Paging state is advanced before the empty-size check, so the timer keeps turning
@@ -244,9 +244,9 @@ namespace Obremex.LuckyDraw
                 headerRowHeight = 0;
             }
             float _show_width = Global.CurSchema.ScrollArea.Layout.RectOccupy.Width;
-            float _show_height1 = Global.CurSchema.ScrollArea.Layout.RectOccupy.Height - headerRowHeight;
+            float _rows_height = Global.CurSchema.ScrollArea.Layout.RectOccupy.Height - headerRowHeight;
 
-            result1.LuckyItem.countParam(show_count, _show_width, _show_height1, out show_man_count, out _item_col_width, out row_height);
+            result.LuckyItem.countParam(show_count, _show_width, _rows_height, out show_man_count, out _item_col_width, out row_height);
 
             // Page number is one-based and comes from the first winner index shown: with 4 rows
             // and 3 columns, index 24 gives 24 / 12 + 1 = 3.
@@ -254,8 +254,8 @@ namespace Obremex.LuckyDraw
             // Total pages round up the winner count: 25 winners at 12 per page gives 25 / 12 + 1 =
             // 3, and 24 winners gives 24 / 12 + 1 - 1 = 2. Zero winners gives 0 pages while the
             // page number still reads 1.
-            int total_pageIndex = result1.LuckyMans.Count / (show_man_count * colCount) + 1;
-            if ((result1.LuckyMans.Count % (show_man_count * colCount)) == 0)
+            int total_pageIndex = result.LuckyMans.Count / (show_man_count * colCount) + 1;
+            if ((result.LuckyMans.Count % (show_man_count * colCount)) == 0)
             {
                 total_pageIndex -= 1;
             }
@@ -281,7 +281,7 @@ namespace Obremex.LuckyDraw
                     showPage = "";
                 }
                 // CaptionFormat receives the prize title as {0} and the group/page label as {1}.
-                string caption = string.Format(resultArea.CaptionFormat, result1.LuckyItem.Title.Caption, showPage);
+                string caption = string.Format(resultArea.CaptionFormat, result.LuckyItem.Title.Caption, showPage);
                 SizeF szTitle = Global.Controller.MeasureString(fontTitle, caption);
                 Global.Controller.DrawText(caption, fontTitle, new RectangleF(rectDraw.Left, _y, rectDraw.Width, szTitle.Height));
                 _y += Global.CurSchema.ColumnHeaders.RowHeight;
@@ -318,25 +318,25 @@ namespace Obremex.LuckyDraw
                     if (column.IsShow)
                     {
                         _cur_y = _y;
-                        SizeF size_view1 = Global.Controller.MeasureString(fontExtend, column.Name);
+                        SizeF size_header = Global.Controller.MeasureString(fontExtend, column.Name);
 
                         // An extension column's share of the column width is proportional to its
                         // configured width against the total of all extension widths.
                         float _w = ((float)column.Width) / total_width * _col_width - Global.CurSchema.ColumnHeaders.ColSpace;
-                        float _w1 = _w / 2 - size_view1.Width / 2;
+                        float _header_offset = _w / 2 - size_header.Width / 2;
                         int header_y = (int)_cur_y;
                         RectangleF showRect = new RectangleF(_x, _cur_y, _w, 0);
                         if (Global.CurSchema.ColumnHeaders.IsShowHeader)
                         {
                             // The header text is centred vertically within the header row, minus
                             // the row spacing.
-                            header_y = (int)(_cur_y + (headerRowHeight - show_space.Height) / 2 - (int)(size_view1.Height / 2.0f));
+                            header_y = (int)(_cur_y + (headerRowHeight - show_space.Height) / 2 - (int)(size_header.Height / 2.0f));
                             showRect = new RectangleF(_x, _cur_y, _w, headerRowHeight);
                             if (Global.CurSchema.BGEffect.IsShowBGAlpha)
                             {
                                 Global.Controller.FillRectangle(Global.CurSchema.BGEffect.BGColor, showRect);
                             }
-                            Global.Controller.DrawText(column.Name, fontExtend, new RectangleF(_x + _w1, header_y, size_view1.Width, size_view1.Height));
+                            Global.Controller.DrawText(column.Name, fontExtend, new RectangleF(_x + _header_offset, header_y, size_header.Width, size_header.Height));
                         }
 
                         // The cell height is row_height from countParam minus twice the row spacing,
@@ -347,14 +347,14 @@ namespace Obremex.LuckyDraw
                         {
                             // 得到显示人员的索引号
                             int show_index = idxMan + c * show_man_count + m;
-                            if (show_index <= result1.LuckyMans.Count - 1)
+                            if (show_index <= result.LuckyMans.Count - 1)
                             {
                                 // Each visible column overwrites this value, so after the loops it
                                 // holds the offset of the last winner drawn on the page. The page
                                 // turn above depends on it.
                                 last_page_showcount = c * show_man_count + m;
 
-                                Model.Goal man = result1.LuckyMans[show_index];
+                                Model.Goal man = result.LuckyMans[show_index];
                                 // 计算显示的文本
                                 int order_num = show_index + 1;
                                 string value = column.getGoalText(man, order_num, false);
@@ -363,24 +363,24 @@ namespace Obremex.LuckyDraw
                                 // following row one row height plus the same spacing further down.
                                 _cur_y = showRect.Bottom + show_space.Height * 2 + m * (_cell_height + show_space.Height * 2);
 
-                                RectangleF fRect22 = new RectangleF(_x, _cur_y, _w, _cell_height);
+                                RectangleF cellRect = new RectangleF(_x, _cur_y, _w, _cell_height);
 
                                 if (Global.CurSchema.BGEffect.IsShowBGAlpha)
                                 {
-                                    Global.Controller.FillRectangle(Global.CurSchema.BGEffect.BGColor, fRect22);
+                                    Global.Controller.FillRectangle(Global.CurSchema.BGEffect.BGColor, cellRect);
                                 }
                                 RectangleF fRect = new RectangleF(_x, _cur_y - 2 * show_space.Height, _w, _cell_height);
                                 if (column.OwnerFont == null)
                                 {
-                                    PointF p11 = font.getPosition(fRect, new SizeF(fRect22.Width, fRect22.Height));
-                                    Global.Controller.DrawText(value, font, new RectangleF(p11.X, p11.Y, fRect22.Width, fRect22.Height));
+                                    PointF textPos = font.getPosition(fRect, new SizeF(cellRect.Width, cellRect.Height));
+                                    Global.Controller.DrawText(value, font, new RectangleF(textPos.X, textPos.Y, cellRect.Width, cellRect.Height));
                                 }
                                 else
                                 {
-                                    PointF p11 = column.OwnerFont.getPosition(fRect, new SizeF(fRect22.Width, fRect22.Height));
+                                    PointF textPos = column.OwnerFont.getPosition(fRect, new SizeF(cellRect.Width, cellRect.Height));
                                     // OwnerFont changes only the alignment. The text is still
                                     // drawn with the scroll area font.
-                                    Global.Controller.DrawText(value, font, new RectangleF(p11.X, p11.Y, fRect22.Width, fRect22.Height));
+                                    Global.Controller.DrawText(value, font, new RectangleF(textPos.X, textPos.Y, cellRect.Width, cellRect.Height));
                                 }
                             }
                         }
@@ -462,9 +462,9 @@ namespace Obremex.LuckyDraw
                 headerRowHeight = 0;
             }
             float _show_width = Global.CurSchema.ScrollArea.Layout.RectOccupy.Width;
-            float _show_height1 = Global.CurSchema.ScrollArea.Layout.RectOccupy.Height - headerRowHeight;
+            float _rows_height = Global.CurSchema.ScrollArea.Layout.RectOccupy.Height - headerRowHeight;
 
-            result.LuckyItem.countParam(show_count, _show_width, _show_height1, out show_man_count, out _item_col_width, out row_height);
+            result.LuckyItem.countParam(show_count, _show_width, _rows_height, out show_man_count, out _item_col_width, out row_height);
 
             // Pages here are counted the same way as in draw_direct, but this path has no timer
             // and does not change the prize.
@@ -513,20 +513,20 @@ namespace Obremex.LuckyDraw
                     if (column.IsShow)
                     {
                         _cur_y = _y;
-                        SizeF size_view1 = Global.Controller.MeasureString(fontExtend, column.Name);
+                        SizeF size_header = Global.Controller.MeasureString(fontExtend, column.Name);
 
                         float _w = ((float)column.Width) / total_width * _col_width - Global.CurSchema.ColumnHeaders.ColSpace;
-                        float _w1 = _w / 2 - size_view1.Width / 2;
+                        float _header_offset = _w / 2 - size_header.Width / 2;
                         // Unlike draw_direct, this path always reserves header space and draws the
                         // header names, even when headers are turned off.
-                        int header_y = (int)( _cur_y + (headerRowHeight - show_space.Height) / 2 - (int)(size_view1.Height / 2.0f) );
+                        int header_y = (int)( _cur_y + (headerRowHeight - show_space.Height) / 2 - (int)(size_header.Height / 2.0f) );
                         RectangleF showRect = new RectangleF(_x, _cur_y, _w, headerRowHeight);
                         if (Global.CurSchema.BGEffect.IsShowBGAlpha)
                         {
                             rt.FillRectangle(SharpDX2DHelper.toRawRect(showRect), xBGColor);
                         }
 
-                        rt.DrawText(column.Name, xFormatExtend, SharpDX2DHelper.toRawRect(new RectangleF(_x + _w1 + draw_left, header_y + draw_top, rectDraw.Width, rectDraw.Height)), xBrushExtend);
+                        rt.DrawText(column.Name, xFormatExtend, SharpDX2DHelper.toRawRect(new RectangleF(_x + _header_offset + draw_left, header_y + draw_top, rectDraw.Width, rectDraw.Height)), xBrushExtend);
 
                         float _cell_height = row_height - show_space_y * 2;
 
@@ -548,22 +548,22 @@ namespace Obremex.LuckyDraw
 
                                 _cur_y = showRect.Bottom + show_space.Height * 2 + m * (_cell_height + show_space.Height * 2);
 
-                                RectangleF fRect22 = new RectangleF(_x, _cur_y, _w, _cell_height);
+                                RectangleF cellRect = new RectangleF(_x, _cur_y, _w, _cell_height);
 
                                 if (Global.CurSchema.BGEffect.IsShowBGAlpha)
                                 {
-                                    rt.FillRectangle(SharpDX2DHelper.toRawRect(fRect22), xBGColor);
+                                    rt.FillRectangle(SharpDX2DHelper.toRawRect(cellRect), xBGColor);
                                 }
                                 RectangleF fRect = new RectangleF(_x, _cur_y - 2 * show_space.Height, _w, _cell_height);
                                 if (column.OwnerFont == null)
                                 {
-                                    PointF p11 = font.getPosition(fRect, new SizeF(size_view.Width, size_view.Height));
-                                    rt.DrawText(value, xFormat, SharpDX2DHelper.toRawRect(new RectangleF(p11.X + draw_left, p11.Y + draw_top, fRect22.Width, fRect22.Height)), xBrush);
+                                    PointF textPos = font.getPosition(fRect, new SizeF(size_view.Width, size_view.Height));
+                                    rt.DrawText(value, xFormat, SharpDX2DHelper.toRawRect(new RectangleF(textPos.X + draw_left, textPos.Y + draw_top, cellRect.Width, cellRect.Height)), xBrush);
                                 }
                                 else
                                 {
-                                    PointF p11 = column.OwnerFont.getPosition(fRect, new SizeF(size_view.Width, size_view.Height));
-                                    rt.DrawText(value, xFormat, SharpDX2DHelper.toRawRect(new RectangleF(p11.X + draw_left, p11.Y + draw_top, fRect22.Width, fRect22.Height)), xBrush);
+                                    PointF textPos = column.OwnerFont.getPosition(fRect, new SizeF(size_view.Width, size_view.Height));
+                                    rt.DrawText(value, xFormat, SharpDX2DHelper.toRawRect(new RectangleF(textPos.X + draw_left, textPos.Y + draw_top, cellRect.Width, cellRect.Height)), xBrush);
                                 }
                             }
                         }
