@@ -123,11 +123,11 @@ namespace Obremex.LuckyDraw
             LuckyResult result = ShowResults[cur_result_index];
             // This is the number of seconds between page turns. Speed 0 gives 9, 1 gives 7, 2
             // gives 5, 3 gives 3, and 4 or more is clamped to 1.
-            int SendInterval = Math.Max(1, 9 - (2 * Global.CurSchema.ResultScrollSpeed));
+            int turnSeconds = Math.Max(1, 9 - (2 * Global.CurSchema.ResultScrollSpeed));
             LuckyItem li = result.LuckyItem;
             int colCount = this.fixedColCount;
             var ts = DateTime.Now - dtLastPageTurn;
-            if (ts.TotalSeconds > SendInterval)
+            if (ts.TotalSeconds > turnSeconds)
             {
                 // last_page_showcount holds the offset of the last slot drawn on the previous
                 // page. If start + offset reaches the final winner index (Count - 1), that prize
@@ -171,9 +171,9 @@ namespace Obremex.LuckyDraw
             }
 
             //创建格子,先显示格子,再显示格子内容
-            float cur_x = rectShow.Top;
-            float max_height = 0;
-            float text_width = 0;
+            float cur_y = rectShow.Top;
+            float row_height = 0;
+            float item_col_width = 0;
             Size grid_space = new Size(Global.CurSchema.ColumnHeaders.ColSpace, Global.CurSchema.ColumnHeaders.RowSpace);
 
             // No fixed column count: the columns below fall back to one, so the rows and pages
@@ -191,14 +191,14 @@ namespace Obremex.LuckyDraw
             {
                 headerHeight = 0;
             }
-            float caption_maxw = rect.Width;
+            float col_width = rect.Width;
             float items_maxh = (float)rect.Height - headerHeight - Global.CurSchema.ResultArea.VSpace;
             LuckyItem li1 = result.LuckyItem.Clone();
             li1.ColumnCount = 1;
-            // rowmanCount is overwritten here with the row count that fits the caption width and
-            // item height. max_height is the height each row receives. The calculation uses a
+            // rowmanCount is overwritten here with the row count that fits the width and item
+            // height. row_height is the height each row receives. The calculation uses a
             // single-column copy so the original item is left unchanged.
-            li1.countParam(totalcount, caption_maxw, items_maxh, out rowmanCount, out text_width, out max_height);
+            li1.countParam(totalcount, col_width, items_maxh, out rowmanCount, out item_col_width, out row_height);
 
             // Both page numbers are 1-based, and the total is a ceiling. For example, 25 winners
             // in 5 rows by 2 columns holds 10 per page, giving 3 pages. A start index of 20 shows
@@ -234,9 +234,8 @@ namespace Obremex.LuckyDraw
                 string str1 = string.Format(resultArea.CaptionFormat, result.LuckyItem.Title.Caption, strpageinfo);
                 SizeF wstr_size1 = uic.MeasureString(captionFont, str1);
                 uic.DrawText(str1, captionFont, new RectangleF(rectShow.Left, rectShow.Top, rectShow.Width, wstr_size1.Height));
-                // In this method cur_x tracks the vertical position. Showing the caption pushes
-                // the headers down by one header row height.
-                cur_x += Global.CurSchema.ColumnHeaders.RowHeight;
+                // Showing the caption pushes the headers down by one header row height.
+                cur_y += Global.CurSchema.ColumnHeaders.RowHeight;
             }
 
             int rect_space = Global.CurSchema.ColumnHeaders.RowSpace;
@@ -250,16 +249,16 @@ namespace Obremex.LuckyDraw
             // This is the width of one column after removing the gaps between columns. For
             // example, with a width of 1000, 2 columns, GridSpace 20 and ColSpace 10, the width is
             // (1000 - 20) / 2 - 10 = 480.
-            caption_maxw = (rectShow.Width - ((colCount - 1) * Global.CurSchema.ColumnHeaders.GridSpace)) / colCount - column_space;
+            col_width = (rectShow.Width - ((colCount - 1) * Global.CurSchema.ColumnHeaders.GridSpace)) / colCount - column_space;
             int cur_man_index = cur_result_man_index;
             float max_rectshow_y = 0;
-            float result_caption_height = 0;
+            float maxYPoint = 0;
             int totalWidth = Global.CurSchema.GetTotalExtendColumnsWidth();
             for (int c = 0; c < colCount; c++)
             {
                 // Each column starts after the widths and grid gaps of the columns before it,
                 // offset by the left edge of the drawing area.
-                float cur_show_x = c * caption_maxw + c * Global.CurSchema.ColumnHeaders.GridSpace + rectShow.Left;
+                float cur_show_x = c * col_width + c * Global.CurSchema.ColumnHeaders.GridSpace + rectShow.Left;
                 // There are exactly ten extend-column slots, and hidden slots take no space.
                 for (int i = 0; i < 10; i++)
                 {
@@ -268,11 +267,11 @@ namespace Obremex.LuckyDraw
                     {
                         continue;
                     }
-                    max_rectshow_y = cur_x;
+                    max_rectshow_y = cur_y;
                     SizeF col_size = Global.Controller.MeasureString(colheader_font, ec.Name);
                     // Each visible extend column takes its share of the column width in proportion
                     // to ec.Width over the total of all extend widths, minus ColSpace.
-                    float extend_width = 1f * ec.Width / totalWidth * caption_maxw - Global.CurSchema.ColumnHeaders.ColSpace;
+                    float extend_width = 1f * ec.Width / totalWidth * col_width - Global.CurSchema.ColumnHeaders.ColSpace;
                     float col_xpos = extend_width/2 - col_size.Width/2;
                     var col_ypos = (int)max_rectshow_y;
                     RectangleF col_rect = new RectangleF(cur_show_x, max_rectshow_y, extend_width, 0f);
@@ -292,7 +291,7 @@ namespace Obremex.LuckyDraw
                             new RectangleF(cur_show_x + col_xpos, col_ypos, col_size.Width, col_size.Height));
                     }
 
-                    float cur_goal_height = max_height - rect_space * 2;
+                    float cur_goal_height = row_height - rect_space * 2;
                     for (int j = 0; j < rowmanCount; j++)
                     {
                         //判断当前显示的数据
@@ -337,14 +336,14 @@ namespace Obremex.LuckyDraw
                             uic.DrawText(strText, nameFont, new RectangleF(showpoint.X, showpoint.Y, r0.Width, r0.Height));
                         }
                     }
-                    max_rectshow_y += max_height;
-                    result_caption_height = Math.Max(max_rectshow_y, result_caption_height);
+                    max_rectshow_y += row_height;
+                    maxYPoint = Math.Max(max_rectshow_y, maxYPoint);
                     // The next extend column starts right after this one, plus the column spacing.
                     cur_show_x = col_rect.Right + column_space;
                 }
             }
 
-            cur_x = (float)((double)result_caption_height + (double)resultArea.SpaceName);
+            cur_y = (float)((double)maxYPoint + (double)resultArea.SpaceName);
         }
 
         public override void draw(WicRenderTarget rt, SharpDX.DirectWrite.Factory factory_dw, object param1 = null, object param2 = null)
@@ -420,8 +419,8 @@ namespace Obremex.LuckyDraw
                 this.cur_result_man_index = 0;
             }
             LuckyResult result = ShowResults[cur_result_index];
-            float showresult_max_height = 0;
-            float text_width = 0;
+            float cur_y = 0;
+            float col_width = 0;
 
             int colCount = this.fixedColCount;
             LuckyItem lia = result.LuckyItem;
@@ -458,9 +457,9 @@ namespace Obremex.LuckyDraw
                 // The caption is centred horizontally. Below it, the content moves down by the
                 // caption height plus SpaceCaptionName.
                 float cur_x0 = (int)(rectShow.Width / 2 - wstr_size1.Width / 2f);
-                rt.DrawText(str1, textFCaption, SharpDX2DHelper.toRawRect(new RectangleF(cur_x0 + rectShow.Left, (float)((double)showresult_max_height + (double)rectShow.Top), rectShow.Width, rectShow.Height)), captionSetBrush);
-                showresult_max_height = showresult_max_height + resultArea.SpaceCaptionName;
-                showresult_max_height = showresult_max_height + (int)wstr_size1.Height;
+                rt.DrawText(str1, textFCaption, SharpDX2DHelper.toRawRect(new RectangleF(cur_x0 + rectShow.Left, (float)((double)cur_y + (double)rectShow.Top), rectShow.Width, rectShow.Height)), captionSetBrush);
+                cur_y = cur_y + resultArea.SpaceCaptionName;
+                cur_y = cur_y + (int)wstr_size1.Height;
             }
 
             int column_space = Global.CurSchema.ColumnHeaders.ColSpace;
@@ -468,14 +467,14 @@ namespace Obremex.LuckyDraw
             {
                 colCount = 1;
             }
-            text_width = (rectShow.Width - ((colCount - 1) * Global.CurSchema.ColumnHeaders.GridSpace)) / colCount - column_space;
+            col_width = (rectShow.Width - ((colCount - 1) * Global.CurSchema.ColumnHeaders.GridSpace)) / colCount - column_space;
             int cur_man_index = cur_result_man_index;
             float max_rectshow_y = 0;
-            float result_caption_height = 0;
+            float maxYPoint = 0;
             int totalWidth = Global.CurSchema.GetTotalExtendColumnsWidth();
             for (int c = 0; c < colCount; c++)
             {
-                float page_x1 = c * text_width + c * Global.CurSchema.ColumnHeaders.GridSpace;
+                float page_x1 = c * col_width + c * Global.CurSchema.ColumnHeaders.GridSpace;
                 for (int i = 0; i < 10; i++)
                 {
                     ExtendColumn ec = Global.CurSchema.ColumnHeaders.ExtendColumns[i];
@@ -483,10 +482,10 @@ namespace Obremex.LuckyDraw
                     {
                         continue;
                     }
-                    max_rectshow_y = showresult_max_height;
+                    max_rectshow_y = cur_y;
                     string str2 = ec.Name;
                     SizeF wstr_size3 = Global.Controller.MeasureString(colheader_font, str2);
-                    float ext_width = 1f * ec.Width / totalWidth * text_width - Global.CurSchema.ColumnHeaders.ColSpace;
+                    float ext_width = 1f * ec.Width / totalWidth * col_width - Global.CurSchema.ColumnHeaders.ColSpace;
                     float page_x2 = ext_width / 2f - wstr_size3.Width / 2f;
                     int page_y2 = (int)(max_rectshow_y + sz1.Height / 2f - (int)(wstr_size3.Height / 2f));
                     RectangleF r = new RectangleF(page_x1, max_rectshow_y, ext_width, sz1.Height);
@@ -537,12 +536,12 @@ namespace Obremex.LuckyDraw
                         }
                     }
                     max_rectshow_y = max_rectshow_y + max_goal_height;
-                    result_caption_height = Math.Max(max_rectshow_y, result_caption_height);
+                    maxYPoint = Math.Max(max_rectshow_y, maxYPoint);
                     page_x1 = r.Right + column_space;
                 }
             }
 
-            showresult_max_height = result_caption_height + resultArea.SpaceName;
+            cur_y = maxYPoint + resultArea.SpaceName;
         }
     }
 }
