@@ -193,12 +193,12 @@ namespace Obremex.LuckyDraw
             }
             float col_width = rect.Width;
             float items_maxh = (float)rect.Height - headerHeight - Global.CurSchema.ResultArea.VSpace;
-            LuckyItem li1 = result.LuckyItem.Clone();
-            li1.ColumnCount = 1;
+            LuckyItem li_one_col = result.LuckyItem.Clone();
+            li_one_col.ColumnCount = 1;
             // rowmanCount is overwritten here with the row count that fits the width and item
             // height. row_height is the height each row receives. The calculation uses a
             // single-column copy so the original item is left unchanged.
-            li1.countParam(totalcount, col_width, items_maxh, out rowmanCount, out item_col_width, out row_height);
+            li_one_col.countParam(totalcount, col_width, items_maxh, out rowmanCount, out item_col_width, out row_height);
 
             // Both page numbers are 1-based, and the total is a ceiling. For example, 25 winners
             // in 5 rows by 2 columns holds 10 per page, giving 3 pages. A start index of 20 shows
@@ -231,9 +231,9 @@ namespace Obremex.LuckyDraw
                     strpageinfo = "";
                 }
                 // CaptionFormat receives the prize caption as {0} and the page info as {1}.
-                string str1 = string.Format(resultArea.CaptionFormat, result.LuckyItem.Title.Caption, strpageinfo);
-                SizeF wstr_size1 = uic.MeasureString(captionFont, str1);
-                uic.DrawText(str1, captionFont, new RectangleF(rectShow.Left, rectShow.Top, rectShow.Width, wstr_size1.Height));
+                string caption = string.Format(resultArea.CaptionFormat, result.LuckyItem.Title.Caption, strpageinfo);
+                SizeF caption_size = uic.MeasureString(captionFont, caption);
+                uic.DrawText(caption, captionFont, new RectangleF(rectShow.Left, rectShow.Top, rectShow.Width, caption_size.Height));
                 // Showing the caption pushes the headers down by one header row height.
                 cur_y += Global.CurSchema.ColumnHeaders.RowHeight;
             }
@@ -314,26 +314,26 @@ namespace Obremex.LuckyDraw
                         // spaced by the item height plus two row spacings.
                         max_rectshow_y = col_rect.Bottom + grid_space.Height * 2 + j * (cur_goal_height + (2 * grid_space.Height));
 
-                        RectangleF r0 = new RectangleF(cur_show_x, max_rectshow_y, extend_width, cur_goal_height);
+                        RectangleF cell_rect = new RectangleF(cur_show_x, max_rectshow_y, extend_width, cur_goal_height);
                         if (Global.CurSchema.BGEffect.IsShowBGAlpha)
                         {
-                            uic.FillRectangle(Global.CurSchema.BGEffect.BGColor, r0);
+                            uic.FillRectangle(Global.CurSchema.BGEffect.BGColor, cell_rect);
                         }
 
                         //居中显示文字
-                        var r2 = new RectangleF(cur_show_x, max_rectshow_y - 2*grid_space.Height, extend_width, cur_goal_height);
+                        var text_rect = new RectangleF(cur_show_x, max_rectshow_y - 2*grid_space.Height, extend_width, cur_goal_height);
 
                         // An extend column with its own font uses that font's alignment for
                         // positioning. The text is still drawn in the name font.
                         if (ec.OwnerFont == null)
                         {
-                            var showpoint = nameFont.getPosition(r2, new SizeF(r0.Width,r0.Height));
-                             uic.DrawText(strText, nameFont, new RectangleF(showpoint.X, showpoint.Y, r0.Width, r0.Height));
+                            var showpoint = nameFont.getPosition(text_rect, new SizeF(cell_rect.Width,cell_rect.Height));
+                             uic.DrawText(strText, nameFont, new RectangleF(showpoint.X, showpoint.Y, cell_rect.Width, cell_rect.Height));
                         }
                         else
                         {
-                            var showpoint = ec.OwnerFont.getPosition(r2, new SizeF(r0.Width, r0.Height));
-                            uic.DrawText(strText, nameFont, new RectangleF(showpoint.X, showpoint.Y, r0.Width, r0.Height));
+                            var showpoint = ec.OwnerFont.getPosition(text_rect, new SizeF(cell_rect.Width, cell_rect.Height));
+                            uic.DrawText(strText, nameFont, new RectangleF(showpoint.X, showpoint.Y, cell_rect.Width, cell_rect.Height));
                         }
                     }
                     max_rectshow_y += row_height;
@@ -362,9 +362,9 @@ namespace Obremex.LuckyDraw
             LuckyFont nameFont = Global.CurSchema.ResultArea.NameFont;
             LuckyFont captionFont = Global.CurSchema.ResultArea.CaptionFont;
             LuckyFont colheader_font = Global.CurSchema.ColumnHeaders.Font;
-            SizeF sz1 = Global.Controller.MeasureString(colheader_font, "测试");
-            SizeF sz2 = Global.Controller.MeasureString(nameFont, "测试");
-            float max_goal_height = sz2.Height + resultArea.SpaceName;
+            SizeF sz_col = Global.Controller.MeasureString(colheader_font, "测试");
+            SizeF sz_name = Global.Controller.MeasureString(nameFont, "测试");
+            float max_goal_height = sz_name.Height + resultArea.SpaceName;
 
             this.show_y = -1;
             //显示结果
@@ -423,18 +423,18 @@ namespace Obremex.LuckyDraw
             float col_width = 0;
 
             int colCount = this.fixedColCount;
-            LuckyItem lia = result.LuckyItem;
+            LuckyItem li = result.LuckyItem;
             // With no fixed column count, the smaller of the per-group count and the item's
             // ColumnCount is used.
             if (colCount == 0)
             {
-                if (lia.PerGroupCount > lia.ColumnCount)
+                if (li.PerGroupCount > li.ColumnCount)
                 {
-                    colCount = lia.ColumnCount;
+                    colCount = li.ColumnCount;
                 }
                 else
                 {
-                    colCount = lia.PerGroupCount;
+                    colCount = li.PerGroupCount;
                 }
             }
             if (colCount == 0)
@@ -452,14 +452,14 @@ namespace Obremex.LuckyDraw
             }
             if (resultArea.IsShowCaption)
             {
-                string str1 = string.Format("{0}结果公示({1}/{2})", result.LuckyItem.Title.Caption, cur_pageIndex, total_pageIndex);
-                SizeF wstr_size1 = Global.Controller.MeasureString(captionFont, str1);
+                string caption = string.Format("{0}结果公示({1}/{2})", result.LuckyItem.Title.Caption, cur_pageIndex, total_pageIndex);
+                SizeF caption_size = Global.Controller.MeasureString(captionFont, caption);
                 // The caption is centred horizontally. Below it, the content moves down by the
                 // caption height plus SpaceCaptionName.
-                float cur_x0 = (int)(rectShow.Width / 2 - wstr_size1.Width / 2f);
-                rt.DrawText(str1, textFCaption, SharpDX2DHelper.toRawRect(new RectangleF(cur_x0 + rectShow.Left, (float)((double)cur_y + (double)rectShow.Top), rectShow.Width, rectShow.Height)), captionSetBrush);
+                float caption_x = (int)(rectShow.Width / 2 - caption_size.Width / 2f);
+                rt.DrawText(caption, textFCaption, SharpDX2DHelper.toRawRect(new RectangleF(caption_x + rectShow.Left, (float)((double)cur_y + (double)rectShow.Top), rectShow.Width, rectShow.Height)), captionSetBrush);
                 cur_y = cur_y + resultArea.SpaceCaptionName;
-                cur_y = cur_y + (int)wstr_size1.Height;
+                cur_y = cur_y + (int)caption_size.Height;
             }
 
             int column_space = Global.CurSchema.ColumnHeaders.ColSpace;
@@ -474,7 +474,7 @@ namespace Obremex.LuckyDraw
             int totalWidth = Global.CurSchema.GetTotalExtendColumnsWidth();
             for (int c = 0; c < colCount; c++)
             {
-                float page_x1 = c * col_width + c * Global.CurSchema.ColumnHeaders.GridSpace;
+                float cur_show_x = c * col_width + c * Global.CurSchema.ColumnHeaders.GridSpace;
                 for (int i = 0; i < 10; i++)
                 {
                     ExtendColumn ec = Global.CurSchema.ColumnHeaders.ExtendColumns[i];
@@ -483,17 +483,17 @@ namespace Obremex.LuckyDraw
                         continue;
                     }
                     max_rectshow_y = cur_y;
-                    string str2 = ec.Name;
-                    SizeF wstr_size3 = Global.Controller.MeasureString(colheader_font, str2);
+                    string col_name = ec.Name;
+                    SizeF col_size = Global.Controller.MeasureString(colheader_font, col_name);
                     float ext_width = 1f * ec.Width / totalWidth * col_width - Global.CurSchema.ColumnHeaders.ColSpace;
-                    float page_x2 = ext_width / 2f - wstr_size3.Width / 2f;
-                    int page_y2 = (int)(max_rectshow_y + sz1.Height / 2f - (int)(wstr_size3.Height / 2f));
-                    RectangleF r = new RectangleF(page_x1, max_rectshow_y, ext_width, sz1.Height);
+                    float col_xpos = ext_width / 2f - col_size.Width / 2f;
+                    int col_ypos = (int)(max_rectshow_y + sz_col.Height / 2f - (int)(col_size.Height / 2f));
+                    RectangleF col_rect = new RectangleF(cur_show_x, max_rectshow_y, ext_width, sz_col.Height);
                     if (Global.CurSchema.BGEffect.IsShowBGAlpha)
                     {
-                        rt.FillRectangle(SharpDX2DHelper.toRawRect(r), rectBgSetBrush);
+                        rt.FillRectangle(SharpDX2DHelper.toRawRect(col_rect), rectBgSetBrush);
                     }
-                    rt.DrawText(str2, textFColHeader, SharpDX2DHelper.toRawRect(new RectangleF(page_x1 + page_x2, page_y2, rectShow.Width, rectShow.Height)), colHeaderSetBrush);
+                    rt.DrawText(col_name, textFColHeader, SharpDX2DHelper.toRawRect(new RectangleF(cur_show_x + col_xpos, col_ypos, rectShow.Width, rectShow.Height)), colHeaderSetBrush);
                     for (int j = 0; j < perpage_showcount; j++)
                     {
                         //判断当前显示的数据
@@ -511,33 +511,33 @@ namespace Obremex.LuckyDraw
                         
                         string strText = ec.getGoalText(goal, serialno, false);
 
-                        SizeF szName1 = Global.Controller.MeasureString(nameFont, strText);
+                        SizeF name_size = Global.Controller.MeasureString(nameFont, strText);
 
                         // Rows start SpaceName below the header. Each row's pitch is the name
                         // height plus SpaceName.
-                        max_rectshow_y = r.Bottom + resultArea.SpaceName + (j * max_goal_height);
-                        RectangleF r0 = new RectangleF(page_x1, max_rectshow_y, ext_width, sz2.Height);
+                        max_rectshow_y = col_rect.Bottom + resultArea.SpaceName + (j * max_goal_height);
+                        RectangleF cell_rect = new RectangleF(cur_show_x, max_rectshow_y, ext_width, sz_name.Height);
 
                         if (Global.CurSchema.BGEffect.IsShowBGAlpha)
                         {
-                            rt.FillRectangle(SharpDX2DHelper.toRawRect(r0), rectBgSetBrush);
+                            rt.FillRectangle(SharpDX2DHelper.toRawRect(cell_rect), rectBgSetBrush);
                         }
 
                         //居中显示文字
                         if (ec.OwnerFont == null)
                         {
-                            var showpoint = nameFont.getPosition(r0, new SizeF(szName1.Width,szName1.Height));
-                            rt.DrawText(strText, textF, SharpDX2DHelper.toRawRect(new RectangleF(showpoint.X, showpoint.Y, r0.Width, r0.Height)), gridSetBrush);
+                            var showpoint = nameFont.getPosition(cell_rect, new SizeF(name_size.Width,name_size.Height));
+                            rt.DrawText(strText, textF, SharpDX2DHelper.toRawRect(new RectangleF(showpoint.X, showpoint.Y, cell_rect.Width, cell_rect.Height)), gridSetBrush);
                         }
                         else
                         {
-                            var showpoint = ec.OwnerFont.getPosition(r0, new SizeF(szName1.Width, szName1.Height));
-                            rt.DrawText(strText, textF, SharpDX2DHelper.toRawRect(new RectangleF(showpoint.X, showpoint.Y, r0.Width, r0.Height)), gridSetBrush);
+                            var showpoint = ec.OwnerFont.getPosition(cell_rect, new SizeF(name_size.Width, name_size.Height));
+                            rt.DrawText(strText, textF, SharpDX2DHelper.toRawRect(new RectangleF(showpoint.X, showpoint.Y, cell_rect.Width, cell_rect.Height)), gridSetBrush);
                         }
                     }
                     max_rectshow_y = max_rectshow_y + max_goal_height;
                     maxYPoint = Math.Max(max_rectshow_y, maxYPoint);
-                    page_x1 = r.Right + column_space;
+                    cur_show_x = col_rect.Right + column_space;
                 }
             }
 
