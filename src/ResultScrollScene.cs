@@ -90,9 +90,9 @@ namespace Obremex.LuckyDraw
                 return result;
             // A sample string is measured once to get the name line height; every row is taken to
             // have this height.
-            SizeF dnameR = Global.Controller.MeasureString(nameFont, "测试");
+            SizeF nameSize = Global.Controller.MeasureString(nameFont, "测试");
 
-            int fp = 0;
+            int totalHeight = 0;
             // Only heights are summed here, so the order set by isDescOrder does not change the
             // total.
             for (var rn = newResults.Count - 1; rn >= 0; rn--)
@@ -111,12 +111,12 @@ namespace Obremex.LuckyDraw
                 if (this.resultArea.IsShowCaption)
                 {
                     SizeF dsize = Global.Controller.MeasureString(captionFont, result1.LuckyItem.Title.Caption);
-                    fp = fp + 2 * this.resultArea.SpaceCaptionName + (int)(dsize.Height);
+                    totalHeight = totalHeight + 2 * this.resultArea.SpaceCaptionName + (int)(dsize.Height);
                 }
 
                 LuckyItem li = result1.LuckyItem;
                
-                var fheight = dnameR.Height;
+                var fheight = nameSize.Height;
 
                 int totalLine = 0;
                 // The columns are those draw paints: with no fixed count, the smaller of
@@ -141,17 +141,17 @@ namespace Obremex.LuckyDraw
                 {
                     // Each row adds the name height, SpaceName and the row spacing above and
                     // below, matching the 2 * RowSpace step in draw.
-                    fp = fp + (int)fheight + this.resultArea.SpaceName + 2 * Global.CurSchema.ColumnHeaders.RowSpace;
+                    totalHeight = totalHeight + (int)fheight + this.resultArea.SpaceName + 2 * Global.CurSchema.ColumnHeaders.RowSpace;
                 }
-                fp += gap_height;
+                totalHeight += gap_height;
             }
             // result_real_height keeps the content height without the 10 pixels of slack added
             // next.
-            fp += gap_height;
-            this.result_real_height = fp;
-            fp = fp + 10;
+            totalHeight += gap_height;
+            this.result_real_height = totalHeight;
+            totalHeight = totalHeight + 10;
             result.Width = rect.Width;
-            result.Height = fp;
+            result.Height = totalHeight;
             return result;
         }
 
@@ -199,10 +199,10 @@ namespace Obremex.LuckyDraw
             LuckyFont nameFont = this.resultArea.NameFont;
             LuckyFont captionFont=this.resultArea.CaptionFont;
             LuckyFont headerFont = Global.CurSchema.ColumnHeaders.Font;
-            SizeF nextYR = Global.Controller.MeasureString(headerFont, "测试");
-            SizeF dnameR = Global.Controller.MeasureString(nameFont, "测试");
-            float nameHeight = dnameR.Height + this.resultArea.SpaceName;
-            float headerHeight = nextYR.Height + this.resultArea.SpaceName;
+            SizeF headerSize = Global.Controller.MeasureString(headerFont, "测试");
+            SizeF nameSize = Global.Controller.MeasureString(nameFont, "测试");
+            float nameHeight = nameSize.Height + this.resultArea.SpaceName;
+            float headerHeight = headerSize.Height + this.resultArea.SpaceName;
 
             // show_y is reset to -1 on every draw.
             this.show_y = -1;
@@ -269,10 +269,10 @@ namespace Obremex.LuckyDraw
                 {
                     totalLine = 1;
                 }
-                int fp = 0;
-                var fcol_space = Global.CurSchema.ColumnHeaders.RowSpace;
-                var hcol_space = Global.CurSchema.ColumnHeaders.ColSpace;
-                var gridWidth = Global.CurSchema.ColumnHeaders.GridSpace;
+                int colWidth = 0;
+                var rowSpace = Global.CurSchema.ColumnHeaders.RowSpace;
+                var colSpace = Global.CurSchema.ColumnHeaders.ColSpace;
+                var gridSpace = Global.CurSchema.ColumnHeaders.GridSpace;
 
                 // Guards the column-width division below against a zero column count.
                 if (colCount == 0)
@@ -280,14 +280,14 @@ namespace Obremex.LuckyDraw
                 // Column width is the view width minus the gaps between columns, divided evenly,
                 // minus ColSpace. For example, 1000 wide with 3 columns and a gap of 20 gives
                 // (1000 - 40) / 3 - ColSpace.
-                fp = (viewRect.Width - (colCount - 1) * gridWidth) / colCount - hcol_space;//计算列宽
+                colWidth = (viewRect.Width - (colCount - 1) * gridSpace) / colCount - colSpace;//计算列宽
 
                 float y1 = 0;
                 float maxY = 0;
                 int totalExtendColWidth = Global.CurSchema.GetTotalExtendColumnsWidth();
                 for (int j = 0; j < colCount; j++)
                 {
-                    float x1 = j * fp + j * gridWidth ;
+                    float x1 = j * colWidth + j * gridSpace ;
                     // Loops over ten extend-column slots, so ExtendColumns must hold at least ten
                     // entries.
                     for (int k = 0; k < 10; k++)
@@ -305,11 +305,11 @@ namespace Obremex.LuckyDraw
                         SizeF sizeH = Global.Controller.MeasureString(headerFont, extCol.Name);
                         // Each extend column gets a share of the column width in proportion to its
                         // Width against the total of all extend widths.
-                        float fw2 = ((float)extCol.Width / totalExtendColWidth * fp) - Global.CurSchema.ColumnHeaders.ColSpace;
+                        float extWidth = ((float)extCol.Width / totalExtendColWidth * colWidth) - Global.CurSchema.ColumnHeaders.ColSpace;
 
-                        float leftH = fw2 / 2 - sizeH.Width / 2;
+                        float leftH = extWidth / 2 - sizeH.Width / 2;
                         int top = (int)(y1 + headerHeight / 2 - (int)(sizeH.Height / 2));
-                        RectangleF rectCol = new RectangleF(x1, y1, fw2, headerHeight);
+                        RectangleF rectCol = new RectangleF(x1, y1, extWidth, headerHeight);
 
                         if (Global.CurSchema.BGEffect.IsShowBGAlpha)
                         {
@@ -330,8 +330,8 @@ namespace Obremex.LuckyDraw
                                 SizeF goalSize = Global.Controller.MeasureString(nameFont, goalName);
                                 // Rows are placed under the header at a fixed pitch of nameHeight
                                 // plus twice RowSpace.
-                                y1 = rectCol.Bottom+ 2 * fcol_space + i1 * (nameHeight + fcol_space * 2);
-                                RectangleF rGoal = new RectangleF(x1, y1, fw2, nameHeight);
+                                y1 = rectCol.Bottom+ 2 * rowSpace + i1 * (nameHeight + rowSpace * 2);
+                                RectangleF rGoal = new RectangleF(x1, y1, extWidth, nameHeight);
 
                                 if (Global.CurSchema.BGEffect.IsShowBGAlpha)
                                 {
@@ -352,12 +352,12 @@ namespace Obremex.LuckyDraw
                                 }
                                 
                                 index++;
-                                y1 = y1 + goalSize.Height + 2 * fcol_space;
+                                y1 = y1 + goalSize.Height + 2 * rowSpace;
                             }
                         }
                         if (maxY < y1) maxY = y1;
                         // The next extend column starts right after this one, plus ColSpace.
-                        x1 = rectCol.Right + hcol_space;
+                        x1 = rectCol.Right + colSpace;
                     }
                 }
                 // The next result starts below the tallest column drawn for this one.
