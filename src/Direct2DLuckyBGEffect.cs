@@ -44,9 +44,9 @@ namespace Obremex.LuckyDraw {
             }
             lbge.IsShowBGAlpha = XmlHelper.ReadBoolAttributeValue(xn, "IsShowBGAlpha", true);
             Color color = Color.FromArgb(128, Color.White);
-            string bIGColor = XmlHelper.ReadStringAttributeValue(xn, "BGColor", "");
-            if (!string.IsNullOrEmpty(bIGColor)) {
-                color = ColorTranslator.FromHtml(bIGColor);
+            string sColor = XmlHelper.ReadStringAttributeValue(xn, "BGColor", "");
+            if (!string.IsNullOrEmpty(sColor)) {
+                color = ColorTranslator.FromHtml(sColor);
             }
             int value = XmlHelper.ReadIntAttributeValue(xn, "BGAlpha", 128);
             lbge.BGColor = Color.FromArgb(value, color);
