@@ -123,11 +123,11 @@ namespace Obremex.LuckyDraw
             LuckyResult result = ShowResults[cur_result_index];
             // This is the number of seconds between page turns. Speed 0 gives 9, 1 gives 7, 2
             // gives 5, 3 gives 3, and 4 or more is clamped to 1.
-            int SendInterval = Math.Max(1, 9 - (2 * Global.CurSchema.ResultScrollSpeed));
+            int turnSeconds = Math.Max(1, 9 - (2 * Global.CurSchema.ResultScrollSpeed));
             LuckyItem li = result.LuckyItem;
             int colCount = this.fixedColCount;
             var ts = DateTime.Now - dtLastPageTurn;
-            if (ts.TotalSeconds > SendInterval)
+            if (ts.TotalSeconds > turnSeconds)
             {
                 // last_page_showcount holds the offset of the last slot drawn on the previous
                 // page. If start + offset reaches the final winner index (Count - 1), that prize
@@ -162,8 +162,6 @@ namespace Obremex.LuckyDraw
             LuckyFont nameFont = Global.CurSchema.ResultArea.NameFont;
             LuckyFont captionFont = Global.CurSchema.ResultArea.CaptionFont;
             LuckyFont colheader_font = Global.CurSchema.ColumnHeaders.Font;
-            SizeF sz_col = uic.MeasureString(colheader_font, "测试");
-            SizeF sz_name = uic.MeasureString(nameFont, "测试");
 
             this.show_y = -1;
             if (this.cur_result_index >= ShowResults.Count)
@@ -173,9 +171,9 @@ namespace Obremex.LuckyDraw
             }
 
             //创建格子,先显示格子,再显示格子内容
-            float cur_x = rectShow.Top;
-            float max_height = 0;
-            float text_width = 0;
+            float cur_y = rectShow.Top;
+            float row_height = 0;
+            float item_col_width = 0;
             Size grid_space = new Size(Global.CurSchema.ColumnHeaders.ColSpace, Global.CurSchema.ColumnHeaders.RowSpace);
 
             // No fixed column count: the columns below fall back to one, so the rows and pages
@@ -193,16 +191,14 @@ namespace Obremex.LuckyDraw
             {
                 headerHeight = 0;
             }
-            float caption_maxw = (float)rect.Width;
-            float items_maxh = (float)((double)rect.Height) - headerHeight - Global.CurSchema.ResultArea.VSpace;
-            int cur_x1 = Global.CurSchema.ScrollArea.Layout.RectAuto.Left;
-            int cur_y1 = Global.CurSchema.ScrollArea.Layout.RectAuto.Top;
-            LuckyItem li1 = result.LuckyItem.Clone();
-            li1.ColumnCount = 1;
-            // rowmanCount is overwritten here with the row count that fits the caption width and
-            // item height. max_height is the height each row receives. The calculation uses a
+            float col_width = rect.Width;
+            float items_maxh = (float)rect.Height - headerHeight - Global.CurSchema.ResultArea.VSpace;
+            LuckyItem li_one_col = result.LuckyItem.Clone();
+            li_one_col.ColumnCount = 1;
+            // rowmanCount is overwritten here with the row count that fits the width and item
+            // height. row_height is the height each row receives. The calculation uses a
             // single-column copy so the original item is left unchanged.
-            li1.countParam(totalcount, caption_maxw, items_maxh, out rowmanCount, out text_width, out max_height);
+            li_one_col.countParam(totalcount, col_width, items_maxh, out rowmanCount, out item_col_width, out row_height);
 
             // Both page numbers are 1-based, and the total is a ceiling. For example, 25 winners
             // in 5 rows by 2 columns holds 10 per page, giving 3 pages. A start index of 20 shows
@@ -235,17 +231,13 @@ namespace Obremex.LuckyDraw
                     strpageinfo = "";
                 }
                 // CaptionFormat receives the prize caption as {0} and the page info as {1}.
-                string str1 = string.Format(resultArea.CaptionFormat, result.LuckyItem.Title.Caption, strpageinfo);
-                SizeF wstr_size1 = uic.MeasureString(captionFont, str1);
-                int cur_x0 = rectShow.Width / 2;
-                float acx = wstr_size1.Width / 2f;
-                uic.DrawText(str1, captionFont, new RectangleF(rectShow.Left, rectShow.Top, rectShow.Width, wstr_size1.Height));
-                // In this method cur_x tracks the vertical position. Showing the caption pushes
-                // the headers down by one header row height.
-                cur_x += Global.CurSchema.ColumnHeaders.RowHeight;
+                string caption = string.Format(resultArea.CaptionFormat, result.LuckyItem.Title.Caption, strpageinfo);
+                SizeF caption_size = uic.MeasureString(captionFont, caption);
+                uic.DrawText(caption, captionFont, new RectangleF(rectShow.Left, rectShow.Top, rectShow.Width, caption_size.Height));
+                // Showing the caption pushes the headers down by one header row height.
+                cur_y += Global.CurSchema.ColumnHeaders.RowHeight;
             }
 
-            int showmancount = (int)(1d * rectShow.Width / getColCount(colCount, li));
             int rect_space = Global.CurSchema.ColumnHeaders.RowSpace;
 
             int column_space = Global.CurSchema.ColumnHeaders.ColSpace;
@@ -257,16 +249,16 @@ namespace Obremex.LuckyDraw
             // This is the width of one column after removing the gaps between columns. For
             // example, with a width of 1000, 2 columns, GridSpace 20 and ColSpace 10, the width is
             // (1000 - 20) / 2 - 10 = 480.
-            caption_maxw = (rectShow.Width - ((colCount - 1) * Global.CurSchema.ColumnHeaders.GridSpace)) / colCount - column_space;
+            col_width = (rectShow.Width - ((colCount - 1) * Global.CurSchema.ColumnHeaders.GridSpace)) / colCount - column_space;
             int cur_man_index = cur_result_man_index;
             float max_rectshow_y = 0;
-            float result_caption_height = 0;
+            float maxYPoint = 0;
             int totalWidth = Global.CurSchema.GetTotalExtendColumnsWidth();
             for (int c = 0; c < colCount; c++)
             {
                 // Each column starts after the widths and grid gaps of the columns before it,
                 // offset by the left edge of the drawing area.
-                float cur_show_x = c * caption_maxw + c * Global.CurSchema.ColumnHeaders.GridSpace + rectShow.Left;
+                float cur_show_x = c * col_width + c * Global.CurSchema.ColumnHeaders.GridSpace + rectShow.Left;
                 // There are exactly ten extend-column slots, and hidden slots take no space.
                 for (int i = 0; i < 10; i++)
                 {
@@ -275,21 +267,21 @@ namespace Obremex.LuckyDraw
                     {
                         continue;
                     }
-                    max_rectshow_y = cur_x;
+                    max_rectshow_y = cur_y;
                     SizeF col_size = Global.Controller.MeasureString(colheader_font, ec.Name);
                     // Each visible extend column takes its share of the column width in proportion
                     // to ec.Width over the total of all extend widths, minus ColSpace.
-                    float extend_width = 1f * ec.Width / totalWidth * caption_maxw - Global.CurSchema.ColumnHeaders.ColSpace;
+                    float extend_width = 1f * ec.Width / totalWidth * col_width - Global.CurSchema.ColumnHeaders.ColSpace;
                     float col_xpos = extend_width/2 - col_size.Width/2;
                     var col_ypos = (int)max_rectshow_y;
-                    RectangleF col_rect = new RectangleF(cur_show_x, (float)max_rectshow_y, extend_width, 0f);
+                    RectangleF col_rect = new RectangleF(cur_show_x, max_rectshow_y, extend_width, 0f);
                     if (Global.CurSchema.ColumnHeaders.IsShowHeader)
                     {
                         // This centres the header text vertically in the header row, excluding the
                         // row spacing.
                         col_ypos = (int)max_rectshow_y + (headerHeight - grid_space.Height) / 2 - (int)(col_size.Height / 2f);
 
-                        col_rect = new RectangleF(cur_show_x, (float)max_rectshow_y, extend_width, headerHeight);
+                        col_rect = new RectangleF(cur_show_x, max_rectshow_y, extend_width, headerHeight);
                         if (Global.CurSchema.BGEffect.IsShowBGAlpha)
                         {
                             uic.FillRectangle(Global.CurSchema.BGEffect.BGColor, col_rect);
@@ -299,7 +291,7 @@ namespace Obremex.LuckyDraw
                             new RectangleF(cur_show_x + col_xpos, col_ypos, col_size.Width, col_size.Height));
                     }
 
-                    float cur_goal_height = max_height - rect_space * 2;
+                    float cur_goal_height = row_height - rect_space * 2;
                     for (int j = 0; j < rowmanCount; j++)
                     {
                         //判断当前显示的数据
@@ -318,42 +310,40 @@ namespace Obremex.LuckyDraw
                         int serialno = idx + 1;
                         string strText = ec.getGoalText(goal, serialno, false);
 
-                        SizeF szName1 = Global.Controller.MeasureString(nameFont, strText);
-
                         // Each row sits below the header with two row spacings above it. Rows are
                         // spaced by the item height plus two row spacings.
                         max_rectshow_y = col_rect.Bottom + grid_space.Height * 2 + j * (cur_goal_height + (2 * grid_space.Height));
 
-                        RectangleF r0 = new RectangleF(cur_show_x, (float)max_rectshow_y, extend_width, cur_goal_height);
+                        RectangleF cell_rect = new RectangleF(cur_show_x, max_rectshow_y, extend_width, cur_goal_height);
                         if (Global.CurSchema.BGEffect.IsShowBGAlpha)
                         {
-                            uic.FillRectangle(Global.CurSchema.BGEffect.BGColor, r0);
+                            uic.FillRectangle(Global.CurSchema.BGEffect.BGColor, cell_rect);
                         }
 
                         //居中显示文字
-                        var r2 = new RectangleF(cur_show_x, (float)max_rectshow_y - 2*grid_space.Height, extend_width, cur_goal_height);
+                        var text_rect = new RectangleF(cur_show_x, max_rectshow_y - 2*grid_space.Height, extend_width, cur_goal_height);
 
                         // An extend column with its own font uses that font's alignment for
                         // positioning. The text is still drawn in the name font.
                         if (ec.OwnerFont == null)
                         {
-                            var showpoint = nameFont.getPosition(r2, new SizeF(r0.Width,r0.Height));
-                             uic.DrawText(strText, nameFont, new RectangleF(showpoint.X, showpoint.Y, r0.Width, r0.Height));
+                            var showpoint = nameFont.getPosition(text_rect, new SizeF(cell_rect.Width,cell_rect.Height));
+                             uic.DrawText(strText, nameFont, new RectangleF(showpoint.X, showpoint.Y, cell_rect.Width, cell_rect.Height));
                         }
                         else
                         {
-                            var showpoint = ec.OwnerFont.getPosition(r2, new SizeF(r0.Width, r0.Height));
-                            uic.DrawText(strText, nameFont, new RectangleF(showpoint.X, showpoint.Y, r0.Width, r0.Height));
+                            var showpoint = ec.OwnerFont.getPosition(text_rect, new SizeF(cell_rect.Width, cell_rect.Height));
+                            uic.DrawText(strText, nameFont, new RectangleF(showpoint.X, showpoint.Y, cell_rect.Width, cell_rect.Height));
                         }
                     }
-                    max_rectshow_y += max_height;
-                    result_caption_height = Math.Max(max_rectshow_y, result_caption_height);
+                    max_rectshow_y += row_height;
+                    maxYPoint = Math.Max(max_rectshow_y, maxYPoint);
                     // The next extend column starts right after this one, plus the column spacing.
                     cur_show_x = col_rect.Right + column_space;
                 }
             }
 
-            cur_x = (float)((double)result_caption_height + (double)resultArea.SpaceName);
+            cur_y = (float)((double)maxYPoint + (double)resultArea.SpaceName);
         }
 
         public override void draw(WicRenderTarget rt, SharpDX.DirectWrite.Factory factory_dw, object param1 = null, object param2 = null)
@@ -372,10 +362,9 @@ namespace Obremex.LuckyDraw
             LuckyFont nameFont = Global.CurSchema.ResultArea.NameFont;
             LuckyFont captionFont = Global.CurSchema.ResultArea.CaptionFont;
             LuckyFont colheader_font = Global.CurSchema.ColumnHeaders.Font;
-            SizeF sz1 = Global.Controller.MeasureString(colheader_font, "测试");
-            SizeF sz2 = Global.Controller.MeasureString(nameFont, "测试");
-            float max_goal_height = sz2.Height + resultArea.SpaceName;
-            float all_extend_column_height = sz1.Height + resultArea.SpaceName;
+            SizeF sz_col = Global.Controller.MeasureString(colheader_font, "测试");
+            SizeF sz_name = Global.Controller.MeasureString(nameFont, "测试");
+            float max_goal_height = sz_name.Height + resultArea.SpaceName;
 
             this.show_y = -1;
             //显示结果
@@ -430,32 +419,22 @@ namespace Obremex.LuckyDraw
                 this.cur_result_man_index = 0;
             }
             LuckyResult result = ShowResults[cur_result_index];
-            float showresult_max_height = 0;
-            float text_width = 0;
-            int cur_x, cur_z;
+            float cur_y = 0;
+            float col_width = 0;
 
-            if (cur_result_man_index + this.perpage_showcount > result.LuckyMans.Count)
-            {
-                int N1 = result.LuckyMans.Count;
-            }
-            string choose_colname = "";
             int colCount = this.fixedColCount;
-            if (string.IsNullOrEmpty(choose_colname))
-            {
-                string nodes1 = result.LuckyItem.Title.Caption;
-            }
-            LuckyItem lia = result.LuckyItem;
+            LuckyItem li = result.LuckyItem;
             // With no fixed column count, the smaller of the per-group count and the item's
             // ColumnCount is used.
             if (colCount == 0)
             {
-                if (lia.PerGroupCount > lia.ColumnCount)
+                if (li.PerGroupCount > li.ColumnCount)
                 {
-                    colCount = lia.ColumnCount;
+                    colCount = li.ColumnCount;
                 }
                 else
                 {
-                    colCount = lia.PerGroupCount;
+                    colCount = li.PerGroupCount;
                 }
             }
             if (colCount == 0)
@@ -473,36 +452,29 @@ namespace Obremex.LuckyDraw
             }
             if (resultArea.IsShowCaption)
             {
-                string str1 = string.Format("{0}结果公示({1}/{2})", result.LuckyItem.Title.Caption, cur_pageIndex, total_pageIndex);
-                SizeF wstr_size1 = Global.Controller.MeasureString(captionFont, str1);
+                string caption = string.Format("{0}结果公示({1}/{2})", result.LuckyItem.Title.Caption, cur_pageIndex, total_pageIndex);
+                SizeF caption_size = Global.Controller.MeasureString(captionFont, caption);
                 // The caption is centred horizontally. Below it, the content moves down by the
                 // caption height plus SpaceCaptionName.
-                float cur_x0 = (int)(rectShow.Width / 2 - wstr_size1.Width / 2f);
-                rt.DrawText(str1, textFCaption, SharpDX2DHelper.toRawRect(new RectangleF(cur_x0 + rectShow.Left, (float)((double)showresult_max_height + (double)rectShow.Top), (float)rectShow.Width, (float)rectShow.Height)), captionSetBrush);
-                showresult_max_height = showresult_max_height + resultArea.SpaceCaptionName;
-                showresult_max_height = showresult_max_height + (int)wstr_size1.Height;
+                float caption_x = (int)(rectShow.Width / 2 - caption_size.Width / 2f);
+                rt.DrawText(caption, textFCaption, SharpDX2DHelper.toRawRect(new RectangleF(caption_x + rectShow.Left, (float)((double)cur_y + (double)rectShow.Top), rectShow.Width, rectShow.Height)), captionSetBrush);
+                cur_y = cur_y + resultArea.SpaceCaptionName;
+                cur_y = cur_y + (int)caption_size.Height;
             }
 
-            int showmancount = (int)((double)((double)rectShow.Width / getColCount(colCount, lia)));
-            int rowmanCount = (int)(result.LuckyMans.Count / getColCount(colCount, lia) + (result.LuckyMans.Count % getColCount(colCount, lia) != 0 ? 1 : 0));
-            float goal_height = sz2.Height;
-            cur_x = 0;
-            cur_z = resultArea.SpaceName;
             int column_space = Global.CurSchema.ColumnHeaders.ColSpace;
-            text_width = Global.CurSchema.Button.Layout.RectOccupy.Width;
-            int space_y = Global.CurSchema.Button.Layout.RectOccupy.Top - Global.CurSchema.LuckyItemTitle.Layout.RectOccupy.Bottom + Global.CurSchema.ColumnHeaders.RowSpace;
             if (colCount == 0)
             {
                 colCount = 1;
             }
-            text_width = (rectShow.Width - ((colCount - 1) * Global.CurSchema.ColumnHeaders.GridSpace)) / colCount - column_space;
+            col_width = (rectShow.Width - ((colCount - 1) * Global.CurSchema.ColumnHeaders.GridSpace)) / colCount - column_space;
             int cur_man_index = cur_result_man_index;
             float max_rectshow_y = 0;
-            float result_caption_height = 0;
+            float maxYPoint = 0;
             int totalWidth = Global.CurSchema.GetTotalExtendColumnsWidth();
             for (int c = 0; c < colCount; c++)
             {
-                float page_x1 = c * text_width + c * Global.CurSchema.ColumnHeaders.GridSpace;
+                float cur_show_x = c * col_width + c * Global.CurSchema.ColumnHeaders.GridSpace;
                 for (int i = 0; i < 10; i++)
                 {
                     ExtendColumn ec = Global.CurSchema.ColumnHeaders.ExtendColumns[i];
@@ -510,18 +482,18 @@ namespace Obremex.LuckyDraw
                     {
                         continue;
                     }
-                    max_rectshow_y = showresult_max_height;
-                    string str2 = ec.Name;
-                    SizeF wstr_size3 = Global.Controller.MeasureString(colheader_font, str2);
-                    float ext_width = 1f * ec.Width / totalWidth * text_width - Global.CurSchema.ColumnHeaders.ColSpace;
-                    float page_x2 = ext_width / 2f - wstr_size3.Width / 2f;
-                    int page_y2 = (int)(max_rectshow_y + sz1.Height / 2f - (int)(wstr_size3.Height / 2f));
-                    RectangleF r = new RectangleF(page_x1, max_rectshow_y, ext_width, sz1.Height);
+                    max_rectshow_y = cur_y;
+                    string col_name = ec.Name;
+                    SizeF col_size = Global.Controller.MeasureString(colheader_font, col_name);
+                    float ext_width = 1f * ec.Width / totalWidth * col_width - Global.CurSchema.ColumnHeaders.ColSpace;
+                    float col_xpos = ext_width / 2f - col_size.Width / 2f;
+                    int col_ypos = (int)(max_rectshow_y + sz_col.Height / 2f - (int)(col_size.Height / 2f));
+                    RectangleF col_rect = new RectangleF(cur_show_x, max_rectshow_y, ext_width, sz_col.Height);
                     if (Global.CurSchema.BGEffect.IsShowBGAlpha)
                     {
-                        rt.FillRectangle(SharpDX2DHelper.toRawRect(r), rectBgSetBrush);
+                        rt.FillRectangle(SharpDX2DHelper.toRawRect(col_rect), rectBgSetBrush);
                     }
-                    rt.DrawText(str2, textFColHeader, SharpDX2DHelper.toRawRect(new RectangleF(page_x1 + page_x2, page_y2, rectShow.Width, rectShow.Height)), colHeaderSetBrush);
+                    rt.DrawText(col_name, textFColHeader, SharpDX2DHelper.toRawRect(new RectangleF(cur_show_x + col_xpos, col_ypos, rectShow.Width, rectShow.Height)), colHeaderSetBrush);
                     for (int j = 0; j < perpage_showcount; j++)
                     {
                         //判断当前显示的数据
@@ -539,37 +511,37 @@ namespace Obremex.LuckyDraw
                         
                         string strText = ec.getGoalText(goal, serialno, false);
 
-                        SizeF szName1 = Global.Controller.MeasureString(nameFont, strText);
+                        SizeF name_size = Global.Controller.MeasureString(nameFont, strText);
 
                         // Rows start SpaceName below the header. Each row's pitch is the name
                         // height plus SpaceName.
-                        max_rectshow_y = r.Bottom + resultArea.SpaceName + (j * max_goal_height);
-                        RectangleF r0 = new RectangleF(page_x1, max_rectshow_y, ext_width, sz2.Height);
+                        max_rectshow_y = col_rect.Bottom + resultArea.SpaceName + (j * max_goal_height);
+                        RectangleF cell_rect = new RectangleF(cur_show_x, max_rectshow_y, ext_width, sz_name.Height);
 
                         if (Global.CurSchema.BGEffect.IsShowBGAlpha)
                         {
-                            rt.FillRectangle(SharpDX2DHelper.toRawRect(r0), rectBgSetBrush);
+                            rt.FillRectangle(SharpDX2DHelper.toRawRect(cell_rect), rectBgSetBrush);
                         }
 
                         //居中显示文字
                         if (ec.OwnerFont == null)
                         {
-                            var showpoint = nameFont.getPosition(r0, new SizeF(szName1.Width,szName1.Height));
-                            rt.DrawText(strText, textF, SharpDX2DHelper.toRawRect(new RectangleF(showpoint.X, showpoint.Y, r0.Width, r0.Height)), gridSetBrush);
+                            var showpoint = nameFont.getPosition(cell_rect, new SizeF(name_size.Width,name_size.Height));
+                            rt.DrawText(strText, textF, SharpDX2DHelper.toRawRect(new RectangleF(showpoint.X, showpoint.Y, cell_rect.Width, cell_rect.Height)), gridSetBrush);
                         }
                         else
                         {
-                            var showpoint = ec.OwnerFont.getPosition(r0, new SizeF(szName1.Width, szName1.Height));
-                            rt.DrawText(strText, textF, SharpDX2DHelper.toRawRect(new RectangleF(showpoint.X, showpoint.Y, r0.Width, r0.Height)), gridSetBrush);
+                            var showpoint = ec.OwnerFont.getPosition(cell_rect, new SizeF(name_size.Width, name_size.Height));
+                            rt.DrawText(strText, textF, SharpDX2DHelper.toRawRect(new RectangleF(showpoint.X, showpoint.Y, cell_rect.Width, cell_rect.Height)), gridSetBrush);
                         }
                     }
                     max_rectshow_y = max_rectshow_y + max_goal_height;
-                    result_caption_height = Math.Max(max_rectshow_y, result_caption_height);
-                    page_x1 = r.Right + column_space;
+                    maxYPoint = Math.Max(max_rectshow_y, maxYPoint);
+                    cur_show_x = col_rect.Right + column_space;
                 }
             }
 
-            showresult_max_height = result_caption_height + resultArea.SpaceName;
+            cur_y = maxYPoint + resultArea.SpaceName;
         }
     }
 }
