@@ -231,10 +231,10 @@ namespace Obremex.LuckyDraw
                 groupTitle += string.Format(" 第{0}组", DidCount / (LuckyCount / GroupCount) + 1);
             }
 
-            SizeF group_size = (SizeF)Global.UIController.MeasureString(Global.CurSchema.ScrollArea.Font, groupTitle);
-            SizeF caption_size = (SizeF)Global.UIController.MeasureString(Global.CurSchema.ScrollArea.Font, PrizeName);
-            SizeF total_size = (SizeF)Global.UIController.MeasureString(Global.CurSchema.ScrollArea.Font, total);
-            SizeF cur_size = (SizeF)Global.UIController.MeasureString(Global.CurSchema.ScrollArea.Font, freeText);
+            SizeF group_size = Global.UIController.MeasureString(Global.CurSchema.ScrollArea.Font, groupTitle);
+            SizeF caption_size = Global.UIController.MeasureString(Global.CurSchema.ScrollArea.Font, PrizeName);
+            SizeF total_size = Global.UIController.MeasureString(Global.CurSchema.ScrollArea.Font, total);
+            SizeF cur_size = Global.UIController.MeasureString(Global.CurSchema.ScrollArea.Font, freeText);
 
             int space = 10;
 
@@ -281,7 +281,7 @@ namespace Obremex.LuckyDraw
                 ShowTitle,
                 Global.CurSchema.ScrollArea.Font,
                 Title.Layout.RectOwn.Left,
-                (float)Title.Layout.RectOwn.Y,
+                Title.Layout.RectOwn.Y,
                 GdiScence.Cache
                 );
         }
@@ -463,7 +463,7 @@ namespace Obremex.LuckyDraw
                         float headLeft = 0;
                         
                         //新增的调整比例代码
-                        float currentWidth = ((float)(((float)(ec.Width) / (float)(totalWith))) * colWidth) - (2 * spaceSize.Width);
+                        float currentWidth = (((float)ec.Width / (float)totalWith) * colWidth) - (2 * spaceSize.Width);
                         if (ec.Alignment == "Center")
                         {
                             headLeft = currentWidth / 2 - headSize.Width / 2;

@@ -630,7 +630,7 @@ namespace Obremex.LuckyDraw.Schema
                 if (!string.IsNullOrEmpty(PrizeName))
                 {
 
-                    SizeF size = (SizeF)D2DTools.MeasureString(Global.CurSchema.LuckyItemFont, PrizeName);
+                    SizeF size = D2DTools.MeasureString(Global.CurSchema.LuckyItemFont, PrizeName);
                     float xx = Description.Title.Layout.RectOccupy.X + Description.Title.Layout.RectOccupy.Width / 2 - size.Width / 2;
 
                     Manager.Instance.Controller.DrawText(PrizeName, Global.CurSchema.Description.Title.Font, xx, yy, GdiScence.Cache);
@@ -2083,7 +2083,7 @@ namespace Obremex.LuckyDraw.Schema
         public void AutoLuckyItemTitleLayout(int scrWidth, int scrHeight)
         {
             float percent = 1.0f;
-            int _scrWidth = (int)((float)scrWidth * percent);
+            int _scrWidth = (int)(scrWidth * percent);
 
             int areaWidth = (int)(_scrWidth * 0.9);         //占据主区域90%
             string strText = "此处显示摇号标题";
@@ -2234,7 +2234,7 @@ namespace Obremex.LuckyDraw.Schema
         public void AutoTimeArea(int scrWidth, int scrHeight)
         {
             string strTime = DateTime.Now.ToString("HH:mm:ss");
-            SizeF size = (SizeF)D2DTools.MeasureString(TimeArea.Font, strTime);
+            SizeF size = D2DTools.MeasureString(TimeArea.Font, strTime);
 
             // Measured from the current time string, so the clock sits 10 px from the right edge
             // and 10 px above the taskbar allowance.
