@@ -200,8 +200,6 @@ namespace Obremex.LuckyDraw
         public void CountTitleLayout(int scrWidth, int scrHeight)
         {
             if (!Global.CurSchema.LuckyItemTitle.Layout.IsShow) return;
-            int scrollTop = Math.Max(Global.CurSchema.SubTitle.Layout.RectOccupy.Bottom,
-            Global.CurSchema.Title.Layout.RectOccupy.Bottom);
             string freeText = "";
 
             if (GroupCount > 1)
@@ -242,18 +240,15 @@ namespace Obremex.LuckyDraw
             float height = Math.Max(Math.Max(group_size.Height, caption_size.Height),
                 Math.Max(total_size.Height, cur_size.Height));
 
-            // Centres the combined group, caption and total widths on the screen.
-            float left = scrWidth / 2 - width / 2;
             ShowTitle = "";
             ShowTitle += groupTitle;
-            
-            float twoLeft = left + space + group_size.Width;
             ShowTitle += PrizeName;
             
             ShowTitle += total;
 
             Size s = Global.UIController.MeasureString(Global.CurSchema.ScrollArea.Font, ShowTitle);
 
+            // Centres the combined group, caption and total widths on the screen.
             int left_new = (int)(scrWidth / 2 - width / 2);
             int top_new = Global.CurSchema.LuckyItemTitle.Layout.RectAuto.Bottom;
             Title.Layout.RectAuto = new Rectangle(left_new + Global.CurSchema.LuckyItemTitle.Layout.XOffset,
@@ -534,9 +529,6 @@ namespace Obremex.LuckyDraw
         /// </summary>
         public void transferNames()
         {
-            // 数据库查询结果的测试时间
-            DateTime pre = DateTime.Now;
-
             LuckyResult result = new LuckyResult();
             result.LuckyItem = this;
 
@@ -660,7 +652,6 @@ namespace Obremex.LuckyDraw
                     #region when stop and 产生结果
                     Global.Instance.gDateTime = DateTime.Now;
                     Global.Instance.gTestFlag = true;
-                    DateTime pre = DateTime.Now;
 
                     LuckyResult result = new LuckyResult();
                     result.LuckyItem = this;
@@ -785,8 +776,6 @@ namespace Obremex.LuckyDraw
             }
             else if (Status == LuckyRunStatus.Running || StopStepCount > 0)//running or 在循环点时停留3次的时候（这三次用于预留结果的生成）
             {
-                DateTime pre = DateTime.Now;
-
                 List<Number> scrollNumbers = query_from_caches_for_scroll(curCount);
                 if (scrollNumbers.Count == 0)
                 {
@@ -866,8 +855,6 @@ namespace Obremex.LuckyDraw
             }
 
             //暂时不取邻近组的中奖人了，统一采用使用之后都拉黑的方式
-            List<LuckyItem> items = new List<LuckyItem>();
-            items.AddRange(Global.CurSchema.LuckyItems);
 
             if (Obremex.CommonLib.App.Global.IsDebugMode)
             {
@@ -941,9 +928,6 @@ namespace Obremex.LuckyDraw
                     }
                 }
             }
-
-            List<LuckyItem> items = new List<LuckyItem>();
-            items.AddRange(Global.CurSchema.LuckyItems);
 
             //在生成奖池后再增补抽奖可能与生成奖池的数据不一致
             bool valid = true;
