@@ -354,7 +354,7 @@ namespace Obremex.LuckyDraw
             {
                 // Zero means not yet computed, so it is computed lazily; it is not recomputed
                 // while it stays non-zero, and Reset does not clear it.
-                if (_CurLuckyCount == 0&&_CurLuckyCount==0)
+                if (_CurLuckyCount == 0)
                 {
                     CountCurLuckyCount();
                 }
