@@ -341,11 +341,11 @@ namespace Obremex.LuckyDraw
                 return;
             }
 
-            int mod = LuckyCount - DidCount;
+            int remainCount = LuckyCount - DidCount;
             int perGroup = PerGroupCount;
 
             // Caps the current draw at what remains: 10 total, 8 done, 4 per group gives 2.
-            _CurLuckyCount = perGroup > mod ? mod : perGroup;
+            _CurLuckyCount = perGroup > remainCount ? remainCount : perGroup;
         }
 
         public int CurLuckyCount
@@ -434,7 +434,7 @@ namespace Obremex.LuckyDraw
             {
                 bgColor = Global.CurSchema.BGEffect.BGColor;
             }
-            int totalWith = Global.CurSchema.GetTotalExtendColumnsWidth();
+            int extendColumnsWidth = Global.CurSchema.GetTotalExtendColumnsWidth();
             for (int col = 0; col < colCount; col++)
             {
                 float rowLeft = totalLeft+col*colWidth + spaceSize.Width;
@@ -458,7 +458,7 @@ namespace Obremex.LuckyDraw
                         float headLeft = 0;
                         
                         //新增的调整比例代码
-                        float currentWidth = (((float)ec.Width / (float)totalWith) * colWidth) - (2 * spaceSize.Width);
+                        float currentWidth = (((float)ec.Width / (float)extendColumnsWidth) * colWidth) - (2 * spaceSize.Width);
                         if (ec.Alignment == "Center")
                         {
                             headLeft = currentWidth / 2 - headSize.Width / 2;
@@ -885,7 +885,7 @@ namespace Obremex.LuckyDraw
             {
                 return new List<Number>();
             }
-            int mod = this.prepare_show_names.Count;
+            int poolCount = this.prepare_show_names.Count;
             int index = 0;
 
             List<Number> result = new List<Number>();
@@ -896,13 +896,13 @@ namespace Obremex.LuckyDraw
 
             // Partial Fisher-Yates shuffle over a copy: each pick swaps the chosen entry into the
             // consumed prefix, so no name repeats within one call. count must not exceed the pool
-            // size, or Next(index, mod) gets index > mod and throws.
+            // size, or Next(index, poolCount) gets index > poolCount and throws.
             for (int i = 1; i <= count; i++)
             {
 
-                // Next's upper bound is exclusive, so current is in [index, mod-1]; with 5 names
-                // and count 3, picks come from ranges [0,5), [1,5), [2,5).
-                int current = ra.Next(index, mod);
+                // Next's upper bound is exclusive, so current is in [index, poolCount-1]; with 5
+                // names and count 3, picks come from ranges [0,5), [1,5), [2,5).
+                int current = ra.Next(index, poolCount);
                 Number number = copy[current];
                 copy[current] = copy[index];
                 result.Add(number);
