@@ -2212,14 +2212,14 @@ namespace Obremex.LuckyDraw.Schema
             top = top + 20;
 
             // Uses the scroll area's width, so the winner list lines up with the scrolling names.
-            int width2 = ScrollArea.Layout.RectOwn.Width;
-            int left2 = (scrWidth - width2) / 2;
+            int width = ScrollArea.Layout.RectOwn.Width;
+            int left = (scrWidth - width) / 2;
 
             // Uses 90% of the space below the titles, less 20. For example, a screen 1080 high
             // with top 150 gives (930 × 0.9) − 20 = 817.
-            int height2 = (int)((scrHeight - top) * 0.9) - 20;
+            int height = (int)((scrHeight - top) * 0.9) - 20;
 
-            ResultInOverArea.Layout.RectAuto = new Rectangle(left2, top, width2, height2);
+            ResultInOverArea.Layout.RectAuto = new Rectangle(left, top, width, height);
 
             ResultInOverArea.Layout.Clear();
         }
