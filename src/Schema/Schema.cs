@@ -1401,7 +1401,7 @@ namespace Obremex.LuckyDraw.Schema
 
         #region 预生成号码
 
-        object CallbackFunction_TestInnerFix(WaitForm form)
+        object CallbackFunction_PrepareGoals(WaitForm form)
         {
             int max = 50;
             form.progress.Max = max;
@@ -1461,7 +1461,7 @@ namespace Obremex.LuckyDraw.Schema
         public bool prepare_goals()
         {
             WaitForm form = new WaitForm();
-            form.Begin(CallbackFunction_TestInnerFix);
+            form.Begin(CallbackFunction_PrepareGoals);
 
             // Modal, so prepare_goals returns only after the callback has finished all its passes.
             form.ShowDialog();
