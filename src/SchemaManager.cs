@@ -65,12 +65,12 @@ namespace Obremex.LuckyDraw
         {
             get
             {
-                bool flag = false;
+                bool hasResult = false;
                 lock (_lockResult)
                 {
-                    flag = Results.Count > 0;
+                    hasResult = Results.Count > 0;
                 }
-                return flag;
+                return hasResult;
             }
         }
 
@@ -420,11 +420,11 @@ namespace Obremex.LuckyDraw
         public bool IsOver()
         {
             if (CurrentSchema.CurrentLuckyItem == null) { return CurrentSchema.LuckyItems.Count == 0; }
-            bool flag = false;
+            bool foundCurrent = false;
             foreach (LuckyItem item in CurrentSchema.LuckyItems)
             {
-                if (flag) { return false; }
-                if (item.Number == CurrentSchema.CurrentLuckyItem.Number) { flag = true; }
+                if (foundCurrent) { return false; }
+                if (item.Number == CurrentSchema.CurrentLuckyItem.Number) { foundCurrent = true; }
             }
 
             return true;
