@@ -48,19 +48,19 @@ namespace Obremex.LuckyDraw
 
             rtnValue.IsShowBGAlpha = Xml.ReadBoolAttributeValue(childNode, "IsShowBGAlpha", true);
 
-            Color c = Color.FromArgb(128, Color.White);
+            Color color = Color.FromArgb(128, Color.White);
 
             String sColor = Xml.ReadStringAttributeValue(childNode, "BGColor", "");
 
             // An invalid colour string makes ColorTranslator throw.
             if (!String.IsNullOrEmpty(sColor))
-                c = ColorTranslator.FromHtml(sColor);
+                color = ColorTranslator.FromHtml(sColor);
 
-            int al = Xml.ReadIntAttributeValue(childNode, "BGAlpha", 128);
+            int alpha = Xml.ReadIntAttributeValue(childNode, "BGAlpha", 128);
 
             // The BGAlpha attribute overrides any alpha in the colour string. E.g. "#FF0000" with
             // BGAlpha 64 gives A=64, R=255.
-            rtnValue.BGColor = Color.FromArgb(al, c);
+            rtnValue.BGColor = Color.FromArgb(alpha, color);
 
             /// 返回构造好的对象
             return rtnValue;

@@ -63,8 +63,8 @@ namespace Obremex.LuckyDraw
             /// 保存自定义图片
             if (this.Image != null)
             {
-                XmlNode logoNode = this.Image.SaveToXml(document, name);
-                rtnValue.AppendChild(logoNode);
+                XmlNode imageNode = this.Image.SaveToXml(document, name);
+                rtnValue.AppendChild(imageNode);
             }
 
             /// 返回创建好的节点

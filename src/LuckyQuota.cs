@@ -53,11 +53,11 @@ namespace Obremex.LuckyDraw
 
             foreach (XmlNode qn in xnl)
             {
-                LuckyQuota auto = new LuckyQuota();
-                auto.GroupName = Xml.ReadStringAttributeValue(qn, "GroupName", "");
+                LuckyQuota quota = new LuckyQuota();
+                quota.GroupName = Xml.ReadStringAttributeValue(qn, "GroupName", "");
                 // A missing Count reads as 0, and duplicate GroupNames are all kept in order.
-                auto.Count = Xml.ReadIntAttributeValue(qn, "Count", 0);
-                rtn.Add(auto);
+                quota.Count = Xml.ReadIntAttributeValue(qn, "Count", 0);
+                rtn.Add(quota);
             }
 
             return rtn;

@@ -46,16 +46,16 @@ namespace Obremex.LuckyDraw.Schema
             XmlAttribute nameAttr = node.Attributes["LuckyItemName"];
             if (nameAttr != null) { range.LuckyItemName = nameAttr.Value; }
 
-            XmlAttribute strOnlyRollInSelection = node.Attributes["IsOnlyRollInSelection"];
-            if (strOnlyRollInSelection != null)
+            XmlAttribute attrOnlyRollInSelection = node.Attributes["IsOnlyRollInSelection"];
+            if (attrOnlyRollInSelection != null)
             {
-                range.IsOnlyRollInSelection = strOnlyRollInSelection.Value == "1" ? true : false;
+                range.IsOnlyRollInSelection = attrOnlyRollInSelection.Value == "1" ? true : false;
             }
 
-            XmlAttribute strIsGoalAfterRemove = node.Attributes["IsGoalAfterRemove"];
-            if (strIsGoalAfterRemove != null)
+            XmlAttribute attrIsGoalAfterRemove = node.Attributes["IsGoalAfterRemove"];
+            if (attrIsGoalAfterRemove != null)
             {
-                range.IsGoalAfterRemove = strIsGoalAfterRemove.Value == "1" ? true : false;
+                range.IsGoalAfterRemove = attrIsGoalAfterRemove.Value == "1" ? true : false;
             }
             
 
