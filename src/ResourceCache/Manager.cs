@@ -27,9 +27,9 @@ namespace Obremex.LuckyDraw.ResourceCache
         /// <summary>
         /// combine_key("Button", "Start") gives "Button.Start", which Remove("Button") would match.
         /// </summary>
-        public static string combine_key(string type, string prefix)
+        public static string combine_key(string type, string key)
         {
-            return type + "." + prefix;
+            return type + "." + key;
         }
 
         /// <summary>
