@@ -200,8 +200,6 @@ namespace Obremex.LuckyDraw
         public void CountTitleLayout(int scrWidth, int scrHeight)
         {
             if (!Global.CurSchema.LuckyItemTitle.Layout.IsShow) return;
-            int scrollTop = Math.Max(Global.CurSchema.SubTitle.Layout.RectOccupy.Bottom,
-            Global.CurSchema.Title.Layout.RectOccupy.Bottom);
             string freeText = "";
 
             if (GroupCount > 1)
@@ -231,10 +229,10 @@ namespace Obremex.LuckyDraw
                 groupTitle += string.Format(" 第{0}组", DidCount / (LuckyCount / GroupCount) + 1);
             }
 
-            SizeF group_size = (SizeF)Global.UIController.MeasureString(Global.CurSchema.ScrollArea.Font, groupTitle);
-            SizeF caption_size = (SizeF)Global.UIController.MeasureString(Global.CurSchema.ScrollArea.Font, PrizeName);
-            SizeF total_size = (SizeF)Global.UIController.MeasureString(Global.CurSchema.ScrollArea.Font, total);
-            SizeF cur_size = (SizeF)Global.UIController.MeasureString(Global.CurSchema.ScrollArea.Font, freeText);
+            SizeF group_size = Global.UIController.MeasureString(Global.CurSchema.ScrollArea.Font, groupTitle);
+            SizeF caption_size = Global.UIController.MeasureString(Global.CurSchema.ScrollArea.Font, PrizeName);
+            SizeF total_size = Global.UIController.MeasureString(Global.CurSchema.ScrollArea.Font, total);
+            SizeF cur_size = Global.UIController.MeasureString(Global.CurSchema.ScrollArea.Font, freeText);
 
             int space = 10;
 
@@ -242,18 +240,15 @@ namespace Obremex.LuckyDraw
             float height = Math.Max(Math.Max(group_size.Height, caption_size.Height),
                 Math.Max(total_size.Height, cur_size.Height));
 
-            // Centres the combined group, caption and total widths on the screen.
-            float left = scrWidth / 2 - width / 2;
             ShowTitle = "";
             ShowTitle += groupTitle;
-            
-            float twoLeft = left + space + group_size.Width;
             ShowTitle += PrizeName;
             
             ShowTitle += total;
 
             Size s = Global.UIController.MeasureString(Global.CurSchema.ScrollArea.Font, ShowTitle);
 
+            // Centres the combined group, caption and total widths on the screen.
             int left_new = (int)(scrWidth / 2 - width / 2);
             int top_new = Global.CurSchema.LuckyItemTitle.Layout.RectAuto.Bottom;
             Title.Layout.RectAuto = new Rectangle(left_new + Global.CurSchema.LuckyItemTitle.Layout.XOffset,
@@ -281,7 +276,7 @@ namespace Obremex.LuckyDraw
                 ShowTitle,
                 Global.CurSchema.ScrollArea.Font,
                 Title.Layout.RectOwn.Left,
-                (float)Title.Layout.RectOwn.Y,
+                Title.Layout.RectOwn.Y,
                 GdiScence.Cache
                 );
         }
@@ -346,11 +341,11 @@ namespace Obremex.LuckyDraw
                 return;
             }
 
-            int mod = LuckyCount - DidCount;
+            int remainCount = LuckyCount - DidCount;
             int perGroup = PerGroupCount;
 
             // Caps the current draw at what remains: 10 total, 8 done, 4 per group gives 2.
-            _CurLuckyCount = perGroup > mod ? mod : perGroup;
+            _CurLuckyCount = perGroup > remainCount ? remainCount : perGroup;
         }
 
         public int CurLuckyCount
@@ -359,7 +354,7 @@ namespace Obremex.LuckyDraw
             {
                 // Zero means not yet computed, so it is computed lazily; it is not recomputed
                 // while it stays non-zero, and Reset does not clear it.
-                if (_CurLuckyCount == 0&&_CurLuckyCount==0)
+                if (_CurLuckyCount == 0)
                 {
                     CountCurLuckyCount();
                 }
@@ -439,7 +434,7 @@ namespace Obremex.LuckyDraw
             {
                 bgColor = Global.CurSchema.BGEffect.BGColor;
             }
-            int totalWith = Global.CurSchema.GetTotalExtendColumnsWidth();
+            int extendColumnsWidth = Global.CurSchema.GetTotalExtendColumnsWidth();
             for (int col = 0; col < colCount; col++)
             {
                 float rowLeft = totalLeft+col*colWidth + spaceSize.Width;
@@ -463,7 +458,7 @@ namespace Obremex.LuckyDraw
                         float headLeft = 0;
                         
                         //新增的调整比例代码
-                        float currentWidth = ((float)(((float)(ec.Width) / (float)(totalWith))) * colWidth) - (2 * spaceSize.Width);
+                        float currentWidth = (((float)ec.Width / (float)extendColumnsWidth) * colWidth) - (2 * spaceSize.Width);
                         if (ec.Alignment == "Center")
                         {
                             headLeft = currentWidth / 2 - headSize.Width / 2;
@@ -534,9 +529,6 @@ namespace Obremex.LuckyDraw
         /// </summary>
         public void transferNames()
         {
-            // 数据库查询结果的测试时间
-            DateTime pre = DateTime.Now;
-
             LuckyResult result = new LuckyResult();
             result.LuckyItem = this;
 
@@ -660,7 +652,6 @@ namespace Obremex.LuckyDraw
                     #region when stop and 产生结果
                     Global.Instance.gDateTime = DateTime.Now;
                     Global.Instance.gTestFlag = true;
-                    DateTime pre = DateTime.Now;
 
                     LuckyResult result = new LuckyResult();
                     result.LuckyItem = this;
@@ -785,8 +776,6 @@ namespace Obremex.LuckyDraw
             }
             else if (Status == LuckyRunStatus.Running || StopStepCount > 0)//running or 在循环点时停留3次的时候（这三次用于预留结果的生成）
             {
-                DateTime pre = DateTime.Now;
-
                 List<Number> scrollNumbers = query_from_caches_for_scroll(curCount);
                 if (scrollNumbers.Count == 0)
                 {
@@ -866,8 +855,6 @@ namespace Obremex.LuckyDraw
             }
 
             //暂时不取邻近组的中奖人了，统一采用使用之后都拉黑的方式
-            List<LuckyItem> items = new List<LuckyItem>();
-            items.AddRange(Global.CurSchema.LuckyItems);
 
             if (Obremex.CommonLib.App.Global.IsDebugMode)
             {
@@ -898,7 +885,7 @@ namespace Obremex.LuckyDraw
             {
                 return new List<Number>();
             }
-            int mod = this.prepare_show_names.Count;
+            int poolCount = this.prepare_show_names.Count;
             int index = 0;
 
             List<Number> result = new List<Number>();
@@ -909,13 +896,13 @@ namespace Obremex.LuckyDraw
 
             // Partial Fisher-Yates shuffle over a copy: each pick swaps the chosen entry into the
             // consumed prefix, so no name repeats within one call. count must not exceed the pool
-            // size, or Next(index, mod) gets index > mod and throws.
+            // size, or Next(index, poolCount) gets index > poolCount and throws.
             for (int i = 1; i <= count; i++)
             {
 
-                // Next's upper bound is exclusive, so current is in [index, mod-1]; with 5 names
-                // and count 3, picks come from ranges [0,5), [1,5), [2,5).
-                int current = ra.Next(index, mod);
+                // Next's upper bound is exclusive, so current is in [index, poolCount-1]; with 5
+                // names and count 3, picks come from ranges [0,5), [1,5), [2,5).
+                int current = ra.Next(index, poolCount);
                 Number number = copy[current];
                 copy[current] = copy[index];
                 result.Add(number);
@@ -941,9 +928,6 @@ namespace Obremex.LuckyDraw
                     }
                 }
             }
-
-            List<LuckyItem> items = new List<LuckyItem>();
-            items.AddRange(Global.CurSchema.LuckyItems);
 
             //在生成奖池后再增补抽奖可能与生成奖池的数据不一致
             bool valid = true;

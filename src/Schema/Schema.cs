@@ -630,7 +630,7 @@ namespace Obremex.LuckyDraw.Schema
                 if (!string.IsNullOrEmpty(PrizeName))
                 {
 
-                    SizeF size = (SizeF)D2DTools.MeasureString(Global.CurSchema.LuckyItemFont, PrizeName);
+                    SizeF size = D2DTools.MeasureString(Global.CurSchema.LuckyItemFont, PrizeName);
                     float xx = Description.Title.Layout.RectOccupy.X + Description.Title.Layout.RectOccupy.Width / 2 - size.Width / 2;
 
                     Manager.Instance.Controller.DrawText(PrizeName, Global.CurSchema.Description.Title.Font, xx, yy, GdiScence.Cache);
@@ -1401,7 +1401,7 @@ namespace Obremex.LuckyDraw.Schema
 
         #region 预生成号码
 
-        object CallbackFunction_TestInnerFix(WaitForm form)
+        object CallbackFunction_PrepareGoals(WaitForm form)
         {
             int max = 50;
             form.progress.Max = max;
@@ -1461,7 +1461,7 @@ namespace Obremex.LuckyDraw.Schema
         public bool prepare_goals()
         {
             WaitForm form = new WaitForm();
-            form.Begin(CallbackFunction_TestInnerFix);
+            form.Begin(CallbackFunction_PrepareGoals);
 
             // Modal, so prepare_goals returns only after the callback has finished all its passes.
             form.ShowDialog();
@@ -2083,7 +2083,7 @@ namespace Obremex.LuckyDraw.Schema
         public void AutoLuckyItemTitleLayout(int scrWidth, int scrHeight)
         {
             float percent = 1.0f;
-            int _scrWidth = (int)((float)scrWidth * percent);
+            int _scrWidth = (int)(scrWidth * percent);
 
             int areaWidth = (int)(_scrWidth * 0.9);         //占据主区域90%
             string strText = "此处显示摇号标题";
@@ -2212,14 +2212,14 @@ namespace Obremex.LuckyDraw.Schema
             top = top + 20;
 
             // Uses the scroll area's width, so the winner list lines up with the scrolling names.
-            int width2 = ScrollArea.Layout.RectOwn.Width;
-            int left2 = (scrWidth - width2) / 2;
+            int width = ScrollArea.Layout.RectOwn.Width;
+            int left = (scrWidth - width) / 2;
 
             // Uses 90% of the space below the titles, less 20. For example, a screen 1080 high
             // with top 150 gives (930 × 0.9) − 20 = 817.
-            int height2 = (int)((scrHeight - top) * 0.9) - 20;
+            int height = (int)((scrHeight - top) * 0.9) - 20;
 
-            ResultInOverArea.Layout.RectAuto = new Rectangle(left2, top, width2, height2);
+            ResultInOverArea.Layout.RectAuto = new Rectangle(left, top, width, height);
 
             ResultInOverArea.Layout.Clear();
         }
@@ -2234,7 +2234,7 @@ namespace Obremex.LuckyDraw.Schema
         public void AutoTimeArea(int scrWidth, int scrHeight)
         {
             string strTime = DateTime.Now.ToString("HH:mm:ss");
-            SizeF size = (SizeF)D2DTools.MeasureString(TimeArea.Font, strTime);
+            SizeF size = D2DTools.MeasureString(TimeArea.Font, strTime);
 
             // Measured from the current time string, so the clock sits 10 px from the right edge
             // and 10 px above the taskbar allowance.
