@@ -17,8 +17,7 @@ namespace Obremex.LuckyDraw
     public class NameTableDesignForm : Form
     {
         /// <summary>
-        /// These are cell indexes in grid column order. The handlers use the same numbers as
-        /// literals.
+        /// These are cell indexes in grid column order.
         /// </summary>
         private const int Index_Alignment = 3;
         private const int Index_DataFrom = 2;
@@ -69,36 +68,36 @@ namespace Obremex.LuckyDraw
                 try
                 {
                     int result = 0;
-                    if (this.dgvColumn.Rows[i].Cells[1].Value != null)
+                    if (this.dgvColumn.Rows[i].Cells[Index_Width].Value != null)
                     {
                         // Unparsable or empty width text leaves 0.
-                        int.TryParse(this.dgvColumn.Rows[i].Cells[1].Value.ToString(), out result);
+                        int.TryParse(this.dgvColumn.Rows[i].Cells[Index_Width].Value.ToString(), out result);
                     }
                     int width = result;
                     string name = "";
-                    if (this.dgvColumn.Rows[i].Cells[0].Value != null)
+                    if (this.dgvColumn.Rows[i].Cells[Index_Name].Value != null)
                     {
-                        name = this.dgvColumn.Rows[i].Cells[0].Value.ToString();
+                        name = this.dgvColumn.Rows[i].Cells[Index_Name].Value.ToString();
                     }
                     string dataFrom = "";
-                    if (this.dgvColumn.Rows[i].Cells[2].Value != null)
+                    if (this.dgvColumn.Rows[i].Cells[Index_DataFrom].Value != null)
                     {
-                        dataFrom = this.dgvColumn.Rows[i].Cells[2].Value.ToString();
+                        dataFrom = this.dgvColumn.Rows[i].Cells[Index_DataFrom].Value.ToString();
                     }
                     string alignment = "";
-                    if (this.dgvColumn.Rows[i].Cells[3].Value != null)
+                    if (this.dgvColumn.Rows[i].Cells[Index_Alignment].Value != null)
                     {
-                        alignment = this.dgvColumn.Rows[i].Cells[3].Value.ToString();
+                        alignment = this.dgvColumn.Rows[i].Cells[Index_Alignment].Value.ToString();
                     }
                     LuckyNameShow tag = null;
-                    if (this.dgvColumn.Rows[i].Cells[4].Tag != null)
+                    if (this.dgvColumn.Rows[i].Cells[Index_Privacy].Tag != null)
                     {
-                        tag = this.dgvColumn.Rows[i].Cells[4].Tag as LuckyNameShow;
+                        tag = this.dgvColumn.Rows[i].Cells[Index_Privacy].Tag as LuckyNameShow;
                     }
                     // A null value reads as false, as in the key cell below.
-                    bool show = (this.dgvColumn.Rows[i].Cells[5].Value as bool?) ?? false;
+                    bool show = (this.dgvColumn.Rows[i].Cells[Index_IsShow].Value as bool?) ?? false;
                     // The key cell is null when no key was set at load, so null reads as false.
-                    bool flag3 = (this.dgvColumn.Rows[i].Cells[6].Value as bool?) ?? false;
+                    bool flag3 = (this.dgvColumn.Rows[i].Cells[Index_IsKey].Value as bool?) ?? false;
                     // A slot that was null at load holds the placeholder built there.
                     ExtendColumn column = Global.CurSchema.ColumnHeaders.ExtendColumns[i];
                     column.Name = name;
@@ -204,7 +203,7 @@ namespace Obremex.LuckyDraw
                 int columnIndex = e.ColumnIndex;
                 switch (columnIndex)
                 {
-                    case 2:
+                    case Index_DataFrom:
                     {
                         ColumnEditForm form = new ColumnEditForm();
                         // The source cell always holds a non-empty string after load, so ToString
@@ -217,7 +216,7 @@ namespace Obremex.LuckyDraw
                         form.Dispose();
                         return;
                     }
-                    case 4:
+                    case Index_Privacy:
                     {
                         NameEffectForm form2 = new NameEffectForm();
                         ExtendColumn tag = this.dgvColumn.Rows[e.RowIndex].Tag as ExtendColumn;
@@ -239,7 +238,7 @@ namespace Obremex.LuckyDraw
                         form2.Dispose();
                         return;
                     }
-                    case 6:
+                    case Index_IsKey:
                         // Keeps at most one key column by clearing every other row's box. The grid
                         // toggles the clicked box itself.
                         foreach (DataGridViewRow row in (IEnumerable) this.dgvColumn.Rows)
@@ -532,26 +531,26 @@ namespace Obremex.LuckyDraw
                 DataGridViewRow row = new DataGridViewRow();
                 row.CreateCells(this.dgvColumn);
                 row.Tag = column;
-                row.Cells[0].Value = column.Name;
-                row.Cells[1].Value = column.Width;
-                row.Cells[2].Value = column.DataFrom;
+                row.Cells[Index_Name].Value = column.Name;
+                row.Cells[Index_Width].Value = column.Width;
+                row.Cells[Index_DataFrom].Value = column.DataFrom;
                 List<Dictionary> list = new List<Dictionary>();
                 list.Add(new Dictionary { Name = "居中", Value = "Center" });
                 list.Add(new Dictionary { Name = "左对齐", Value = "Left" });
-                DataGridViewComboBoxCell cell = row.Cells[3] as DataGridViewComboBoxCell;
+                DataGridViewComboBoxCell cell = row.Cells[Index_Alignment] as DataGridViewComboBoxCell;
                 cell.DataSource = list;
                 cell.DisplayMember = "Name";
                 cell.ValueMember = "Value";
                 // The value must be "Center" or "Left" (the ValueMember). Any other text makes the
                 // combo cell raise DataError.
-                row.Cells[3].Value = column.Alignment;
-                row.Cells[4].Tag = column.Privacy;
-                row.Cells[4].Value = column.IsSetPrivacy() ? "修改" : "设置";
-                row.Cells[5].Value = column.IsShow;
+                row.Cells[Index_Alignment].Value = column.Alignment;
+                row.Cells[Index_Privacy].Tag = column.Privacy;
+                row.Cells[Index_Privacy].Value = column.IsSetPrivacy() ? "修改" : "设置";
+                row.Cells[Index_IsShow].Value = column.IsShow;
                 if (!string.IsNullOrEmpty(Setting.DBKey))
                 {
                     // The trailing colon keeps a key of "Col1" from matching "{Name:Col10:...}".
-                    row.Cells[6].Value = column.DataFrom.Contains("Name:" + Setting.DBKey + ":");
+                    row.Cells[Index_IsKey].Value = column.DataFrom.Contains("Name:" + Setting.DBKey + ":");
                 }
                 this.dgvColumn.Rows.Add(row);
             }
