@@ -89,15 +89,15 @@ namespace Obremex.LuckyDraw
                     {
                         alignment = this.dgvColumn.Rows[i].Cells[Index_Alignment].Value.ToString();
                     }
-                    LuckyNameShow tag = null;
+                    LuckyNameShow privacy = null;
                     if (this.dgvColumn.Rows[i].Cells[Index_Privacy].Tag != null)
                     {
-                        tag = this.dgvColumn.Rows[i].Cells[Index_Privacy].Tag as LuckyNameShow;
+                        privacy = this.dgvColumn.Rows[i].Cells[Index_Privacy].Tag as LuckyNameShow;
                     }
                     // A null value reads as false, as in the key cell below.
                     bool show = (this.dgvColumn.Rows[i].Cells[Index_IsShow].Value as bool?) ?? false;
                     // The key cell is null when no key was set at load, so null reads as false.
-                    bool flag3 = (this.dgvColumn.Rows[i].Cells[Index_IsKey].Value as bool?) ?? false;
+                    bool isKey = (this.dgvColumn.Rows[i].Cells[Index_IsKey].Value as bool?) ?? false;
                     // A slot that was null at load holds the placeholder built there.
                     ExtendColumn column = Global.CurSchema.ColumnHeaders.ExtendColumns[i];
                     column.Name = name;
@@ -105,8 +105,8 @@ namespace Obremex.LuckyDraw
                     column.DataFrom = dataFrom;
                     column.IsShow = show;
                     column.Alignment = alignment;
-                    column.Privacy = tag;
-                    if (flag3)
+                    column.Privacy = privacy;
+                    if (isKey)
                     {
                         // Takes the text after "{Name:" that is "Col" plus digits and is followed
                         // by a colon, so "{Name:Col3:x}" yields "Col3". If several rows were
@@ -127,17 +127,17 @@ namespace Obremex.LuckyDraw
             {
                 Setting.DBKey = key;
                 // Non-numeric text keeps the previous value.
-                int num5;
-                if (!int.TryParse(this.tbxRowHeight.Text, out num5)) num5 = Global.CurSchema.ColumnHeaders.RowHeight;
-                Global.CurSchema.ColumnHeaders.RowHeight = num5;
+                int rowHeight;
+                if (!int.TryParse(this.tbxRowHeight.Text, out rowHeight)) rowHeight = Global.CurSchema.ColumnHeaders.RowHeight;
+                Global.CurSchema.ColumnHeaders.RowHeight = rowHeight;
                 Global.CurSchema.ColumnHeaders.IsShowHeader = this.cbxIsShowHeader.Checked;
                 // Same as above for the spacings.
-                int num6;
-                if (!int.TryParse(this.tbxRowSpace.Text, out num6)) num6 = Global.CurSchema.ColumnHeaders.RowSpace;
-                int num7;
-                if (!int.TryParse(this.tbxColSpace.Text, out num7)) num7 = Global.CurSchema.ColumnHeaders.ColSpace;
-                Global.CurSchema.ColumnHeaders.RowSpace = num6;
-                Global.CurSchema.ColumnHeaders.ColSpace = num7;
+                int rowSpace;
+                if (!int.TryParse(this.tbxRowSpace.Text, out rowSpace)) rowSpace = Global.CurSchema.ColumnHeaders.RowSpace;
+                int colSpace;
+                if (!int.TryParse(this.tbxColSpace.Text, out colSpace)) colSpace = Global.CurSchema.ColumnHeaders.ColSpace;
+                Global.CurSchema.ColumnHeaders.RowSpace = rowSpace;
+                Global.CurSchema.ColumnHeaders.ColSpace = colSpace;
                 Global.CurSchema.Save();
                 Global.CurSchema.ResetResult(true);
                 base.DialogResult = DialogResult.Yes;
@@ -218,24 +218,24 @@ namespace Obremex.LuckyDraw
                     }
                     case Index_Privacy:
                     {
-                        NameEffectForm form2 = new NameEffectForm();
-                        ExtendColumn tag = this.dgvColumn.Rows[e.RowIndex].Tag as ExtendColumn;
-                        if (tag == null)
+                        NameEffectForm effectForm = new NameEffectForm();
+                        ExtendColumn column = this.dgvColumn.Rows[e.RowIndex].Tag as ExtendColumn;
+                        if (column == null)
                         {
-                            tag = new ExtendColumn();
+                            column = new ExtendColumn();
                         }
                         // row.Tag is always set at load, so the fallback column is used only for
                         // rows added some other way.
                         // A column without a rule gets a new one for the dialog to fill.
-                        form2.lns = tag.Privacy ?? new LuckyNameShow();
-                        if (form2.ShowDialog() == DialogResult.Yes)
+                        effectForm.lns = column.Privacy ?? new LuckyNameShow();
+                        if (effectForm.ShowDialog() == DialogResult.Yes)
                         {
                             // The dialog's rule goes to the row's column and to the cell the save
                             // reads; the label follows it.
-                            this.dgvColumn.Rows[e.RowIndex].Cells[e.ColumnIndex].Tag = tag.Privacy = form2.lns;
-                            this.dgvColumn.Rows[e.RowIndex].Cells[e.ColumnIndex].Value = tag.IsSetPrivacy() ? "修改" : "设置";
+                            this.dgvColumn.Rows[e.RowIndex].Cells[e.ColumnIndex].Tag = column.Privacy = effectForm.lns;
+                            this.dgvColumn.Rows[e.RowIndex].Cells[e.ColumnIndex].Value = column.IsSetPrivacy() ? "修改" : "设置";
                         }
-                        form2.Dispose();
+                        effectForm.Dispose();
                         return;
                     }
                     case Index_IsKey:
