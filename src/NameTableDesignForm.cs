@@ -67,13 +67,12 @@ namespace Obremex.LuckyDraw
             {
                 try
                 {
-                    int result = 0;
+                    int width = 0;
                     if (this.dgvColumn.Rows[i].Cells[Index_Width].Value != null)
                     {
                         // Unparsable or empty width text leaves 0.
-                        int.TryParse(this.dgvColumn.Rows[i].Cells[Index_Width].Value.ToString(), out result);
+                        int.TryParse(this.dgvColumn.Rows[i].Cells[Index_Width].Value.ToString(), out width);
                     }
-                    int width = result;
                     string name = "";
                     if (this.dgvColumn.Rows[i].Cells[Index_Name].Value != null)
                     {
@@ -200,8 +199,7 @@ namespace Obremex.LuckyDraw
             // A RowIndex of -1 is the header row, which has no action.
             if (e.RowIndex >= 0)
             {
-                int columnIndex = e.ColumnIndex;
-                switch (columnIndex)
+                switch (e.ColumnIndex)
                 {
                     case Index_DataFrom:
                     {
