@@ -98,8 +98,6 @@ namespace Obremex.LuckyDraw
 
         private static object CallbackFunction_FromDB(WaitForm form)
         {
-            List<Number> nums = new List<Number>();
-
             int groupId = (int)form.InputParam1;
 
             form.OutputParam = BLL.LuckyName.query(form.progress, groupId);
@@ -175,8 +173,6 @@ namespace Obremex.LuckyDraw
             form.OutputParam = _LoadNamesFromExcelFile(filepath, out repeatNames, form.progress, groupId);
 
             List<Number> nums = form.OutputParam as List<Number>;
-
-            List<Number> repeat = new List<Number>();
 
             if (Global.IsDebugMode)
                 Log.OutputInfo("映射完毕：" + nums.Count.ToString());
