@@ -251,11 +251,11 @@ namespace Obremex.LuckyDraw
             String joinFlag = "";
 
             String spaceNumber = Obremex.CommonLib.App.Global.config.getValue("ImportSpaceNumber");
-            // If TryParse fails, si is set to 0 and the loop adds nothing, so the check after the
-            // loop falls back to a single space. A setting of "3" gives three spaces.
-            int si = 1;
-            int.TryParse(spaceNumber, out si);
-            for (int i = 0; i < si; i++)
+            // If TryParse fails, spaceCount is set to 0 and the loop adds nothing, so the check
+            // after the loop falls back to a single space. A setting of "3" gives three spaces.
+            int spaceCount = 1;
+            int.TryParse(spaceNumber, out spaceCount);
+            for (int i = 0; i < spaceCount; i++)
             {
                 joinFlag = joinFlag + " ";
             }
