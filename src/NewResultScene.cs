@@ -161,49 +161,49 @@ namespace Obremex.LuckyDraw
             {
                 // Names and captions in the area's own fonts, which the schema and the result
                 // window's menu set.
-                var afont = resultArea.NameFont;
-                var ffont = resultArea.CaptionFont;
-                var rfont = SchemaManager.Instance.CurrentSchema.ColumnHeaders.Font;
+                var name_lf = resultArea.NameFont;
+                var caption_lf = resultArea.CaptionFont;
+                var header_lf = SchemaManager.Instance.CurrentSchema.ColumnHeaders.Font;
 
                 // A sample text is measured only to get a line height.
-                var rr = (SizeF)D2DTools.MeasureString(rfont, "测试");
-                var aa = (SizeF)D2DTools.MeasureString(afont, "测试");
+                var header_line_size = (SizeF)D2DTools.MeasureString(header_lf, "测试");
+                var name_line_size = (SizeF)D2DTools.MeasureString(name_lf, "测试");
 
-                float name_height = (aa.Height +resultArea.SpaceName);
-                float title_height = (rr.Height + resultArea.SpaceName );
+                float name_height = (name_line_size.Height +resultArea.SpaceName);
+                float title_height = (header_line_size.Height + resultArea.SpaceName );
 
                 show_y = -1;
 
-                var nl = this.mergeResult();
+                var results = this.mergeResult();
 
-                if (nl.Count == 0)
+                if (results.Count == 0)
                 {
                     return;
                 }
 
                 int last_bottom = 0;
 
-                for (int ai = 0; ai < nl.Count; ai++)
+                for (int ai = 0; ai < results.Count; ai++)
                 {
                     #region 获取高度
-                    var nr = nl[ai];
+                    var result = results[ai];
                     // The drawing below puts the caption's spaces in with or without the caption.
                     last_bottom += resultArea.SpaceCaptionName * 2;
                     if (resultArea.IsShowCaption)
                     {
-                        var caption_size = (SizeF)D2DTools.MeasureString(ffont, nr.LuckyItem.Title.Caption);
+                        var caption_size = (SizeF)D2DTools.MeasureString(caption_lf, result.LuckyItem.Title.Caption);
                         last_bottom += (int)caption_size.Height;
                     }
 
 
-                    var nli = nr.LuckyItem;
+                    var item = result.LuckyItem;
 
                     int lineCount = 0;
-                    if (getColCount(fixedColCount, nli) > 0)
+                    if (getColCount(fixedColCount, item) > 0)
                     {
                         // Ceiling division: 7 winners over 3 columns gives 2 + 1 = 3 lines. The
                         // guard above avoids dividing by zero.
-                        lineCount = nr.LuckyMans.Count / getColCount(fixedColCount, nli) + (nr.LuckyMans.Count % getColCount(fixedColCount, nli) == 0 ? 0 : 1);
+                        lineCount = result.LuckyMans.Count / getColCount(fixedColCount, item) + (result.LuckyMans.Count % getColCount(fixedColCount, item) == 0 ? 0 : 1);
                     }
 
                     // An item with no winners still reserves one line.
@@ -239,46 +239,46 @@ namespace Obremex.LuckyDraw
                 bmp = real_bmp;
 
 
-                var font = Manager.Instance.Controller.GetResourceValue<Font>(afont, null);
+                var font = Manager.Instance.Controller.GetResourceValue<Font>(name_lf, null);
                 if (font == null)
                 {
                     return;
                 }
 
-                var drawBrush = Manager.Instance.Controller.GetResourceValue<Brush>(afont.Color, null);
+                var drawBrush = Manager.Instance.Controller.GetResourceValue<Brush>(name_lf.Color, null);
                 if (drawBrush == null)
                 {
                     return;
                 }
 
-                var cfont = Manager.Instance.Controller.GetResourceValue<Font>(ffont, null);
-                if (cfont == null)
+                var caption_font = Manager.Instance.Controller.GetResourceValue<Font>(caption_lf, null);
+                if (caption_font == null)
                 {
                     return;
                 }
 
-                var ffb = Manager.Instance.Controller.GetResourceValue<Brush>(ffont.Color, null);
-                if (ffb == null)
-                {
-                    return;
-                }
-
-
-                var rFont = Manager.Instance.Controller.GetResourceValue<Font>(rfont, null);
-                if (rFont == null)
-                {
-                    return;
-                }
-
-                var rdb = Manager.Instance.Controller.GetResourceValue<Brush>(rfont.Color, null);
-                if (rdb == null)
+                var caption_brush = Manager.Instance.Controller.GetResourceValue<Brush>(caption_lf.Color, null);
+                if (caption_brush == null)
                 {
                     return;
                 }
 
 
-                var ddb = Manager.Instance.Controller.GetResourceValue<Brush>(Global.CurSchema.BGEffect.BGColor, null);
-                if (ddb == null)
+                var header_font = Manager.Instance.Controller.GetResourceValue<Font>(header_lf, null);
+                if (header_font == null)
+                {
+                    return;
+                }
+
+                var header_brush = Manager.Instance.Controller.GetResourceValue<Brush>(header_lf.Color, null);
+                if (header_brush == null)
+                {
+                    return;
+                }
+
+
+                var bg_brush = Manager.Instance.Controller.GetResourceValue<Brush>(Global.CurSchema.BGEffect.BGColor, null);
+                if (bg_brush == null)
                 {
                     return;
                 }
@@ -292,73 +292,73 @@ namespace Obremex.LuckyDraw
 
 
                 // Drawing starts one viewport height down, matching the blank margin.
-                float ffy1 = clientRect.Height;
-                for (int ai = 0; ai < nl.Count; ai++)
+                float draw_y = clientRect.Height;
+                for (int ai = 0; ai < results.Count; ai++)
                 {
                     #region 绘制
-                    var _col_cout = fixedColCount;
-                    var nr = nl[ai];
+                    var col_count = fixedColCount;
+                    var result = results[ai];
 
-                    ffy1 += resultArea.SpaceCaptionName;
+                    draw_y += resultArea.SpaceCaptionName;
 
                     if (resultArea.IsShowCaption)
                     {
-                        var show_caption = string.Format("{0}", nr.LuckyItem.Title.Caption);
+                        var show_caption = string.Format("{0}", result.LuckyItem.Title.Caption);
 
-                        var caption_size = (SizeF)D2DTools.MeasureString(ffont, show_caption);
+                        var caption_size = (SizeF)D2DTools.MeasureString(caption_lf, show_caption);
 
-                        float cx2 = (int)(clientRect.Width / 2 - caption_size.Width / 2f);
+                        float caption_x = (int)(clientRect.Width / 2 - caption_size.Width / 2f);
 
-                        graphics.DrawString(show_caption, cfont, ffb, cx2, ffy1);
+                        graphics.DrawString(show_caption, caption_font, caption_brush, caption_x, draw_y);
 
-                        ffy1 += (int)caption_size.Height;
+                        draw_y += (int)caption_size.Height;
                     }
 
-                    ffy1 += resultArea.SpaceCaptionName;
+                    draw_y += resultArea.SpaceCaptionName;
 
 
-                    var nli = nr.LuckyItem;
+                    var item = result.LuckyItem;
                     
                     // With no fixed count, the smaller of PerGroupCount and ColumnCount is used.
-                    if(_col_cout ==0)
+                    if(col_count ==0)
                     {
-                        if (nli.PerGroupCount > nli.ColumnCount)
+                        if (item.PerGroupCount > item.ColumnCount)
                         {
-                            _col_cout = nli.ColumnCount;
+                            col_count = item.ColumnCount;
                         }
                         else
                         {
-                            _col_cout = nli.PerGroupCount;
+                            col_count = item.PerGroupCount;
                         }
 
 
                     }
 
-                    int lineCount = nr.LuckyMans.Count / getColCount(_col_cout, nli) + (nr.LuckyMans.Count % getColCount(_col_cout, nli) == 0 ? 0 : 1);
+                    int lineCount = result.LuckyMans.Count / getColCount(col_count, item) + (result.LuckyMans.Count % getColCount(col_count, item) == 0 ? 0 : 1);
                     if (lineCount == 0)
                     {
                         lineCount = 1;
                     }
 
 
-                    int ffy = 0;
+                    int group_width = 0;
                     int title_gap = Global.CurSchema.ColumnHeaders.RowSpace;
 
-                    if(_col_cout ==0)
+                    if(col_count ==0)
                     {
-                        _col_cout = 1;
+                        col_count = 1;
                     }
                     // Width of one winner group: 1200 px over 3 groups with a gap of 10 gives 390.
-                    ffy = clientRect.Width / _col_cout- title_gap;
+                    group_width = clientRect.Width / col_count- title_gap;
 
-                    float ttt = 0;
+                    float cell_y = 0;
 
 
 
                     var total_cell_width = Global.CurSchema.GetTotalExtendColumnsWidth();
-                    for (int col = 0; col < _col_cout; col++)
+                    for (int col = 0; col < col_count; col++)
                     {
-                        float xx = col * ffy + title_gap;
+                        float cell_x = col * group_width + title_gap;
 
                         // ExtendColumns must hold at least 10 entries. Hidden entries take no
                         // space.
@@ -369,73 +369,73 @@ namespace Obremex.LuckyDraw
                             // every sub-column, so all sub-columns show the same winners.
                             int row = col * lineCount;
 
-                            var col_index = Global.CurSchema.ColumnHeaders.ExtendColumns[i];
+                            var ext_col = Global.CurSchema.ColumnHeaders.ExtendColumns[i];
 
-                            if (!col_index.IsShow)
+                            if (!ext_col.IsShow)
                             {
                                 continue;
                             }
 
-                            ttt = ffy1;
+                            cell_y = draw_y;
 
-                            var c_s2 =(SizeF) D2DTools.MeasureString(rfont, col_index.Name);
+                            var title_size =(SizeF) D2DTools.MeasureString(header_lf, ext_col.Name);
 
                             // A sub-column's width is its share of the total configured width.
                             // Width 100 of 400 in a 390 group with a gap of 10 gives 97.5 - 20 =
                             // 77.5.
-                            var avg_width = col_index.Width * 1.0f / total_cell_width * ffy - 2 * title_gap;
+                            var cell_width = ext_col.Width * 1.0f / total_cell_width * group_width - 2 * title_gap;
 
                             var shift_x = 0f;
 
-                            if (col_index.Alignment == "Center")
+                            if (ext_col.Alignment == "Center")
                             {
-                                shift_x = avg_width / 2f - c_s2.Width / 2f;
+                                shift_x = cell_width / 2f - title_size.Width / 2f;
                             }
 
-                            var ty2 = (int)(ttt + title_height / 2f - (int)(c_s2.Height / 2f));
+                            var title_y = (int)(cell_y + title_height / 2f - (int)(title_size.Height / 2f));
 
-                            var title_rect = new RectangleF(xx, ttt, avg_width, title_height);
+                            var title_rect = new RectangleF(cell_x, cell_y, cell_width, title_height);
 
                             if (SchemaManager.Instance.CurrentSchema.BGEffect.IsShowBGAlpha)
                             {
-                                graphics.FillRectangle(ddb, title_rect);
+                                graphics.FillRectangle(bg_brush, title_rect);
                             }
 
-                            graphics.DrawString(col_index.Name, rFont, rdb, xx + shift_x, ty2);
+                            graphics.DrawString(ext_col.Name, header_font, header_brush, cell_x + shift_x, title_y);
 
                             for (int ri = 0; ri < lineCount; ri++)
                             {
-                                if (row <= nr.LuckyMans.Count - 1)
+                                if (row <= result.LuckyMans.Count - 1)
                                 {
-                                    var gg = (nr.LuckyMans[row] as Model.Goal);
-                                    var gi = col_index.getGoalText(gg, false);
+                                    var goal = (result.LuckyMans[row] as Model.Goal);
+                                    var goal_text = ext_col.getGoalText(goal, false);
 
-                                    var m_size = (SizeF) D2DTools.MeasureString(afont, gi);
+                                    var text_size = (SizeF) D2DTools.MeasureString(name_lf, goal_text);
 
-                                    ttt = title_rect.Bottom + 2*title_gap + ri * (name_height+2*title_gap);
-                                    if (col_index.Alignment == "Center")
+                                    cell_y = title_rect.Bottom + 2*title_gap + ri * (name_height+2*title_gap);
+                                    if (ext_col.Alignment == "Center")
                                     {
-                                        shift_x = avg_width / 2f - m_size.Width / 2f;
+                                        shift_x = cell_width / 2f - text_size.Width / 2f;
                                     }
 
-                                    var row_rect = new RectangleF(xx, ttt, avg_width, name_height);
+                                    var row_rect = new RectangleF(cell_x, cell_y, cell_width, name_height);
                                     if (SchemaManager.Instance.CurrentSchema.BGEffect.IsShowBGAlpha)
                                     {
-                                        graphics.FillRectangle(ddb, row_rect);
+                                        graphics.FillRectangle(bg_brush, row_rect);
                                     }
 
-                                    graphics.DrawString(gi, font, drawBrush, xx + shift_x, ttt + name_height / 2f - m_size.Height / 2f);
+                                    graphics.DrawString(goal_text, font, drawBrush, cell_x + shift_x, cell_y + name_height / 2f - text_size.Height / 2f);
                                     
 
                                     ++row;
-                                    ttt += m_size.Height+2*title_gap;
+                                    cell_y += text_size.Height+2*title_gap;
 
 
                                 }
                             }
 
                             // The next sub-column starts one gap after this one.
-                            xx = title_rect.Right + title_gap;
+                            cell_x = title_rect.Right + title_gap;
                         }
 
                         
@@ -443,7 +443,7 @@ namespace Obremex.LuckyDraw
                     }
                     // The next item starts below the header and all lineCount rows (one when there
                     // are no winners), however many rows the last column holds.
-                    ffy1 += title_height + 2 * title_gap + lineCount * (name_height + 2 * title_gap);
+                    draw_y += title_height + 2 * title_gap + lineCount * (name_height + 2 * title_gap);
                     #endregion
                 }
                 graphics.Dispose();
@@ -470,10 +470,10 @@ namespace Obremex.LuckyDraw
             }
 
 
-            var ta = new RectangleF((float)clientRect.Left, clientRect.Top, clientRect.Width, clientRect.Height);
-            var tb = new RectangleF(0, show_y, clientRect.Width, clientRect.Height);
+            var dest_rect = new RectangleF((float)clientRect.Left, clientRect.Top, clientRect.Width, clientRect.Height);
+            var src_rect = new RectangleF(0, show_y, clientRect.Width, clientRect.Height);
 
-            controller.DrawImage(bmp, tb, ta, GdiScence.Cache);
+            controller.DrawImage(bmp, src_rect, dest_rect, GdiScence.Cache);
 
             //控制是否滚动
             if (!this.StopScroll)
@@ -490,7 +490,7 @@ namespace Obremex.LuckyDraw
                 {
                     var str_size = (SizeF)D2DTools.MeasureString(SchemaManager.Instance.lfTip, str);
 
-                    var rect = new RectangleF(ta.X + (ta.Width - str_size.Width) / 2f, ta.Bottom - 20, ta.Width, 20);
+                    var rect = new RectangleF(dest_rect.X + (dest_rect.Width - str_size.Width) / 2f, dest_rect.Bottom - 20, dest_rect.Width, 20);
 
                     controller.DrawText(str, SchemaManager.Instance.lfTip, rect, GdiScence.Cache);
                 }
