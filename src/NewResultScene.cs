@@ -232,11 +232,9 @@ namespace Obremex.LuckyDraw
                 // The bitmap is one viewport height taller above and below the content, so the
                 // table scrolls in from blank and out to blank. A height of 400 with 1000 of
                 // content gives 1800.
-                Bitmap real_bmp = new Bitmap(clientRect.Width, this.result_real_height + 2 * clientRect.Height);
-
                 // bmp is set before the resource checks, so a return below still keeps this bitmap
                 // for later frames.
-                bmp = real_bmp;
+                bmp = new Bitmap(clientRect.Width, this.result_real_height + 2 * clientRect.Height);
 
 
                 var font = Manager.Instance.Controller.GetResourceValue<Font>(name_lf, null);
