@@ -468,7 +468,7 @@ namespace Obremex.LuckyDraw
             }
 
 
-            var dest_rect = new RectangleF((float)clientRect.Left, clientRect.Top, clientRect.Width, clientRect.Height);
+            var dest_rect = new RectangleF(clientRect.Left, clientRect.Top, clientRect.Width, clientRect.Height);
             var src_rect = new RectangleF(0, show_y, clientRect.Width, clientRect.Height);
 
             controller.DrawImage(bmp, src_rect, dest_rect, GdiScence.Cache);
