@@ -144,7 +144,7 @@ namespace Obremex.LuckyDraw.UI
                 // bold italic font.
                 FontStyle fs = lf.Style | lf.Weight;
 
-                return new Font(lf.Family, (float)lf.Size, fs);
+                return new Font(lf.Family, lf.Size, fs);
             }
         }
 
@@ -370,13 +370,13 @@ namespace Obremex.LuckyDraw.UI
         {
             Size size = MeasureString(lf, text);
             string key = UIControllerTools.get_marquee_key(usage, text, lf);
-            Bitmap bitmap = (Bitmap)Obremex.LuckyDraw.ResourceCache.Manager.GetValue<Bitmap>(key);
+            Bitmap bitmap = Obremex.LuckyDraw.ResourceCache.Manager.GetValue<Bitmap>(key);
             if (bitmap == null)
             {
                 bitmap = new Bitmap(size.Width + 2 * rect.Width, rect.Height + 8);
                 Graphics g = Graphics.FromImage(bitmap);
                 g.TextRenderingHint = System.Drawing.Text.TextRenderingHint.AntiAliasGridFit;
-                Font font = new Font(lf.Family, (float)lf.Size, lf.Style | lf.Weight);
+                Font font = new Font(lf.Family, lf.Size, lf.Style | lf.Weight);
                 Brush bursh = new SolidBrush(lf.Color);
                 g.DrawString(text, font, bursh, rect.Width, 0);
                 font.Dispose();
@@ -400,7 +400,7 @@ namespace Obremex.LuckyDraw.UI
             // A null font measures as an empty size.
             if (lf == null) { return new Size(); }
 
-            using (Font font = new Font(lf.Family, (float)lf.Size, lf.Style | lf.Weight))
+            using (Font font = new Font(lf.Family, lf.Size, lf.Style | lf.Weight))
             {
                 return TextRenderer.MeasureText(text, font);
             }
