@@ -30,10 +30,10 @@ namespace Obremex.LuckyDraw.UI
 
         public void SetResultGraphics(Graphics result) { this._gResult = result; }
 
-        public const int SRCCOY = 0xCC0020;//赋值常量
+        public const int SRCCOPY = 0xCC0020;//赋值常量
 
         [DllImport("gdi32.dll")]
-        public static extern int BitBlt(IntPtr hdcTest, int nXDest, int nYDest, int nWidth, int nHeight, IntPtr hdcSrc, int nXSrc, int nYSrc, int dwRop);
+        public static extern int BitBlt(IntPtr hdcDest, int nXDest, int nYDest, int nWidth, int nHeight, IntPtr hdcSrc, int nXSrc, int nYSrc, int dwRop);
 
         [DllImport("gdi32.dll")]
         public static extern IntPtr SelectObject(IntPtr hdc, IntPtr obj);
@@ -377,10 +377,10 @@ namespace Obremex.LuckyDraw.UI
                 Graphics g = Graphics.FromImage(bitmap);
                 g.TextRenderingHint = System.Drawing.Text.TextRenderingHint.AntiAliasGridFit;
                 Font font = new Font(lf.Family, lf.Size, lf.Style | lf.Weight);
-                Brush bursh = new SolidBrush(lf.Color);
-                g.DrawString(text, font, bursh, rect.Width, 0);
+                Brush brush = new SolidBrush(lf.Color);
+                g.DrawString(text, font, brush, rect.Width, 0);
                 font.Dispose();
-                bursh.Dispose();
+                brush.Dispose();
                 g.Dispose();
                 Obremex.LuckyDraw.ResourceCache.Manager.SetValue(key, bitmap);
                 // A new strip for a new key restarts the scroll from the beginning.
