@@ -83,13 +83,13 @@ namespace Obremex.LuckyDraw
             EnableRunTask = true;
             if (mtmExecute.GetThreadCount() == 0)
             {
-                String message = Obremex.CommonLib.App.Global.config.getValue("Sleep");
-                int messageAsInt = string.IsNullOrEmpty(message) ? 10000 : int.Parse(message);
+                String sleep = Obremex.CommonLib.App.Global.config.getValue("Sleep");
+                int sleepTimeout = string.IsNullOrEmpty(sleep) ? 10000 : int.Parse(sleep);
                 // The configured Sleep value is overwritten, so the worker always polls every 1
                 // unit.
-                messageAsInt = 1;
+                sleepTimeout = 1;
                 mtmExecute.UseSingleThread = true;
-                mtmExecute.ChangeSleepTimeOut(messageAsInt);
+                mtmExecute.ChangeSleepTimeOut(sleepTimeout);
                 mtmExecute.AddThread(execute_task, control, 1, null, null);
                 mtmExecute.Start();
             }
@@ -143,9 +143,9 @@ namespace Obremex.LuckyDraw
         private void CheckPrinterStat(String PrinterDevice)
         {
             PrintQueue pq = LocalPrintServer.GetDefaultPrintQueue();
-            PrintQueueStatus psq = pq.QueueStatus;
+            PrintQueueStatus queueStatus = pq.QueueStatus;
 
-            switch (psq)
+            switch (queueStatus)
             {
                 case PrintQueueStatus.None:
                     if (pq.NumberOfJobs > 0)
@@ -299,7 +299,7 @@ namespace Obremex.LuckyDraw
             currentY += 5;
 
             // Counts rows so the next page starts right after the last row printed.
-            int pageIndex = _curRow;
+            int nextRow = _curRow;
             for (int i = _curRow; i < _pe.goals.Count; i++)
             {
                 Goal goal = _pe.goals[i];
@@ -343,12 +343,12 @@ namespace Obremex.LuckyDraw
                 currentY += 5;
 
 
-                pageIndex++;
+                nextRow++;
                 // Breaks while rows are left and the next one would reach into the last 60 units
                 // above the printable bottom, where the page number sits.
-                if (pageIndex < _pe.goals.Count && currentY + (int)sizeText.Height > (int)printableArea.Bottom - 60)
+                if (nextRow < _pe.goals.Count && currentY + (int)sizeText.Height > (int)printableArea.Bottom - 60)
                 {
-                    _curRow = pageIndex;
+                    _curRow = nextRow;
                     e.HasMorePages = true;
                     break;
                 }
