@@ -172,7 +172,7 @@ namespace Obremex.LuckyDraw
     {
         public SmartCache<PrintEntity> caches = new SmartCache<PrintEntity>();
         private MultiThreadManager mtmExecute = new MultiThreadManager();
-        private string _ps = "检测中...";
+        private string _status = "检测中...";
         private PrintEntity _pe = new PrintEntity();
         private PrintDocument docToPrint = new PrintDocument();
         private Font fontTitle = new Font("Arial", 16, FontStyle.Bold);
@@ -226,7 +226,7 @@ namespace Obremex.LuckyDraw
 
         public string getStatus()
         {
-            return this._ps;
+            return this._status;
         }
         public bool execute_task(object param)
         {
@@ -277,19 +277,19 @@ namespace Obremex.LuckyDraw
                 case PrintQueueStatus.None:
                     if(pq.NumberOfJobs > 0)
                     {
-                        this._ps = "正在打印...";
+                        this._status = "正在打印...";
                     }
                     else
                     {
-                        this._ps = "准备就绪";
+                        this._status = "准备就绪";
                     }
                     break;
                 case PrintQueueStatus.Error:
-                    this._ps = String.Format("连接到{0}发生错误，请在设备与打印机中检查是否设置了默认", PrinterDevice);
+                    this._status = String.Format("连接到{0}发生错误，请在设备与打印机中检查是否设置了默认", PrinterDevice);
                     break;
 
                 default:
-                    this._ps = pq.QueueStatus.ToString();
+                    this._status = pq.QueueStatus.ToString();
                     break;
             }
             pq.Dispose();

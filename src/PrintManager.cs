@@ -59,7 +59,7 @@ namespace Obremex.LuckyDraw
         /// <summary>
         /// Status text for the UI; updated only on the worker thread after CheckPrintStatus asks.
         /// </summary>
-        String _ps = "检测中...";
+        String _status = "检测中...";
         //当前打印的数据
         PrintEntity _pe = new PrintEntity();
 
@@ -97,7 +97,7 @@ namespace Obremex.LuckyDraw
 
         public String getStatus()
         {
-            return _ps;
+            return _status;
         }
 
         bool EnableRunTask = false;
@@ -149,17 +149,17 @@ namespace Obremex.LuckyDraw
             {
                 case PrintQueueStatus.None:
                     if (pq.NumberOfJobs > 0)
-                        _ps = "正在打印...";
+                        _status = "正在打印...";
                     else
-                        _ps = "准备就绪";
+                        _status = "准备就绪";
                     break;
 
                 case PrintQueueStatus.Error:
-                    _ps = "连接到" + PrinterDevice + "发生错误，请在设备与打印机中检查是否设置了默认";
+                    _status = "连接到" + PrinterDevice + "发生错误，请在设备与打印机中检查是否设置了默认";
                     break;
 
                 default:
-                    _ps = pq.QueueStatus.ToString();
+                    _status = pq.QueueStatus.ToString();
                     break;
             }
         }
