@@ -67,13 +67,13 @@ UpdateCache    }
 
             if (mtmExecute.GetThreadCount() == 0)
             {
-                var sp = Obremex.CommonLib.App.Global.config.getValue("Sleep");
+                var sleep = Obremex.CommonLib.App.Global.config.getValue("Sleep");
 
-                int speed = string.IsNullOrEmpty(sp) ? 10000 : int.Parse(sp);
-                speed = 1;
+                int sleepTimeout = string.IsNullOrEmpty(sleep) ? 10000 : int.Parse(sleep);
+                sleepTimeout = 1;
 
                 mtmExecute.UseSingleThread = true;
-                mtmExecute.ChangeSleepTimeOut(speed);
+                mtmExecute.ChangeSleepTimeOut(sleepTimeout);
                 mtmExecute.AddThread(new ExecuteCallbackFunction(execute_task), param);
 
                 mtmExecute.Start();
