@@ -195,10 +195,10 @@ namespace Obremex.LuckyDraw.UI
         /// </summary>
         private void cbxSize_TextChanged(object sender, EventArgs e)
         {
-            int tInt = 0;
-            if (int.TryParse(this.cbxSize.Text, out tInt))
+            int size = 0;
+            if (int.TryParse(this.cbxSize.Text, out size))
             {
-                if (tInt <= 0)
+                if (size <= 0)
                 {
                     MessageBox.Show("字体大小必须大于0");
                     return;
@@ -207,7 +207,7 @@ namespace Obremex.LuckyDraw.UI
                 {
                     if (luckyFont != null)
                     {
-                        luckyFont.Size = tInt;
+                        luckyFont.Size = size;
                     }
                     if (cf != null)
                     {
