@@ -113,14 +113,10 @@ namespace Obremex.LuckyDraw
         /// </summary>
         public static SizeF MeasureString(this Font font, String text)
         {
-            StringFormat sf = new StringFormat();
-            sf.Alignment = StringAlignment.Center;
-
             GraphicsPath gp = new GraphicsPath();
             gp.AddString(text, font.FontFamily, (int)font.Style, font.Size, new PointF(0, 0), StringFormat.GenericTypographic);
             RectangleF rf = gp.GetBounds();
             gp.Dispose();
-            sf.Dispose();
 
             return new SizeF(rf.Width + 1, rf.Height + 1).ToSize();
         }
