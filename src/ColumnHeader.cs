@@ -68,14 +68,14 @@ namespace Obremex.LuckyDraw
             int rtnValue = 0;
             // Reads the column at index col from the global schema, not this instance, so col must
             // be within ExtendColumns.
-            var cel = LuckyDraw.Global.CurSchema.ColumnHeaders.ExtendColumns[col];
-            if (!cel.DataFrom.StartsWith("{Name:Col"))
+            var column = LuckyDraw.Global.CurSchema.ColumnHeaders.ExtendColumns[col];
+            if (!column.DataFrom.StartsWith("{Name:Col"))
             {
                 return rtnValue;
             }
 
             // For "{Name:Col3...}" this yields 3; if parsing fails, TryParse leaves 0.
-            int.TryParse(RegexHelper.MatchOnceMultiLine(cel.DataFrom, @"(?<={Name:Col)\d+"), out rtnValue);
+            int.TryParse(RegexHelper.MatchOnceMultiLine(column.DataFrom, @"(?<={Name:Col)\d+"), out rtnValue);
             return rtnValue;
         }
 
