@@ -98,8 +98,6 @@ namespace Obremex.LuckyDraw
 
         private static object CallbackFunction_FromDB(WaitForm form)
         {
-            List<Number> nums = new List<Number>();
-
             int groupId = (int)form.InputParam1;
 
             form.OutputParam = BLL.LuckyName.query(form.progress, groupId);
@@ -175,8 +173,6 @@ namespace Obremex.LuckyDraw
             form.OutputParam = _LoadNamesFromExcelFile(filepath, out repeatNames, form.progress, groupId);
 
             List<Number> nums = form.OutputParam as List<Number>;
-
-            List<Number> repeat = new List<Number>();
 
             if (Global.IsDebugMode)
                 Log.OutputInfo("映射完毕：" + nums.Count.ToString());
@@ -255,11 +251,11 @@ namespace Obremex.LuckyDraw
             String joinFlag = "";
 
             String spaceNumber = Obremex.CommonLib.App.Global.config.getValue("ImportSpaceNumber");
-            // If TryParse fails, si is set to 0 and the loop adds nothing, so the check after the
-            // loop falls back to a single space. A setting of "3" gives three spaces.
-            int si = 1;
-            int.TryParse(spaceNumber, out si);
-            for (int i = 0; i < si; i++)
+            // If TryParse fails, spaceCount is set to 0 and the loop adds nothing, so the check
+            // after the loop falls back to a single space. A setting of "3" gives three spaces.
+            int spaceCount = 1;
+            int.TryParse(spaceNumber, out spaceCount);
+            for (int i = 0; i < spaceCount; i++)
             {
                 joinFlag = joinFlag + " ";
             }

@@ -17,8 +17,7 @@ namespace Obremex.LuckyDraw
     public class NameTableDesignForm : Form
     {
         /// <summary>
-        /// These are cell indexes in grid column order. The handlers use the same numbers as
-        /// literals.
+        /// These are cell indexes in grid column order.
         /// </summary>
         private const int Index_Alignment = 3;
         private const int Index_DataFrom = 2;
@@ -68,37 +67,36 @@ namespace Obremex.LuckyDraw
             {
                 try
                 {
-                    int result = 0;
-                    if (this.dgvColumn.Rows[i].Cells[1].Value != null)
+                    int width = 0;
+                    if (this.dgvColumn.Rows[i].Cells[Index_Width].Value != null)
                     {
                         // Unparsable or empty width text leaves 0.
-                        int.TryParse(this.dgvColumn.Rows[i].Cells[1].Value.ToString(), out result);
+                        int.TryParse(this.dgvColumn.Rows[i].Cells[Index_Width].Value.ToString(), out width);
                     }
-                    int width = result;
                     string name = "";
-                    if (this.dgvColumn.Rows[i].Cells[0].Value != null)
+                    if (this.dgvColumn.Rows[i].Cells[Index_Name].Value != null)
                     {
-                        name = this.dgvColumn.Rows[i].Cells[0].Value.ToString();
+                        name = this.dgvColumn.Rows[i].Cells[Index_Name].Value.ToString();
                     }
                     string dataFrom = "";
-                    if (this.dgvColumn.Rows[i].Cells[2].Value != null)
+                    if (this.dgvColumn.Rows[i].Cells[Index_DataFrom].Value != null)
                     {
-                        dataFrom = this.dgvColumn.Rows[i].Cells[2].Value.ToString();
+                        dataFrom = this.dgvColumn.Rows[i].Cells[Index_DataFrom].Value.ToString();
                     }
                     string alignment = "";
-                    if (this.dgvColumn.Rows[i].Cells[3].Value != null)
+                    if (this.dgvColumn.Rows[i].Cells[Index_Alignment].Value != null)
                     {
-                        alignment = this.dgvColumn.Rows[i].Cells[3].Value.ToString();
+                        alignment = this.dgvColumn.Rows[i].Cells[Index_Alignment].Value.ToString();
                     }
-                    LuckyNameShow tag = null;
-                    if (this.dgvColumn.Rows[i].Cells[4].Tag != null)
+                    LuckyNameShow privacy = null;
+                    if (this.dgvColumn.Rows[i].Cells[Index_Privacy].Tag != null)
                     {
-                        tag = this.dgvColumn.Rows[i].Cells[4].Tag as LuckyNameShow;
+                        privacy = this.dgvColumn.Rows[i].Cells[Index_Privacy].Tag as LuckyNameShow;
                     }
                     // A null value reads as false, as in the key cell below.
-                    bool show = (this.dgvColumn.Rows[i].Cells[5].Value as bool?) ?? false;
+                    bool show = (this.dgvColumn.Rows[i].Cells[Index_IsShow].Value as bool?) ?? false;
                     // The key cell is null when no key was set at load, so null reads as false.
-                    bool flag3 = (this.dgvColumn.Rows[i].Cells[6].Value as bool?) ?? false;
+                    bool isKey = (this.dgvColumn.Rows[i].Cells[Index_IsKey].Value as bool?) ?? false;
                     // A slot that was null at load holds the placeholder built there.
                     ExtendColumn column = Global.CurSchema.ColumnHeaders.ExtendColumns[i];
                     column.Name = name;
@@ -106,8 +104,8 @@ namespace Obremex.LuckyDraw
                     column.DataFrom = dataFrom;
                     column.IsShow = show;
                     column.Alignment = alignment;
-                    column.Privacy = tag;
-                    if (flag3)
+                    column.Privacy = privacy;
+                    if (isKey)
                     {
                         // Takes the text after "{Name:" that is "Col" plus digits and is followed
                         // by a colon, so "{Name:Col3:x}" yields "Col3". If several rows were
@@ -128,17 +126,17 @@ namespace Obremex.LuckyDraw
             {
                 Setting.DBKey = key;
                 // Non-numeric text keeps the previous value.
-                int num5;
-                if (!int.TryParse(this.tbxRowHeight.Text, out num5)) num5 = Global.CurSchema.ColumnHeaders.RowHeight;
-                Global.CurSchema.ColumnHeaders.RowHeight = num5;
+                int rowHeight;
+                if (!int.TryParse(this.tbxRowHeight.Text, out rowHeight)) rowHeight = Global.CurSchema.ColumnHeaders.RowHeight;
+                Global.CurSchema.ColumnHeaders.RowHeight = rowHeight;
                 Global.CurSchema.ColumnHeaders.IsShowHeader = this.cbxIsShowHeader.Checked;
                 // Same as above for the spacings.
-                int num6;
-                if (!int.TryParse(this.tbxRowSpace.Text, out num6)) num6 = Global.CurSchema.ColumnHeaders.RowSpace;
-                int num7;
-                if (!int.TryParse(this.tbxColSpace.Text, out num7)) num7 = Global.CurSchema.ColumnHeaders.ColSpace;
-                Global.CurSchema.ColumnHeaders.RowSpace = num6;
-                Global.CurSchema.ColumnHeaders.ColSpace = num7;
+                int rowSpace;
+                if (!int.TryParse(this.tbxRowSpace.Text, out rowSpace)) rowSpace = Global.CurSchema.ColumnHeaders.RowSpace;
+                int colSpace;
+                if (!int.TryParse(this.tbxColSpace.Text, out colSpace)) colSpace = Global.CurSchema.ColumnHeaders.ColSpace;
+                Global.CurSchema.ColumnHeaders.RowSpace = rowSpace;
+                Global.CurSchema.ColumnHeaders.ColSpace = colSpace;
                 Global.CurSchema.Save();
                 Global.CurSchema.ResetResult(true);
                 base.DialogResult = DialogResult.Yes;
@@ -201,10 +199,9 @@ namespace Obremex.LuckyDraw
             // A RowIndex of -1 is the header row, which has no action.
             if (e.RowIndex >= 0)
             {
-                int columnIndex = e.ColumnIndex;
-                switch (columnIndex)
+                switch (e.ColumnIndex)
                 {
-                    case 2:
+                    case Index_DataFrom:
                     {
                         ColumnEditForm form = new ColumnEditForm();
                         // The source cell always holds a non-empty string after load, so ToString
@@ -217,29 +214,29 @@ namespace Obremex.LuckyDraw
                         form.Dispose();
                         return;
                     }
-                    case 4:
+                    case Index_Privacy:
                     {
-                        NameEffectForm form2 = new NameEffectForm();
-                        ExtendColumn tag = this.dgvColumn.Rows[e.RowIndex].Tag as ExtendColumn;
-                        if (tag == null)
+                        NameEffectForm effectForm = new NameEffectForm();
+                        ExtendColumn column = this.dgvColumn.Rows[e.RowIndex].Tag as ExtendColumn;
+                        if (column == null)
                         {
-                            tag = new ExtendColumn();
+                            column = new ExtendColumn();
                         }
                         // row.Tag is always set at load, so the fallback column is used only for
                         // rows added some other way.
                         // A column without a rule gets a new one for the dialog to fill.
-                        form2.lns = tag.Privacy ?? new LuckyNameShow();
-                        if (form2.ShowDialog() == DialogResult.Yes)
+                        effectForm.lns = column.Privacy ?? new LuckyNameShow();
+                        if (effectForm.ShowDialog() == DialogResult.Yes)
                         {
                             // The dialog's rule goes to the row's column and to the cell the save
                             // reads; the label follows it.
-                            this.dgvColumn.Rows[e.RowIndex].Cells[e.ColumnIndex].Tag = tag.Privacy = form2.lns;
-                            this.dgvColumn.Rows[e.RowIndex].Cells[e.ColumnIndex].Value = tag.IsSetPrivacy() ? "修改" : "设置";
+                            this.dgvColumn.Rows[e.RowIndex].Cells[e.ColumnIndex].Tag = column.Privacy = effectForm.lns;
+                            this.dgvColumn.Rows[e.RowIndex].Cells[e.ColumnIndex].Value = column.IsSetPrivacy() ? "修改" : "设置";
                         }
-                        form2.Dispose();
+                        effectForm.Dispose();
                         return;
                     }
-                    case 6:
+                    case Index_IsKey:
                         // Keeps at most one key column by clearing every other row's box. The grid
                         // toggles the clicked box itself.
                         foreach (DataGridViewRow row in (IEnumerable) this.dgvColumn.Rows)
@@ -532,26 +529,26 @@ namespace Obremex.LuckyDraw
                 DataGridViewRow row = new DataGridViewRow();
                 row.CreateCells(this.dgvColumn);
                 row.Tag = column;
-                row.Cells[0].Value = column.Name;
-                row.Cells[1].Value = column.Width;
-                row.Cells[2].Value = column.DataFrom;
+                row.Cells[Index_Name].Value = column.Name;
+                row.Cells[Index_Width].Value = column.Width;
+                row.Cells[Index_DataFrom].Value = column.DataFrom;
                 List<Dictionary> list = new List<Dictionary>();
                 list.Add(new Dictionary { Name = "居中", Value = "Center" });
                 list.Add(new Dictionary { Name = "左对齐", Value = "Left" });
-                DataGridViewComboBoxCell cell = row.Cells[3] as DataGridViewComboBoxCell;
+                DataGridViewComboBoxCell cell = row.Cells[Index_Alignment] as DataGridViewComboBoxCell;
                 cell.DataSource = list;
                 cell.DisplayMember = "Name";
                 cell.ValueMember = "Value";
                 // The value must be "Center" or "Left" (the ValueMember). Any other text makes the
                 // combo cell raise DataError.
-                row.Cells[3].Value = column.Alignment;
-                row.Cells[4].Tag = column.Privacy;
-                row.Cells[4].Value = column.IsSetPrivacy() ? "修改" : "设置";
-                row.Cells[5].Value = column.IsShow;
+                row.Cells[Index_Alignment].Value = column.Alignment;
+                row.Cells[Index_Privacy].Tag = column.Privacy;
+                row.Cells[Index_Privacy].Value = column.IsSetPrivacy() ? "修改" : "设置";
+                row.Cells[Index_IsShow].Value = column.IsShow;
                 if (!string.IsNullOrEmpty(Setting.DBKey))
                 {
                     // The trailing colon keeps a key of "Col1" from matching "{Name:Col10:...}".
-                    row.Cells[6].Value = column.DataFrom.Contains("Name:" + Setting.DBKey + ":");
+                    row.Cells[Index_IsKey].Value = column.DataFrom.Contains("Name:" + Setting.DBKey + ":");
                 }
                 this.dgvColumn.Rows.Add(row);
             }

@@ -59,7 +59,7 @@ namespace Obremex.LuckyDraw
         /// <summary>
         /// Status text for the UI; updated only on the worker thread after CheckPrintStatus asks.
         /// </summary>
-        String _ps = "检测中...";
+        String _status = "检测中...";
         //当前打印的数据
         PrintEntity _pe = new PrintEntity();
 
@@ -83,13 +83,13 @@ namespace Obremex.LuckyDraw
             EnableRunTask = true;
             if (mtmExecute.GetThreadCount() == 0)
             {
-                String message = Obremex.CommonLib.App.Global.config.getValue("Sleep");
-                int messageAsInt = string.IsNullOrEmpty(message) ? 10000 : int.Parse(message);
+                String sleep = Obremex.CommonLib.App.Global.config.getValue("Sleep");
+                int sleepTimeout = string.IsNullOrEmpty(sleep) ? 10000 : int.Parse(sleep);
                 // The configured Sleep value is overwritten, so the worker always polls every 1
                 // unit.
-                messageAsInt = 1;
+                sleepTimeout = 1;
                 mtmExecute.UseSingleThread = true;
-                mtmExecute.ChangeSleepTimeOut(messageAsInt);
+                mtmExecute.ChangeSleepTimeOut(sleepTimeout);
                 mtmExecute.AddThread(execute_task, control, 1, null, null);
                 mtmExecute.Start();
             }
@@ -97,7 +97,7 @@ namespace Obremex.LuckyDraw
 
         public String getStatus()
         {
-            return _ps;
+            return _status;
         }
 
         bool EnableRunTask = false;
@@ -143,23 +143,23 @@ namespace Obremex.LuckyDraw
         private void CheckPrinterStat(String PrinterDevice)
         {
             PrintQueue pq = LocalPrintServer.GetDefaultPrintQueue();
-            PrintQueueStatus psq = pq.QueueStatus;
+            PrintQueueStatus queueStatus = pq.QueueStatus;
 
-            switch (psq)
+            switch (queueStatus)
             {
                 case PrintQueueStatus.None:
                     if (pq.NumberOfJobs > 0)
-                        _ps = "正在打印...";
+                        _status = "正在打印...";
                     else
-                        _ps = "准备就绪";
+                        _status = "准备就绪";
                     break;
 
                 case PrintQueueStatus.Error:
-                    _ps = "连接到" + PrinterDevice + "发生错误，请在设备与打印机中检查是否设置了默认";
+                    _status = "连接到" + PrinterDevice + "发生错误，请在设备与打印机中检查是否设置了默认";
                     break;
 
                 default:
-                    _ps = pq.QueueStatus.ToString();
+                    _status = pq.QueueStatus.ToString();
                     break;
             }
         }
@@ -299,7 +299,7 @@ namespace Obremex.LuckyDraw
             currentY += 5;
 
             // Counts rows so the next page starts right after the last row printed.
-            int pageIndex = _curRow;
+            int nextRow = _curRow;
             for (int i = _curRow; i < _pe.goals.Count; i++)
             {
                 Goal goal = _pe.goals[i];
@@ -343,12 +343,12 @@ namespace Obremex.LuckyDraw
                 currentY += 5;
 
 
-                pageIndex++;
+                nextRow++;
                 // Breaks while rows are left and the next one would reach into the last 60 units
                 // above the printable bottom, where the page number sits.
-                if (pageIndex < _pe.goals.Count && currentY + (int)sizeText.Height > (int)printableArea.Bottom - 60)
+                if (nextRow < _pe.goals.Count && currentY + (int)sizeText.Height > (int)printableArea.Bottom - 60)
                 {
-                    _curRow = pageIndex;
+                    _curRow = nextRow;
                     e.HasMorePages = true;
                     break;
                 }

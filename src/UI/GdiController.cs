@@ -30,10 +30,10 @@ namespace Obremex.LuckyDraw.UI
 
         public void SetResultGraphics(Graphics result) { this._gResult = result; }
 
-        public const int SRCCOY = 0xCC0020;//赋值常量
+        public const int SRCCOPY = 0xCC0020;//赋值常量
 
         [DllImport("gdi32.dll")]
-        public static extern int BitBlt(IntPtr hdcTest, int nXDest, int nYDest, int nWidth, int nHeight, IntPtr hdcSrc, int nXSrc, int nYSrc, int dwRop);
+        public static extern int BitBlt(IntPtr hdcDest, int nXDest, int nYDest, int nWidth, int nHeight, IntPtr hdcSrc, int nXSrc, int nYSrc, int dwRop);
 
         [DllImport("gdi32.dll")]
         public static extern IntPtr SelectObject(IntPtr hdc, IntPtr obj);
@@ -144,7 +144,7 @@ namespace Obremex.LuckyDraw.UI
                 // bold italic font.
                 FontStyle fs = lf.Style | lf.Weight;
 
-                return new Font(lf.Family, (float)lf.Size, fs);
+                return new Font(lf.Family, lf.Size, fs);
             }
         }
 
@@ -370,17 +370,17 @@ namespace Obremex.LuckyDraw.UI
         {
             Size size = MeasureString(lf, text);
             string key = UIControllerTools.get_marquee_key(usage, text, lf);
-            Bitmap bitmap = (Bitmap)Obremex.LuckyDraw.ResourceCache.Manager.GetValue<Bitmap>(key);
+            Bitmap bitmap = Obremex.LuckyDraw.ResourceCache.Manager.GetValue<Bitmap>(key);
             if (bitmap == null)
             {
                 bitmap = new Bitmap(size.Width + 2 * rect.Width, rect.Height + 8);
                 Graphics g = Graphics.FromImage(bitmap);
                 g.TextRenderingHint = System.Drawing.Text.TextRenderingHint.AntiAliasGridFit;
-                Font font = new Font(lf.Family, (float)lf.Size, lf.Style | lf.Weight);
-                Brush bursh = new SolidBrush(lf.Color);
-                g.DrawString(text, font, bursh, rect.Width, 0);
+                Font font = new Font(lf.Family, lf.Size, lf.Style | lf.Weight);
+                Brush brush = new SolidBrush(lf.Color);
+                g.DrawString(text, font, brush, rect.Width, 0);
                 font.Dispose();
-                bursh.Dispose();
+                brush.Dispose();
                 g.Dispose();
                 Obremex.LuckyDraw.ResourceCache.Manager.SetValue(key, bitmap);
                 // A new strip for a new key restarts the scroll from the beginning.
@@ -400,7 +400,7 @@ namespace Obremex.LuckyDraw.UI
             // A null font measures as an empty size.
             if (lf == null) { return new Size(); }
 
-            using (Font font = new Font(lf.Family, (float)lf.Size, lf.Style | lf.Weight))
+            using (Font font = new Font(lf.Family, lf.Size, lf.Style | lf.Weight))
             {
                 return TextRenderer.MeasureText(text, font);
             }
