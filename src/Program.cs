@@ -45,6 +45,7 @@ namespace Obremex.LuckyDraw
 
             Global.Init();
             OEMManager.Instance.init();
+            var isoem = OEMManager.Instance.isOEM;
 
             Obremex.CommonLib.IO.Path.createFolder(string.Format("{0}\\摇号结果\\", Application.StartupPath));
             var probeFile = string.Format("{0}\\test.tmp", Application.StartupPath);
