@@ -434,9 +434,9 @@ namespace Obremex.LuckyDraw
 
             modelShortKey.KeyCode = e.KeyCode;
 
-            // Keys values 33–40 are PageUp through Down, 65–90 are A–Z and 112–123 are F1–F12.
-            // Their enum names are already readable, so they are appended as they are. A modifier
-            // key alone adds no name, so the text ends in "+" and save_short_key stores nothing.
+            // PageUp through Down, A–Z and F1–F12 have readable enum names, so they are appended
+            // as they are. A modifier key alone adds no name, so the text ends in "+" and
+            // save_short_key stores nothing.
             if ((e.KeyValue >= (int)Keys.PageUp && e.KeyValue <= (int)Keys.Down) ||
                 (e.KeyValue >= (int)Keys.A && e.KeyValue <= (int)Keys.Z) ||
                 (e.KeyValue >= (int)Keys.F1 && e.KeyValue <= (int)Keys.F12))
