@@ -122,10 +122,10 @@ namespace Obremex.LuckyDraw
 			return false;
 		}
 
-		public static List<Number> LoadNamesFromExcel(string fileapth, int groupId)
+		public static List<Number> LoadNamesFromExcel(string filepath, int groupId)
 		{
 			WaitForm wf = new WaitForm();
-			wf.InputParam1 = fileapth;
+			wf.InputParam1 = filepath;
 			wf.InputParam2 = groupId;
 			wf.Begin(CallbackFunction_ImportExcel);
 			wf.ShowDialog();

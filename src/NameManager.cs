@@ -147,10 +147,10 @@ namespace Obremex.LuckyDraw
         #endregion
 
         #region 【文件】
-        public static List<Number> LoadNamesFromExcel(String fileapth, int groupId)
+        public static List<Number> LoadNamesFromExcel(String filepath, int groupId)
         {
             WaitForm wf = new WaitForm();
-            wf.InputParam1 = fileapth;
+            wf.InputParam1 = filepath;
             wf.InputParam2 = groupId;
             wf.Begin(new WaitForm.CallbackFunction(CallbackFunction_ImportExcel));
             wf.ShowDialog();
