@@ -24,13 +24,15 @@ namespace Obremex.LuckyDraw.Tests
             return (T)(type ?? owner.GetType()).GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(owner);
         }
 
-        /// <summary>Clicks a button or menu item of a form from its UI loop, so a dialog it opens may stay open.</summary>
-        static void ClickLater(Form form, string name)
+        /// <summary>Clicks a button or menu item of a form from its UI loop, so a dialog it opens may stay open;
+        /// then runs once the click's handler has returned.</summary>
+        static void ClickLater(Form form, string name, Action then = null)
         {
             form.BeginInvoke(new Action(() =>
             {
                 object item = Field<object>(form, name);
                 if (item is Button button) button.PerformClick(); else ((ToolStripItem)item).PerformClick();
+                then?.Invoke();
             }));
         }
 
@@ -216,7 +218,8 @@ namespace Obremex.LuckyDraw.Tests
                 RunMain(form =>
                 {
                     // 表格设计 from the toolbar
-                    ClickLater(OnUI(() => form.OwnedForms.OfType<DesignForm>().First()), "btnTableDesign");
+                    bool designed = false;
+                    ClickLater(OnUI(() => form.OwnedForms.OfType<DesignForm>().First()), "btnTableDesign", () => designed = true);
                     NameTableDesignForm design = OpenedForm<NameTableDesignForm>("dgvColumn", 10);
                     DataGridView grid = OnUI(() => (DataGridView)design.Controls.Find("dgvColumn", true)[0]);
                     OnUI(() =>
@@ -244,7 +247,8 @@ namespace Obremex.LuckyDraw.Tests
                     });
                     WaitFor(() => OnUI(() => "修改".Equals(grid.Rows[1].Cells[4].Value)));
                     OnUI(() => ((Button)design.Controls.Find("btnApply", true)[0]).PerformClick());
-                    WaitFor(() => OnUI(() => !design.Visible));
+                    // 保存 has closed it and its ShowDialog has returned (a close sent before that ends only the dialog's loop)
+                    WaitFor(() => designed);
 
                     // the key column is in the settings, the table in the schema file
                     Assert.Equal("Col4", BLL.Setting.DBKey);
@@ -284,7 +288,8 @@ namespace Obremex.LuckyDraw.Tests
             {
                 RunMain(form =>
                 {
-                    ClickLater(OnUI(() => form.OwnedForms.OfType<DesignForm>().First()), "btnTableDesign");
+                    bool designed = false;
+                    ClickLater(OnUI(() => form.OwnedForms.OfType<DesignForm>().First()), "btnTableDesign", () => designed = true);
                     NameTableDesignForm design = OpenedForm<NameTableDesignForm>("dgvColumn", 10);
                     DataGridView grid = Field<DataGridView>(design, "dgvColumn");
 
@@ -301,7 +306,9 @@ namespace Obremex.LuckyDraw.Tests
                             Field<ColorDialog>(f, "owner").Color = System.Drawing.Color.Red;
                             f.DialogResult = DialogResult.OK;
                         }, f => f.GetType().Name == "DialogForm");
-                        WaitFor(() => OnUI(() => !Application.OpenForms.OfType<Form>().Any(f => f.GetType().Name == "DialogForm")));
+                        // the pick has reached the form once the colour dialog's ShowDialog has returned
+                        // (a click sent before that runs inside the dialog's own loop)
+                        WaitFor(() => OnUI(() => Field<System.Drawing.Color>(effect, "bgColor").ToArgb() == System.Drawing.Color.Red.ToArgb()));
                         OnUI(() => Field<TextBox>(effect, "tbxShowBGAlpha").Text = "100");
                         ClickLater(effect, button);
                         WaitFor(() => OnUI(() => !effect.Visible));
@@ -318,7 +325,8 @@ namespace Obremex.LuckyDraw.Tests
                         grid.EndEdit();
                         Field<Button>(design, "btnApply").PerformClick();
                     });
-                    WaitFor(() => OnUI(() => !design.Visible));
+                    // 保存 has closed it and its ShowDialog has returned (a close sent before that ends only the dialog's loop)
+                    WaitFor(() => designed);
                     Assert.Equal("Left", Global.CurSchema.ColumnHeaders.ExtendColumns[1].Alignment);
                     Assert.Equal("Left", Schema.Schema.LoadFromXml(Path.Combine(Root, "Schema", "系统默认.xml")).ColumnHeaders.ExtendColumns[1].Alignment);
                 });
