@@ -146,7 +146,8 @@ namespace Obremex.LuckyDraw.Tests
                 form.BeginInvoke(new Action(form.add_lucky));
                 Choose(1);
                 WaitFor(() => Global.CurSchema.LuckyItems[1].LuckyCount == 4);
-                string saved = File.ReadAllText(Path.Combine(Root, "Schema", "系统默认.xml"));
+                // 追加 has saved the schema once the UI thread takes the next call
+                string saved = OnUI(() => File.ReadAllText(Path.Combine(Root, "Schema", "系统默认.xml")));
                 Assert.Contains("LuckyCount=\"4\"", saved);
 
                 // 放弃: one place fewer

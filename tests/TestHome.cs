@@ -101,12 +101,27 @@ namespace Obremex.LuckyDraw.Tests
         /// <summary>Runs the action on the main window's UI thread.</summary>
         public static void OnUI(Action action)
         {
-            Global.Instance.mainForm.Invoke(action);
+            Call(Global.Instance.mainForm, action);
         }
 
         public static T OnUI<T>(Func<T> func)
         {
-            return (T)Global.Instance.mainForm.Invoke(func);
+            return (T)Call(Global.Instance.mainForm, func);
+        }
+
+        /// <summary>
+        /// Control.Invoke with a bound: a UI thread that no longer takes calls fails the test
+        /// instead of keeping the runner waiting for ever.
+        /// </summary>
+        static object Call(Control control, Delegate method)
+        {
+            if (!control.InvokeRequired)
+            {
+                return method.DynamicInvoke();
+            }
+            IAsyncResult call = control.BeginInvoke(method);
+            Assert.True(call.AsyncWaitHandle.WaitOne(60000), "the UI thread did not take the call");
+            return control.EndInvoke(call);
         }
 
         /// <summary>Waits until the condition holds; fails after the given seconds.</summary>
@@ -130,10 +145,10 @@ namespace Obremex.LuckyDraw.Tests
             WaitFor(() =>
             {
                 MainForm main = Global.Instance.mainForm;
-                return main != null && main.IsHandleCreated && (dialog = (T)main.Invoke(new Func<T>(() =>
+                return main != null && main.IsHandleCreated && (dialog = (T)Call(main, new Func<T>(() =>
                     Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible && (which == null || which(f)))))) != null;
             }, 30);
-            dialog.Invoke(new Action(() => answer(dialog)));
+            Call(dialog, new Action(() => answer(dialog)));
         }
 
         /// <summary>Answers the message box that the program shows with the given button.</summary>

@@ -6,7 +6,8 @@ cd "$(dirname "$0")/.."
 dotnet build tests/Tests.csproj -nologo -v q || exit 1
 out=tests/bin/Debug/net48
 export MONO_IOMAP=all
-xvfb-run -a mono "$out/xunit.console.exe" "$out/Tests.dll" -noshadow -noappdomain -parallel none 2>&1 | tee "$out/test-output.txt"
+# a runner still going after 25 minutes prints its threads (SIGQUIT) and is ended a minute later
+xvfb-run -a timeout -s QUIT -k 60 1500 mono "$out/xunit.console.exe" "$out/Tests.dll" -noshadow -noappdomain -parallel none 2>&1 | tee "$out/test-output.txt"
 rc=$?
 line=$(grep -E "Tests +Total:" "$out/test-output.txt" | tail -1)
 total=$(echo "$line" | sed -E 's/.*Total: ([0-9]+).*/\1/')
