@@ -2,6 +2,7 @@
 // runtime. The message goes to the Control that owns the handle, run on its UI thread.
 using System;
 using System.Reflection;
+using System.Threading;
 using System.Windows.Forms;
 
 namespace LotteryLib
@@ -21,7 +22,10 @@ namespace LotteryLib
             var args = new object[] { Message.Create(hwnd, msg, (IntPtr)wParam, (IntPtr)lParam) };
             try
             {
-                if (control.InvokeRequired) control.Invoke(new Action(() => wndProc.Invoke(control, args)));
+                // Mono leaves InvokeRequired false while the window is still being made (its Load runs
+                // then), so a thread that is not a UI thread always hands the call over.
+                if (control.InvokeRequired || !(SynchronizationContext.Current is WindowsFormsSynchronizationContext))
+                    control.EndInvoke(control.BeginInvoke(new Action(() => wndProc.Invoke(control, args))));
                 else wndProc.Invoke(control, args);
             }
             catch (ObjectDisposedException) { return 0; }
