@@ -400,6 +400,13 @@ namespace Obremex.LuckyDraw.UI
             // A null font measures as an empty size.
             if (lf == null) { return new Size(); }
 
+            // The draw loop lays out on its worker thread, and under Mono GDI+ text is not safe from
+            // two threads at once, so a measure off the UI thread is handed to the window's.
+            Control window = Control.FromHandle(Handler);
+            if (window != null && !(System.Threading.SynchronizationContext.Current is WindowsFormsSynchronizationContext))
+            {
+                return (Size)window.EndInvoke(window.BeginInvoke(new Func<Size>(() => MeasureString(lf, text))));
+            }
             using (Font font = new Font(lf.Family, lf.Size, lf.Style | lf.Weight))
             {
                 return TextRenderer.MeasureText(text, font);
