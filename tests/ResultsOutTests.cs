@@ -122,11 +122,15 @@ namespace Obremex.LuckyDraw.Tests
         {
             using (var sample = new Bitmap(page.Width, 100))
             {
-                using (var g = Graphics.FromImage(sample))
+                // text is drawn on the program's UI thread: Mono's GDI+ text is not safe from two threads at once
+                OnUI(() =>
                 {
-                    g.Clear(Color.White);
-                    g.DrawString(text, font, Brushes.Black, 4, 4);
-                }
+                    using (var g = Graphics.FromImage(sample))
+                    {
+                        g.Clear(Color.White);
+                        g.DrawString(text, font, Brushes.Black, 4, 4);
+                    }
+                });
                 int[] s = Pixels(sample), p = Pixels(page);
                 int left = sample.Width, top = 100, right = -1, bottom = -1, inkX = 0, inkY = 0;
                 for (int y = 0; y < 100; y++)
@@ -209,7 +213,7 @@ namespace Obremex.LuckyDraw.Tests
                     var g = Graphics.FromImage(page);
                     g.Clear(Color.White);
                     args = new PrintPageEventArgs(g, new Rectangle(0, 0, 850, 250), new Rectangle(0, 0, 850, 250), new PageSettings());
-                    handler(null, args);
+                    OnUI(() => handler(null, args));
                     g.Dispose();
                     pages.Add(page);
                 }
@@ -243,7 +247,7 @@ namespace Obremex.LuckyDraw.Tests
                     using (var g = Graphics.FromImage(page))
                     {
                         g.Clear(Color.White);
-                        handler(null, new PrintPageEventArgs(g, new Rectangle(0, 0, 850, 250), new Rectangle(0, 0, 850, 250), new PageSettings()));
+                        OnUI(() => handler(null, new PrintPageEventArgs(g, new Rectangle(0, 0, 850, 250), new Rectangle(0, 0, 850, 250), new PageSettings())));
                     }
                     Assert.NotNull(FindText(page, winners.Last().Col1, font));
                 }
