@@ -402,10 +402,13 @@ namespace Obremex.LuckyDraw.UI
 
             // The draw loop lays out on its worker thread, and under Mono GDI+ text is not safe from
             // two threads at once, so a measure off the UI thread is handed to the window's.
-            Control window = Control.FromHandle(Handler);
-            if (window != null && !(System.Threading.SynchronizationContext.Current is WindowsFormsSynchronizationContext))
+            if (!(System.Threading.SynchronizationContext.Current is WindowsFormsSynchronizationContext))
             {
-                return (Size)window.EndInvoke(window.BeginInvoke(new Func<Size>(() => MeasureString(lf, text))));
+                Control window = Control.FromHandle(Handler);
+                if (window != null)
+                {
+                    return (Size)window.EndInvoke(window.BeginInvoke(new Func<Size>(() => MeasureString(lf, text))));
+                }
             }
             using (Font font = new Font(lf.Family, lf.Size, lf.Style | lf.Weight))
             {
